@@ -1,0 +1,7 @@
+// Stand-in for the Unity player (written in a later issue).
+public static class Program
+{
+    public static void Main(string[] args)
+    {
+    }
+}
