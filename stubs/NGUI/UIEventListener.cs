@@ -1,0 +1,36 @@
+// Stands in for NGUI's UIEventListener: turns the messages NGUI's camera sends to an object into delegate calls.
+using UnityEngine;
+
+public class UIEventListener : MonoBehaviour
+{
+	public delegate void VoidDelegate(GameObject go);
+	public delegate void BoolDelegate(GameObject go, bool state);
+	public delegate void FloatDelegate(GameObject go, float delta);
+	public delegate void VectorDelegate(GameObject go, Vector2 delta);
+	public delegate void ObjectDelegate(GameObject go, GameObject obj);
+	public delegate void KeyCodeDelegate(GameObject go, KeyCode key);
+
+	public VoidDelegate onClick;
+	public BoolDelegate onPress;
+	public BoolDelegate onHover;
+	public VoidDelegate onDragStart;
+	public VectorDelegate onDrag;
+	public VoidDelegate onDragEnd;
+	public ObjectDelegate onDrop;
+
+	void OnClick() { if (onClick != null) onClick(gameObject); }
+	void OnPress(bool isPressed) { if (onPress != null) onPress(gameObject, isPressed); }
+	void OnHover(bool isOver) { if (onHover != null) onHover(gameObject, isOver); }
+	void OnDragStart() { if (onDragStart != null) onDragStart(gameObject); }
+	void OnDrag(Vector2 delta) { if (onDrag != null) onDrag(gameObject, delta); }
+	void OnDragEnd() { if (onDragEnd != null) onDragEnd(gameObject); }
+	void OnDrop(GameObject dropped) { if (onDrop != null) onDrop(gameObject, dropped); }
+
+	/// <summary>The object's listener, added on first use.</summary>
+	public static UIEventListener Get(GameObject go)
+	{
+		UIEventListener listener = go.GetComponent<UIEventListener>();
+		if (listener == null) listener = go.AddComponent<UIEventListener>();
+		return listener;
+	}
+}
