@@ -1,5 +1,3 @@
-using System;
-
 // The mahjong sets (HZMahJong, MahJong.Normal, MahJong.XueLiu, XLMahJong.Game) share these enums;
 // the XL wrap names them under XLMahJong.Game, the other sets by their plain names.
 global using GroupDirection = XLMahJong.Game.GroupDirection;
