@@ -12,7 +12,6 @@ namespace DG.Tweening
 
         internal static readonly List<Tween> tweens = new List<Tween>();
         static DOTweenComponent component;
-        static readonly object All = new object();
 
         // Every new tween lives here until it is killed or nested in a sequence; the hidden
         // component (made again after the engine destroyed it) advances them once a frame.
@@ -54,12 +53,11 @@ namespace DG.Tweening
         {
             int n = 0;
             foreach (var t in tweens.ToArray())
-                if (t.active && t.parent == null && (targetOrId == All || ReferenceEquals(t.target, targetOrId) || Equals(t.id, targetOrId)) && op(t)) n++;
+                if (t.active && t.parent == null && (ReferenceEquals(t.target, targetOrId) || Equals(t.id, targetOrId)) && op(t)) n++;
             return n;
         }
 
         public static int Kill(object targetOrId, bool complete = false) { return Each(targetOrId, t => t.Kill(complete)); }
-        public static int KillAll(bool complete = false) { return Each(All, t => t.Kill(complete)); }
         public static int Complete(object targetOrId, bool withCallbacks = false) { return Each(targetOrId, t => t.Complete(withCallbacks)); }
         public static int Pause(object targetOrId) { return Each(targetOrId, t => t.Pause()); }
         public static int Play(object targetOrId) { return Each(targetOrId, t => t.Play()); }
