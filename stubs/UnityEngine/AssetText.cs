@@ -70,6 +70,326 @@
 // A scene bundle "Hall/hallscene.unity3d":
 //   @asset scene HallScene
 
+
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Reflection;
+
 namespace UnityEngine
 {
+    // One named asset of a bundle file; made into an engine object when first asked for.
+    internal sealed class AssetSection
+    {
+        public string Kind, Name, Body;
+        public string[] Args;
+        public Object Made;
+    }
+
+    internal static class AssetText
+    {
+        const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+        static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
+
+        // Splits a bundle file into its sections; a body is the text between its header line and the next.
+        internal static List<AssetSection> ReadBundle(string text)
+        {
+            var list = new List<AssetSection>();
+            AssetSection cur = null;
+            int pos = 0, start = 0;
+            while (pos < text.Length)
+            {
+                int end = text.IndexOf('\n', pos);
+                if (end < 0) end = text.Length;
+                if (string.CompareOrdinal(text, pos, "@asset ", 0, 7) == 0)
+                {
+                    if (cur != null) cur.Body = text.Substring(start, pos - start);
+                    string[] w = Words(text.Substring(pos + 7, end - pos - 7).TrimEnd('\r'));
+                    if (w.Length < 2 || w[0] == "object" && w.Length < 3)
+                        throw new FormatException("bundle: an @asset line needs a kind and a name: " + text.Substring(pos, end - pos));
+                    cur = w[0] == "object" ? new AssetSection { Kind = w[0], Name = w[2], Args = new[] { w[1] } }
+                        : new AssetSection { Kind = w[0], Name = w[1], Args = w[2..] };
+                    list.Add(cur);
+                    start = Math.Min(end + 1, text.Length);
+                }
+                pos = end + 1;
+            }
+            if (cur != null) cur.Body = text.Substring(start);
+            return list;
+        }
+
+        // Words of a line, split on spaces; "double quoted" words may hold spaces.
+        internal static string[] Words(string line)
+        {
+            var w = new List<string>();
+            int i = 0;
+            while (i < line.Length)
+            {
+                if (line[i] == ' ' || line[i] == '\t') { i++; continue; }
+                if (line[i] == '"')
+                {
+                    int e = line.IndexOf('"', i + 1);
+                    if (e < 0) e = line.Length;
+                    w.Add(line.Substring(i + 1, e - i - 1));
+                    i = e + 1;
+                }
+                else
+                {
+                    int e = i;
+                    while (e < line.Length && line[e] != ' ' && line[e] != '\t') e++;
+                    w.Add(line.Substring(i, e - i));
+                    i = e;
+                }
+            }
+            return w.ToArray();
+        }
+
+        // A type by full or short name, from every loaded assembly.
+        internal static Type FindType(string name)
+        {
+            if (types.TryGetValue(name, out Type t)) return t;
+            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                t = a.GetType(name);
+                if (t != null) break;
+            }
+            if (t == null)
+            {
+                foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+                {
+                    Type[] all;
+                    try { all = a.GetTypes(); } catch (ReflectionTypeLoadException e) { all = e.Types; }
+                    foreach (Type c in all)
+                        if (c != null && c.Name == name && (t == null || typeof(Object).IsAssignableFrom(c))) t = c;
+                }
+            }
+            if (t == null) throw new FormatException("prefab: no type named " + name);
+            return types[name] = t;
+        }
+
+        // Reads a prefab into a template GameObject (out of every scene). asset(name, type) finds "$name".
+        internal static GameObject ReadPrefab(string body, Func<string, Type, Object> asset)
+        {
+            var stack = new List<KeyValuePair<int, GameObject>>();
+            var inactive = new List<GameObject>();
+            var sets = new List<(object target, string line)>();
+            GameObject root = null;
+            Component comp = null;
+            int compIndent = -1;
+            foreach (string raw in body.Split('\n'))
+            {
+                string line = raw.TrimEnd('\r', ' ', '\t');
+                string text = line.TrimStart(' ', '\t');
+                if (text.Length == 0 || text[0] == '#') continue;
+                int indent = line.Length - text.Length;
+                if (comp != null && indent > compIndent) { sets.Add((comp, text)); continue; }
+                comp = null;
+                while (stack.Count > 0 && stack[stack.Count - 1].Key >= indent) stack.RemoveAt(stack.Count - 1);
+                if (text[0] == '+')
+                {
+                    if (stack.Count == 0) throw new FormatException("prefab: a component line before its GameObject: " + text);
+                    GameObject owner = stack[stack.Count - 1].Value;
+                    Type t = FindType(text.Substring(1).Trim());
+                    comp = t == typeof(Transform) ? owner.transform : owner.AddComponent(t);
+                    compIndent = indent;
+                    continue;
+                }
+                string[] w = Words(text);
+                GameObject go;
+                if (root != null && stack.Count == 0) throw new FormatException("prefab: a second root " + w[0]);
+                go = GameObject.NewPrefab(w[0]);
+                if (root == null) root = go;
+                else go.transform.SetParent(stack[stack.Count - 1].Value.transform, false);
+                for (int i = 1; i < w.Length; i++)
+                {
+                    int eq = w[i].IndexOf('=');
+                    string key = eq < 0 ? w[i] : w[i].Substring(0, eq), val = eq < 0 ? "" : w[i].Substring(eq + 1);
+                    if (key == "active") { if (val == "false") inactive.Add(go); }
+                    else if (key == "layer") go.layer = int.Parse(val, CultureInfo.InvariantCulture);
+                    else if (key == "tag") go.tag = val;
+                    else throw new FormatException("prefab: unknown GameObject setting " + w[i]);
+                }
+                stack.Add(new KeyValuePair<int, GameObject>(indent, go));
+            }
+            if (root == null) throw new FormatException("prefab: no GameObject");
+            foreach (var (target, text) in sets)
+            {
+                int eq = text.IndexOf('=');
+                if (eq < 0) throw new FormatException("prefab: a member line needs '=': " + text);
+                var p = new ValueReader(text.Substring(eq + 1), root, asset);
+                SetMember(target, text.Substring(0, eq).Trim(), p);
+            }
+            foreach (GameObject go in inactive) go.SetActive(false);
+            return root;
+        }
+
+        // Blank art named in a prefab but not in its bundle; null for other types.
+        internal static Object BlankArt(string name, Type t)
+        {
+            Object o = t == typeof(Sprite) ? Sprite.Blank(2, 2) : t == typeof(AudioClip) ? new AudioClip(1f)
+                : t == typeof(Material) ? new Material((Shader)null) : t.IsAssignableFrom(typeof(Texture2D)) && t != typeof(Object) ? new Texture2D(2, 2) : null;
+            if (o != null) o.name = name;
+            return o;
+        }
+
+        static void SetMember(object target, string name, ValueReader p)
+        {
+            for (Type t = target.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, Members);
+                if (f != null) { f.SetValue(target, p.Read(f.FieldType)); return; }
+                PropertyInfo pi = t.GetProperty(name, Members);
+                if (pi != null && pi.CanWrite) { pi.SetValue(target, p.Read(pi.PropertyType)); return; }
+            }
+            throw new FormatException("prefab: " + target.GetType().Name + " has no member " + name);
+        }
+
+        // Reads one value (see the format above) as the type the member asks for.
+        sealed class ValueReader
+        {
+            readonly string s;
+            int i;
+            readonly GameObject root;
+            readonly Func<string, Type, Object> asset;
+
+            public ValueReader(string s, GameObject root, Func<string, Type, Object> asset)
+            {
+                this.s = s; this.root = root; this.asset = asset;
+            }
+
+            void Skip() { while (i < s.Length && char.IsWhiteSpace(s[i])) i++; }
+
+            bool Take(char c)
+            {
+                Skip();
+                if (i < s.Length && s[i] == c) { i++; return true; }
+                return false;
+            }
+
+            string Word()
+            {
+                Skip();
+                int b = i;
+                while (i < s.Length && ",)]}=".IndexOf(s[i]) < 0) i++;
+                return s.Substring(b, i - b).Trim();
+            }
+
+            Exception Bad(Type t) { return new FormatException("prefab: can't read '" + s.Trim() + "' as " + t.Name); }
+
+            public object Read(Type t)
+            {
+                Skip();
+                char c = i < s.Length ? s[i] : '\0';
+                if (c == '"')
+                {
+                    var sb = new System.Text.StringBuilder();
+                    for (i++; i < s.Length && s[i] != '"'; i++)
+                    {
+                        if (s[i] == '\\' && i + 1 < s.Length) { i++; sb.Append(s[i] == 'n' ? '\n' : s[i]); }
+                        else sb.Append(s[i]);
+                    }
+                    i++;
+                    return Convert(sb.ToString(), t);
+                }
+                if (c == '(')
+                {
+                    i++;
+                    var n = new List<double>();
+                    while (!Take(')')) { Take(','); n.Add(double.Parse(Word(), CultureInfo.InvariantCulture)); }
+                    return Numbers(n, t);
+                }
+                if (c == '#')
+                {
+                    string h = Word().Substring(1);
+                    var n = new List<double>();
+                    for (int k = 0; k + 1 < h.Length; k += 2) n.Add(int.Parse(h.Substring(k, 2), NumberStyles.HexNumber));
+                    if (n.Count == 3) n.Add(255);
+                    bool bytes = t.GetField("r")?.FieldType == typeof(byte);
+                    for (int k = 0; k < n.Count && !bytes; k++) n[k] /= 255.0;
+                    return Numbers(n, t);
+                }
+                if (c == '[')
+                {
+                    i++;
+                    bool array = t.IsArray;
+                    Type e = array ? t.GetElementType() : t.GetGenericArguments()[0];
+                    var items = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(e));
+                    while (!Take(']')) { Take(','); if (Take(']')) break; items.Add(Read(e)); }
+                    if (!array) return items;
+                    Array a = Array.CreateInstance(e, items.Count);
+                    items.CopyTo(a, 0);
+                    return a;
+                }
+                if (c == '{')
+                {
+                    i++;
+                    object o = Activator.CreateInstance(t);
+                    while (!Take('}'))
+                    {
+                        Take(',');
+                        if (Take('}')) break;
+                        string m = Word();
+                        if (!Take('=')) throw Bad(t);
+                        SetMember(o, m, this);
+                    }
+                    return o;
+                }
+                if (c == '@') { i++; return Reference(Word(), t); }
+                if (c == '$')
+                {
+                    i++;
+                    string name = Word();
+                    return asset(name, t) ?? throw new FormatException("prefab: no asset " + name + " of type " + t.Name);
+                }
+                string w = Word();
+                if (w == "null") return null;
+                return Convert(w, t);
+            }
+
+            object Convert(string w, Type t)
+            {
+                if (t == typeof(string) || t == typeof(object)) return w;
+                if (t.IsEnum)
+                    return char.IsDigit(w[0]) || w[0] == '-' ? Enum.ToObject(t, long.Parse(w, CultureInfo.InvariantCulture)) : Enum.Parse(t, w, true);
+                if (t == typeof(bool)) return bool.Parse(w);
+                if (t.IsPrimitive || t == typeof(decimal))
+                    return System.Convert.ChangeType(double.Parse(w, CultureInfo.InvariantCulture), t, CultureInfo.InvariantCulture);
+                throw Bad(t);
+            }
+
+            // A struct from its numbers: Quaternion from 3 Euler angles, else the constructor taking that many numbers.
+            object Numbers(List<double> n, Type t)
+            {
+                if (t == typeof(Quaternion) && n.Count == 3) return Quaternion.Euler((float)n[0], (float)n[1], (float)n[2]);
+                foreach (ConstructorInfo ci in t.GetConstructors())
+                {
+                    ParameterInfo[] ps = ci.GetParameters();
+                    if (ps.Length != n.Count || Array.Exists(ps, q => !q.ParameterType.IsPrimitive)) continue;
+                    var args = new object[n.Count];
+                    for (int k = 0; k < n.Count; k++) args[k] = System.Convert.ChangeType(n[k], ps[k].ParameterType, CultureInfo.InvariantCulture);
+                    return ci.Invoke(args);
+                }
+                throw Bad(t);
+            }
+
+            // "@path[:Type]": a GameObject of the tree by its path from the root, or one of its components.
+            object Reference(string r, Type t)
+            {
+                int colon = r.IndexOf(':');
+                string path = colon < 0 ? r : r.Substring(0, colon);
+                Transform tr = path.Length == 0 ? root.transform : root.transform.Find(path);
+                if (tr == null) throw new FormatException("prefab: no object at @" + r);
+                if (colon >= 0)
+                {
+                    Component cp = tr.GetComponent(FindType(r.Substring(colon + 1)));
+                    return cp ? cp : throw new FormatException("prefab: no component at @" + r);
+                }
+                if (t == typeof(GameObject) || t == typeof(Object) || t == typeof(object)) return tr.gameObject;
+                if (t == typeof(Transform)) return tr;
+                Component found = tr.GetComponent(t);
+                return found ? found : throw new FormatException("prefab: no " + t.Name + " at @" + r);
+            }
+        }
+    }
 }
