@@ -42,16 +42,15 @@ namespace DG.Tweening
             elapsed = to;
             int loop = duration > 0 ? (int)Math.Min(to / duration, int.MaxValue) : (backwards ? 0 : Math.Max(loops, 1));
             int passed = loop - doneLoops;
-            doneLoops = loop;
             if (duration <= 0) Apply(Eases.Evaluate(ease, backwards ? 0 : 1), 0, fire);
             else
             {
-                int l = loop; float t = to - l * duration;
-                if (l > 0 && to >= full) { l--; t = duration; } // the end shows the last loop's end
-                float r = t / duration;
-                if (loopType == LoopType.Yoyo && l % 2 == 1) r = 1 - r;
-                Apply(Eases.Evaluate(ease, r), l, fire);
+                int l = loop; float t = to - loop * duration;
+                if (loop > 0 && to >= full) { l--; t = duration; } // the end shows the last loop's end
+                if (fire && doneLoops < l) Show(doneLoops, duration, true); // first finish the loop being left
+                Show(l, t, fire);
             }
+            doneLoops = loop;
             if (fire)
             {
                 onUpdate?.Invoke();
@@ -68,10 +67,17 @@ namespace DG.Tweening
             }
         }
 
+        void Show(int loop, float t, bool fire)
+        {
+            float r = t / duration;
+            if (loopType == LoopType.Yoyo && loop % 2 == 1) r = 1 - r;
+            Apply(Eases.Evaluate(ease, r), loop, fire);
+        }
+
         internal virtual bool Kill(bool complete)
         {
             if (!active) return false;
-            if (complete && !completed && loops >= 0) { delayLeft = 0; MoveTo(FullDuration, true); if (!active) return true; }
+            if (complete && Complete(true) && !active) return true;
             active = playing = false;
             onKill?.Invoke();
             return true;
