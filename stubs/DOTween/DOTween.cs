@@ -13,6 +13,8 @@ namespace DG.Tweening
         internal static readonly List<Tween> tweens = new List<Tween>();
         static DOTweenComponent component;
 
+        static DOTween() { EngineLoop.Resetting += () => tweens.Clear(); }
+
         // Every new tween lives here until it is killed or nested in a sequence; the hidden
         // component (made again after the engine destroyed it) advances them once a frame.
         internal static T Register<T>(T t) where T : Tween
