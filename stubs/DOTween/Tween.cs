@@ -23,7 +23,7 @@ namespace DG.Tweening
         // Shows the tween at eased ratio e of loop number `loop`.
         internal abstract void Apply(float e, int loop, bool fire);
 
-        // Advances by one frame's time; called by DOTween's frame component or by a parent sequence.
+        // Advances by one frame's time (DOTween's frame component calls it; a sequence moves its tweens with MoveTo).
         internal void Update(float dt)
         {
             if (!playing) return;
