@@ -43,7 +43,8 @@
 //   null
 // Loading a prefab gives a template GameObject that stays out of every scene (no Awake/Start, not
 // found by GameObject.Find); Object.Instantiate copies it into the active scene, keeping the
-// "active" flags written here.
+// "active" flags written here. Instantiate copies what Unity serializes (public or [SerializeField]
+// fields), so a property set here reaches the copies only through such a field.
 //
 // Example (a bundle file "Hall/loadpanel.unity3d"):
 //   @asset prefab LoadPanel

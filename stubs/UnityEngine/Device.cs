@@ -29,6 +29,8 @@ namespace UnityEngine
         public static bool autorotateToPortraitUpsideDown { get; set; } = true;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
 
+        internal static void Reset() { SetResolution(1280, 720, true); }
+
         public static void SetResolution(int width, int height, bool fullscreen)
         {
             w = width;

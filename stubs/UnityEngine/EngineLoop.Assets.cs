@@ -31,6 +31,7 @@ namespace UnityEngine
                 SceneManager.Reset();
                 Physics2D.Reset();
                 Input.Reset();
+                Screen.Reset();
                 PlayerPrefs.Forget();
             };
         }
