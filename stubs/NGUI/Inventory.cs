@@ -120,6 +120,9 @@ public abstract class UIItemSlot : MonoBehaviour
 
 	static InvGameItem mDraggedItem;
 	InvGameItem mItem;
+	bool mShown;
+
+	static UIItemSlot() { EngineLoop.Resetting += () => mDraggedItem = null; }
 
 	protected abstract InvGameItem observedItem { get; }
 	protected abstract InvGameItem Replace(InvGameItem item);
@@ -143,7 +146,8 @@ public abstract class UIItemSlot : MonoBehaviour
 	void Update()
 	{
 		InvGameItem item = observedItem;
-		if (item == mItem) return;
+		if (mShown && item == mItem) return;
+		mShown = true;
 		mItem = item;
 		if (icon == null) return;
 		icon.spriteName = item != null ? item.baseItem.iconName : null;

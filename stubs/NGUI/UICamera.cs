@@ -34,6 +34,11 @@ public class UICamera : MonoBehaviour
 	public static Vector2 lastTouchPosition;
 	static GameObject mHover;
 
+	static UICamera()
+	{
+		EngineLoop.Resetting += () => { currentTouch = new MouseOrTouch(); lastTouchPosition = Vector2.zero; mHover = null; };
+	}
+
 	/// <summary>The object under the pointer; changing it sends OnHover(false) to the old one and OnHover(true) to the new one.</summary>
 	public static GameObject hoveredObject
 	{
