@@ -41,30 +41,10 @@ namespace UnityEngine
             return FromText(File.ReadAllText(path), Path.GetFullPath(path));
         }
 
-        public static AssetBundle LoadFromMemory(byte[] binary)
-        {
-            return FromText(Encoding.UTF8.GetString(binary), "memory:" + Convert.ToBase64String(System.Security.Cryptography.SHA1.HashData(binary)));
-        }
-
         // True when a loaded bundle holds the scene.
         internal static bool HoldsScene(string scene)
         {
             return loaded.Values.Any(b => b.sections.Exists(s => s.Kind == "scene" && s.Name == scene));
-        }
-
-        public bool isStreamedSceneAssetBundle
-        {
-            get { return sections != null && sections.Exists(s => s.Kind == "scene"); }
-        }
-
-        public string[] GetAllScenePaths()
-        {
-            return sections.Where(s => s.Kind == "scene").Select(s => s.Name).ToArray();
-        }
-
-        public string[] GetAllAssetNames()
-        {
-            return sections.Where(s => s.Kind != "scene").Select(s => s.Name).ToArray();
         }
 
         public Object LoadAsset(string name)
@@ -164,12 +144,7 @@ namespace UnityEngine
             }
         }
 
-        public string[] GetAllAssetBundles()
-        {
-            return deps.Keys.ToArray();
-        }
-
-        public string[] GetDirectDependencies(string assetBundleName)
+        string[] GetDirectDependencies(string assetBundleName)
         {
             return deps.TryGetValue(assetBundleName, out string[] d) ? (string[])d.Clone() : new string[0];
         }
@@ -194,8 +169,6 @@ namespace UnityEngine
     {
         readonly string content;
 
-        public TextAsset() : this("") { }
-
         public TextAsset(string text)
         {
             content = text;
@@ -203,11 +176,6 @@ namespace UnityEngine
 
         public string text { get { return content; } }
         public byte[] bytes { get { return Encoding.UTF8.GetBytes(content); } }
-
-        public override string ToString()
-        {
-            return content;
-        }
     }
 
     // Resources.Load(name) reads the file Resources/<name> beside the program (a prefab, or any text as a TextAsset).

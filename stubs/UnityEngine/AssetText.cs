@@ -157,13 +157,16 @@ namespace UnityEngine
             }
             if (t == null)
             {
+                var found = new List<Type>();
                 foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
                 {
                     Type[] all;
                     try { all = a.GetTypes(); } catch (ReflectionTypeLoadException e) { all = e.Types; }
                     foreach (Type c in all)
-                        if (c != null && c.Name == name && (t == null || typeof(Object).IsAssignableFrom(c))) t = c;
+                        if (c != null && c.Name == name && typeof(Object).IsAssignableFrom(c)) found.Add(c);
                 }
+                if (found.Count > 1) throw new FormatException("prefab: several types are named " + name + ": write the full name");
+                t = found.Count == 1 ? found[0] : null;
             }
             if (t == null) throw new FormatException("prefab: no type named " + name);
             return types[name] = t;
@@ -229,7 +232,7 @@ namespace UnityEngine
         internal static Object BlankArt(string name, Type t)
         {
             Object o = t == typeof(Sprite) ? Sprite.Blank(2, 2) : t == typeof(AudioClip) ? new AudioClip(1f)
-                : t == typeof(Material) ? new Material((Shader)null) : t.IsAssignableFrom(typeof(Texture2D)) && t != typeof(Object) ? new Texture2D(2, 2) : null;
+                : t == typeof(Material) ? new Material() : t.IsAssignableFrom(typeof(Texture2D)) && t != typeof(Object) ? new Texture2D(2, 2) : null;
             if (o != null) o.name = name;
             return o;
         }

@@ -1,6 +1,5 @@
-// Stands in for Unity's AudioSource and AudioClip: clips are silent placeholders of a length; play state,
-// position, loop, volume, pitch and mute are real and follow the frame clock (Time.time).
-using System;
+// Stands in for Unity's AudioSource and AudioClip: clips are silent placeholders of a length; play state, loop,
+// volume, pitch and mute are real and follow the frame clock (Time.time).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -15,17 +14,14 @@ namespace UnityEngine
         internal AudioClip(float length) { this.length = length; }
 
         public float length { get; private set; }
-        public int frequency { get { return 44100; } }
-        public int channels { get { return 2; } }
-        public int samples { get { return (int)(length * frequency); } }
         public AudioDataLoadState loadState { get { return AudioDataLoadState.Loaded; } }
     }
 
     public partial class AudioSource : Behaviour
     {
-        float startedAt;         // Time.time at which the clip's position was 0 (scaled by pitch)
-        float pausedAt = -1f;    // clip position when paused, or -1
         bool playing;
+        float startedAt;                                  // Time.time at which the clip's position was 0 (scaled by pitch)
+        float pausedAt = -1f;                             // clip position while paused, else -1
         readonly List<float> shots = new List<float>();   // end times of PlayOneShot sounds
 
         public AudioClip clip { get; set; }
@@ -35,18 +31,7 @@ namespace UnityEngine
         public float pitch { get; set; } = 1f;
         public bool playOnAwake { get; set; } = true;
 
-        // The clip position in seconds.
-        public float time
-        {
-            get
-            {
-                if (!playing || clip == null) return 0f;
-                float t = pausedAt >= 0f ? pausedAt : (Time.time - startedAt) * pitch;
-                return loop ? t % Mathf.Max(clip.length, 1e-6f) : Mathf.Min(t, clip.length);
-            }
-            set { if (pausedAt >= 0f) pausedAt = value; else startedAt = Time.time - value / pitch; }
-        }
-
+        // Playing until the clip's end (never with loop), not while paused, or while a one-shot sound lasts.
         public bool isPlaying
         {
             get
@@ -68,8 +53,6 @@ namespace UnityEngine
             startedAt = Time.time;
         }
 
-        public void Play(ulong delay) { Play(); }
-
         public void Stop()
         {
             playing = false;
@@ -79,7 +62,7 @@ namespace UnityEngine
 
         public void Pause()
         {
-            if (playing && pausedAt < 0f) pausedAt = time;
+            if (playing && pausedAt < 0f) pausedAt = (Time.time - startedAt) * pitch;
         }
 
         public void UnPause()
@@ -89,21 +72,9 @@ namespace UnityEngine
             pausedAt = -1f;
         }
 
-        public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
-
-        public void PlayOneShot(AudioClip clip, float volumeScale)
+        public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
         {
             if (clip != null && isActiveAndEnabled) shots.Add(Time.time + clip.length / pitch);
-        }
-
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
-        {
-            var go = new GameObject("One shot audio");
-            go.transform.position = position;
-            var s = go.AddComponent<AudioSource>();
-            s.clip = clip;
-            s.Play();
-            Destroy(go, clip.length);
         }
 
         // Enabling starts a playOnAwake clip; disabling stops the source.

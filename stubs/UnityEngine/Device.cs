@@ -20,8 +20,6 @@ namespace UnityEngine
 
         public static int width { get { return w; } }
         public static int height { get { return h; } }
-        public static bool fullScreen { get; set; } = true;
-        public static float dpi { get { return 96f; } }
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
         public static bool autorotateToLandscapeLeft { get; set; } = true;
         public static bool autorotateToLandscapeRight { get; set; } = true;
@@ -35,7 +33,6 @@ namespace UnityEngine
         {
             w = width;
             h = height;
-            fullScreen = fullscreen;
         }
     }
 
@@ -137,7 +134,6 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue) { return Read(key, 's') ?? defaultValue; }
         public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
         public static void DeleteKey(string key) { if (Prefs.Remove(key)) Save(); }
-        public static void DeleteAll() { Prefs.Clear(); Save(); }
 
         internal static void Forget() { prefs = null; }
 

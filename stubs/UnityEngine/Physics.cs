@@ -1,6 +1,5 @@
-// Stands in for Unity's 2D/3D colliders and rigidbodies: boxes as world-axis bounds, Physics2D.OverlapAreaAll,
-// and OnTriggerEnter2D/Stay2D/Exit2D from a once-per-frame overlap test of enabled 2D colliders.
-using System;
+// Stands in for Unity's colliders and rigidbodies: 2D boxes as world-axis bounds, Physics2D.OverlapAreaAll, and
+// OnTriggerEnter2D/Stay2D/Exit2D from a once-per-frame overlap test of enabled 2D colliders.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -23,34 +22,20 @@ namespace UnityEngine
         // Half size in local units.
         internal virtual Vector2 LocalExtents { get { return Vector2.zero; } }
 
-        public Rigidbody2D attachedRigidbody { get { return GetComponentInParent<Rigidbody2D>(); } }
-
-        // The world-axis box around the collider (turned and scaled with its transform).
-        public Bounds bounds
+        // The world-axis box (min, max) around the collider, turned and scaled with its transform.
+        internal (Vector2 min, Vector2 max) Box()
         {
-            get
+            Vector2 e = LocalExtents, min = new Vector2(float.MaxValue, float.MaxValue), max = -min;
+            for (int i = 0; i < 4; i++)
             {
-                Vector2 e = LocalExtents;
-                Vector3 min = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue), max = -min;
-                for (int i = 0; i < 4; i++)
-                {
-                    Vector3 p = transform.TransformPoint(new Vector3(offset.x + (i < 2 ? -e.x : e.x), offset.y + (i % 2 == 0 ? -e.y : e.y), 0f));
-                    min = Vector3.Min(min, p);
-                    max = Vector3.Max(max, p);
-                }
-                var b = new Bounds();
-                b.SetMinMax(min, max);
-                return b;
+                Vector3 p = transform.TransformPoint(new Vector3(offset.x + (i < 2 ? -e.x : e.x), offset.y + (i % 2 == 0 ? -e.y : e.y), 0f));
+                min = new Vector2(Mathf.Min(min.x, p.x), Mathf.Min(min.y, p.y));
+                max = new Vector2(Mathf.Max(max.x, p.x), Mathf.Max(max.y, p.y));
             }
+            return (min, max);
         }
 
         internal bool Live { get { return !m_destroyed && enabled && gameObject.activeInHierarchy; } }
-
-        public bool OverlapPoint(Vector2 point)
-        {
-            Bounds b = bounds;
-            return point.x >= b.min.x && point.x <= b.max.x && point.y >= b.min.y && point.y <= b.max.y;
-        }
     }
 
     public partial class BoxCollider2D : Collider2D
@@ -59,20 +44,7 @@ namespace UnityEngine
         internal override Vector2 LocalExtents { get { return size * 0.5f; } }
     }
 
-    public enum RigidbodyType2D { Dynamic = 0, Kinematic = 1, Static = 2 }
-
-    public partial class Rigidbody2D : Component
-    {
-        public RigidbodyType2D bodyType { get; set; }
-        public bool isKinematic { get { return bodyType == RigidbodyType2D.Kinematic; } set { bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; } }
-        public float gravityScale { get; set; } = 1f;
-        public bool simulated { get; set; } = true;
-        public Vector2 velocity { get; set; }
-        public Vector2 position { get { return transform.position; } set { transform.position = value; } }
-        public float rotation { get { return transform.eulerAngles.z; } set { transform.eulerAngles = new Vector3(0f, 0f, value); } }
-        public void MovePosition(Vector2 position) { this.position = position; }
-        public void MoveRotation(float angle) { rotation = angle; }
-    }
+    public partial class Rigidbody2D : Component { }
 
     public static partial class Physics2D
     {
@@ -82,41 +54,38 @@ namespace UnityEngine
         {
             var all = new List<Collider2D>();
             foreach (GameObject go in EngineLoop.AllObjects)
-                if (go.activeInHierarchy)
-                    foreach (Component c in go.m_components)
-                        if (c is Collider2D col && col.Live) all.Add(col);
+                foreach (Component c in go.m_components)
+                    if (c is Collider2D col && col.Live) all.Add(col);
             return all;
         }
 
-        static bool Overlap(Bounds a, Bounds b)
+        static bool Overlap((Vector2 min, Vector2 max) a, (Vector2 min, Vector2 max) b)
         {
             return a.min.x <= b.max.x && b.min.x <= a.max.x && a.min.y <= b.max.y && b.min.y <= a.max.y;
         }
 
-        public static Collider2D[] OverlapAreaAll(Vector2 pointA, Vector2 pointB) { return OverlapAreaAll(pointA, pointB, -1); }
-
         // Every enabled 2D collider on a layer of layerMask whose box meets the rectangle with corners A and B.
-        public static Collider2D[] OverlapAreaAll(Vector2 pointA, Vector2 pointB, int layerMask)
+        public static Collider2D[] OverlapAreaAll(Vector2 pointA, Vector2 pointB, int layerMask = -1)
         {
-            var area = new Bounds();
-            area.SetMinMax(new Vector3(Mathf.Min(pointA.x, pointB.x), Mathf.Min(pointA.y, pointB.y)), new Vector3(Mathf.Max(pointA.x, pointB.x), Mathf.Max(pointA.y, pointB.y)));
-            return All().FindAll(c => (layerMask & (1 << c.gameObject.layer)) != 0 && Overlap(area, c.bounds)).ToArray();
+            var area = (new Vector2(Mathf.Min(pointA.x, pointB.x), Mathf.Min(pointA.y, pointB.y)), new Vector2(Mathf.Max(pointA.x, pointB.x), Mathf.Max(pointA.y, pointB.y)));
+            return All().FindAll(c => (layerMask & (1 << c.gameObject.layer)) != 0 && Overlap(area, c.Box())).ToArray();
         }
 
-        // Once per frame, before Update: a pair of overlapping colliders of which at least one is a trigger and
-        // at least one has a Rigidbody2D sends OnTriggerEnter2D (then Stay2D, then Exit2D when apart) to both objects.
+        // Once per frame, before Update: a pair of overlapping colliders of which at least one is a trigger and at
+        // least one has a Rigidbody2D (on it or a parent) sends OnTriggerEnter2D, then OnTriggerStay2D while they
+        // overlap, then OnTriggerExit2D, to both objects.
         internal static void Step()
         {
             List<Collider2D> all = All();
+            var boxes = all.ConvertAll(c => c.Box());
+            var bodies = all.ConvertAll(c => c.GetComponentInParent<Rigidbody2D>() != null);
             var now = new HashSet<(Collider2D, Collider2D)>();
-            var bounds = all.ConvertAll(c => c.bounds);
-            var bodies = all.ConvertAll(c => c.attachedRigidbody != null);
             for (int i = 0; i < all.Count; i++)
                 for (int j = i + 1; j < all.Count; j++)
                 {
                     Collider2D a = all[i], b = all[j];
                     if (a.gameObject == b.gameObject || !(a.isTrigger || b.isTrigger) || !(bodies[i] || bodies[j])) continue;
-                    if (Overlap(bounds[i], bounds[j])) now.Add(a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a));
+                    if (Overlap(boxes[i], boxes[j])) now.Add(a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a));
                 }
             HashSet<(Collider2D, Collider2D)> before = touching;
             touching = now;
@@ -135,27 +104,14 @@ namespace UnityEngine
 
     public partial class Collider : Component
     {
-        bool on = true;
-
-        public bool enabled { get { return on; } set { on = value; } }
-        public bool isTrigger { get; set; }
-        public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
+        public bool enabled { get; set; } = true;
     }
 
-    public partial class BoxCollider : Collider
-    {
-        public Vector3 center { get; set; }
-        public Vector3 size { get; set; } = Vector3.one;
-    }
+    public partial class BoxCollider : Collider { }
 
     public partial class Rigidbody : Component
     {
-        public bool isKinematic { get; set; }
-        public bool useGravity { get; set; } = true;
-        public Vector3 velocity { get; set; }
         public Vector3 position { get { return transform.position; } set { transform.position = value; } }
         public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
-        public void MovePosition(Vector3 position) { this.position = position; }
-        public void MoveRotation(Quaternion rot) { rotation = rot; }
     }
 }

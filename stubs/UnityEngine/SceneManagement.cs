@@ -18,11 +18,6 @@ namespace UnityEngine.SceneManagement
         public bool isLoaded { get { return sceneName != null && SceneManager.loaded.Contains(sceneName); } }
         public bool IsValid() { return isLoaded; }
 
-        public GameObject[] GetRootGameObjects()
-        {
-            return EngineLoop.RootObjects(sceneName).ToArray();
-        }
-
         public static bool operator ==(Scene a, Scene b) { return a.sceneName == b.sceneName; }
         public static bool operator !=(Scene a, Scene b) { return a.sceneName != b.sceneName; }
         public override bool Equals(object o) { return o is Scene s && s == this; }
@@ -32,11 +27,6 @@ namespace UnityEngine.SceneManagement
     public static partial class SceneManager
     {
         internal static readonly List<string> loaded = new List<string> { EngineLoop.FirstScene };
-
-        public static event Action<Scene, LoadSceneMode> sceneLoaded;
-        public static event Action<Scene> sceneUnloaded;
-
-        public static int sceneCount { get { return loaded.Count; } }
 
         public static Scene GetActiveScene() { return new Scene(EngineLoop.ActiveScene); }
         public static Scene GetSceneByName(string name) { return loaded.Contains(name) ? new Scene(name) : default(Scene); }
@@ -48,17 +38,13 @@ namespace UnityEngine.SceneManagement
             return true;
         }
 
-        public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
-
-        public static void LoadScene(string sceneName, LoadSceneMode mode)
+        public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
         {
             if (Loadable(sceneName)) EngineLoop.NextFrame(() => Load(sceneName, mode));
         }
 
         // The scene loads at the start of the next frame; the operation is done from then on.
-        public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
-
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
+        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
         {
             if (!Loadable(sceneName)) return null;
             bool done = false;
@@ -83,7 +69,6 @@ namespace UnityEngine.SceneManagement
             }
             if (!loaded.Contains(sceneName)) loaded.Add(sceneName);
             if (mode == LoadSceneMode.Single) EngineLoop.ActiveScene = sceneName;
-            sceneLoaded?.Invoke(new Scene(sceneName), mode);
         }
 
         // Destroys the scene's objects; another loaded scene becomes active if this one was.
@@ -92,7 +77,6 @@ namespace UnityEngine.SceneManagement
             if (!loaded.Remove(sceneName)) return false;
             foreach (GameObject g in EngineLoop.RootObjects(sceneName)) Object.DestroyImmediate(g);
             if (EngineLoop.ActiveScene == sceneName) EngineLoop.ActiveScene = loaded.Count > 0 ? loaded[0] : sceneName;
-            sceneUnloaded?.Invoke(new Scene(sceneName));
             return true;
         }
 

@@ -18,15 +18,12 @@ namespace UnityEngine
         byte[] data;
         string failure;
         AssetBundle bundle;
-        Dictionary<string, string> headers = new Dictionary<string, string>();
 
         public WWW(string url) : this(url, null, null) { }
 
         public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
 
-        public WWW(string url, byte[] postData) : this(url, postData, null) { }
-
-        public WWW(string url, byte[] postData, Dictionary<string, string> headers)
+        WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
             this.url = url;
             if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
@@ -70,10 +67,6 @@ namespace UnityEngine
                             req.Content.Headers.TryAddWithoutValidation(h.Key, h.Value);
                         }
                 using HttpResponseMessage resp = await client.SendAsync(req, HttpCompletionOption.ResponseHeadersRead, cancel.Token);
-                var hs = new Dictionary<string, string> { ["STATUS"] = "HTTP/1.1 " + (int)resp.StatusCode + " " + resp.ReasonPhrase };
-                foreach (var h in resp.Headers) hs[h.Key.ToUpperInvariant()] = string.Join(",", h.Value);
-                foreach (var h in resp.Content.Headers) hs[h.Key.ToUpperInvariant()] = string.Join(",", h.Value);
-                headers = hs;
                 long total = resp.Content.Headers.ContentLength ?? -1;
                 var ms = new MemoryStream();
                 using (Stream s = await resp.Content.ReadAsStreamAsync(cancel.Token))
@@ -109,8 +102,6 @@ namespace UnityEngine
         public override bool keepWaiting { get { return !done; } }
         public string error { get { return done ? failure : null; } }
         public byte[] bytes { get { return done ? data : new byte[0]; } }
-        public int bytesDownloaded { get { return bytes.Length; } }
-        public Dictionary<string, string> responseHeaders { get { return headers; } }
 
         public string text
         {
@@ -140,16 +131,6 @@ namespace UnityEngine
         {
             if (!done) cancel.Cancel();
         }
-
-        public static string EscapeURL(string s)
-        {
-            return Uri.EscapeDataString(s);
-        }
-
-        public static string UnEscapeURL(string s)
-        {
-            return Uri.UnescapeDataString(s.Replace('+', ' '));
-        }
     }
 
     // A form posted by WWW: fields url-encoded as "a=1&b=2".
@@ -161,11 +142,6 @@ namespace UnityEngine
         {
             if (body.Length > 0) body.Append('&');
             body.Append(Uri.EscapeDataString(fieldName)).Append('=').Append(Uri.EscapeDataString(value ?? ""));
-        }
-
-        public void AddField(string fieldName, int i)
-        {
-            AddField(fieldName, i.ToString());
         }
 
         public byte[] data { get { return Encoding.UTF8.GetBytes(body.ToString()); } }
@@ -188,8 +164,6 @@ namespace UnityEngine
 
         public bool isDone { get { return progress >= 1f; } }
         public float progress { get { return poll == null ? 1f : poll(); } }
-        public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
         bool IKeepWaiting.keepWaiting { get { return !isDone; } }
     }
 }
