@@ -71,7 +71,6 @@
 // A scene bundle "Hall/hallscene.unity3d":
 //   @asset scene HallScene
 
-
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -317,6 +316,7 @@ namespace UnityEngine
                 {
                     i++;
                     bool array = t.IsArray;
+                    if (!array && !(t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))) throw Bad(t);
                     Type e = array ? t.GetElementType() : t.GetGenericArguments()[0];
                     var items = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(e));
                     while (!Take(']')) { Take(','); if (Take(']')) break; items.Add(Read(e)); }

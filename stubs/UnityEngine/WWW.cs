@@ -1,6 +1,5 @@
 // Stands in for Unity's WWW, WWWForm and AsyncOperation: file:// reads a file, http(s):// is a real request.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
 using System.Text;
@@ -19,11 +18,12 @@ namespace UnityEngine
         string failure;
         AssetBundle bundle;
 
-        public WWW(string url) : this(url, null, null) { }
+        public WWW(string url) : this(url, (byte[])null) { }
 
-        public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
+        // A POST of the form's fields, url-encoded.
+        public WWW(string url, WWWForm form) : this(url, form.data) { }
 
-        WWW(string url, byte[] postData, Dictionary<string, string> headers)
+        WWW(string url, byte[] postData)
         {
             this.url = url;
             if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
@@ -34,7 +34,7 @@ namespace UnityEngine
                 Finish();
             }
             else if (url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
-                Task.Run(() => Request(postData, headers));
+                Task.Run(() => Request(postData));
             else
             {
                 failure = "<url> malformed";
@@ -49,7 +49,7 @@ namespace UnityEngine
             return "/" + p.TrimStart('/');
         }
 
-        async Task Request(byte[] postData, Dictionary<string, string> reqHeaders)
+        async Task Request(byte[] postData)
         {
             try
             {
@@ -59,13 +59,6 @@ namespace UnityEngine
                     req.Content = new ByteArrayContent(postData);
                     req.Content.Headers.TryAddWithoutValidation("Content-Type", "application/x-www-form-urlencoded");
                 }
-                if (reqHeaders != null)
-                    foreach (var h in reqHeaders)
-                        if (!req.Headers.TryAddWithoutValidation(h.Key, h.Value) && req.Content != null)
-                        {
-                            req.Content.Headers.Remove(h.Key);
-                            req.Content.Headers.TryAddWithoutValidation(h.Key, h.Value);
-                        }
                 using HttpResponseMessage resp = await client.SendAsync(req, HttpCompletionOption.ResponseHeadersRead, cancel.Token);
                 long total = resp.Content.Headers.ContentLength ?? -1;
                 var ms = new MemoryStream();
@@ -144,12 +137,7 @@ namespace UnityEngine
             body.Append(Uri.EscapeDataString(fieldName)).Append('=').Append(Uri.EscapeDataString(value ?? ""));
         }
 
-        public byte[] data { get { return Encoding.UTF8.GetBytes(body.ToString()); } }
-
-        public Dictionary<string, string> headers
-        {
-            get { return new Dictionary<string, string> { ["Content-Type"] = "application/x-www-form-urlencoded" }; }
-        }
+        internal byte[] data { get { return Encoding.UTF8.GetBytes(body.ToString()); } }
     }
 
     // A background operation (scene load/unload, unloading assets); a coroutine waits on it with yield return.
