@@ -29,24 +29,23 @@ namespace UnityEngine
                 if (s_persistent == null)
                 {
                     string env = Environment.GetEnvironmentVariable("LYGAME_DATA");
-                    s_persistent = string.IsNullOrEmpty(env) ? dataPath + "/PersistentData" : env.TrimEnd('/', '\\');
+                    SetPersistentDataPath(string.IsNullOrEmpty(env) ? dataPath + "/PersistentData" : env);
                 }
-                Directory.CreateDirectory(s_persistent);
                 return s_persistent;
             }
         }
         /// <summary>Stand-in's own: moves persistentDataPath (tests point it at a temp folder).</summary>
-        public static void SetPersistentDataPath(string path) { s_persistent = path.TrimEnd('/', '\\'); }
+        public static void SetPersistentDataPath(string path)
+        {
+            s_persistent = path.TrimEnd('/', '\\');
+            Directory.CreateDirectory(s_persistent);
+        }
 
         public static RuntimePlatform platform
         {
             get { return OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer : OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer; }
         }
         public static bool isPlaying { get { return true; } }
-        public static bool isEditor { get { return false; } }
-        public static bool isMobilePlatform { get { return false; } }
-        public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
 
         public static NetworkReachability internetReachability
         {
@@ -62,42 +61,32 @@ namespace UnityEngine
         public static void Quit() { EngineLoop.QuitRequested = true; }
     }
 
-    /// <summary>Fixed-step time: every frame lasts 1/30 s (scaled by timeScale), so runs are repeatable.</summary>
+    /// <summary>Fixed-step time: every frame lasts 1/30 s so runs are repeatable.</summary>
     public partial class Time
     {
         const double Step = 1.0 / 30.0;
-        static double s_time, s_unscaled;
+        static double s_time;
         static int s_frame;
 
-        internal static void Advance() { s_frame++; s_time += Step * timeScale; s_unscaled += Step; }
-        internal static void ResetTime() { s_frame = 0; s_time = 0; s_unscaled = 0; timeScale = 1f; }
+        internal static void Advance() { s_frame++; s_time += Step; }
+        internal static void ResetTime() { s_frame = 0; s_time = 0; }
 
-        public static float deltaTime { get { return (float)(Step * timeScale); } }
-        public static float unscaledDeltaTime { get { return (float)Step; } }
-        public static float smoothDeltaTime { get { return deltaTime; } }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float deltaTime { get { return (float)Step; } }
         public static float time { get { return (float)s_time; } }
-        public static double timeAsDouble { get { return s_time; } }
-        public static float unscaledTime { get { return (float)s_unscaled; } }
-        public static float realtimeSinceStartup { get { return (float)s_unscaled; } }
+        internal static double timeAsDouble { get { return s_time; } }
         public static int frameCount { get { return s_frame; } }
-        public static float timeScale { get; set; } = 1f;
     }
 
     /// <summary>Writes each message as one console line and raises Application.logMessageReceived.</summary>
     public partial class Debug
     {
-        public static bool isDebugBuild { get { return true; } }
 
         public static void Log(object message) { Write(LogType.Log, message); }
         public static void Log(object message, Object context) { Write(LogType.Log, message); }
-        public static void LogFormat(string format, params object[] args) { Write(LogType.Log, string.Format(format, args)); }
         public static void LogWarning(object message) { Write(LogType.Warning, message); }
         public static void LogWarning(object message, Object context) { Write(LogType.Warning, message); }
-        public static void LogWarningFormat(string format, params object[] args) { Write(LogType.Warning, string.Format(format, args)); }
         public static void LogError(object message) { Write(LogType.Error, message); }
         public static void LogError(object message, Object context) { Write(LogType.Error, message); }
-        public static void LogErrorFormat(string format, params object[] args) { Write(LogType.Error, string.Format(format, args)); }
         public static void LogException(Exception exception) { Emit(LogType.Exception, exception.GetType().Name + ": " + exception.Message, exception.StackTrace ?? ""); }
         public static void LogException(Exception exception, Object context) { LogException(exception); }
 

@@ -250,7 +250,7 @@ namespace UnityEngine
                 if (!s_invokes.Contains(i) || i.due > Time.timeAsDouble + Eps) continue;
                 if (!i.b) { s_invokes.Remove(i); continue; }
                 if (i.rate < 0) s_invokes.Remove(i);
-                else i.due = i.rate > 0 ? i.due + i.rate : Time.timeAsDouble + Time.unscaledDeltaTime;
+                else i.due = i.rate > 0 ? i.due + i.rate : Time.timeAsDouble + Time.deltaTime;
                 Call(i.b, i.name, null, false, out bool found);
                 if (!found) Debug.LogError("Trying to Invoke method: " + i.b.GetType().Name + "." + i.name + " couldn't be called.");
             }

@@ -51,7 +51,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get { return m_transform; } }
-        public GameObject gameObject { get { return this; } }
         public int layer { get; set; }
         public string tag { get; set; } = "Untagged";
         public bool CompareTag(string tag) { return this.tag == tag; }
@@ -60,7 +59,6 @@ namespace UnityEngine
         {
             get { return !m_destroyed && m_activeSelf && (transform.m_parent is null || transform.m_parent.gameObject.activeInHierarchy); }
         }
-        public bool isStatic { get; set; }
 
         public void SetActive(bool value)
         {
@@ -101,83 +99,34 @@ namespace UnityEngine
             foreach (var c in m_components) if (type.IsInstanceOfType(c) && !c.m_destroyed) return c;
             return null;
         }
-        public Component GetComponent(string type)
+        public T[] GetComponents<T>()
         {
-            foreach (var c in m_components) if ((c.GetType().Name == type || c.GetType().FullName == type) && !c.m_destroyed) return c;
-            return null;
-        }
-        public T[] GetComponents<T>() { var l = new List<T>(); GetComponents(l); return l.ToArray(); }
-        public void GetComponents<T>(List<T> results)
-        {
-            results.Clear();
-            foreach (var c in m_components) if (c is T t && !c.m_destroyed) results.Add(t);
-        }
-        public Component[] GetComponents(Type type)
-        {
-            var l = new List<Component>();
-            foreach (var c in m_components) if (type.IsInstanceOfType(c) && !c.m_destroyed) l.Add(c);
+            var l = new List<T>();
+            foreach (var c in m_components) if (c is T t && !c.m_destroyed) l.Add(t);
             return l.ToArray();
         }
 
-        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
-        public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
-        public Component GetComponentInChildren(Type type, bool includeInactive)
-        {
-            var l = new List<Component>();
-            Collect(type, includeInactive, l, true);
-            return l.Count > 0 ? l[0] : null;
-        }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
-            var l = new List<Component>();
-            Collect(typeof(T), includeInactive, l, false);
-            return l.ConvertAll(c => (T)(object)c).ToArray();
-        }
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
-        {
-            results.Clear();
-            results.AddRange(GetComponentsInChildren<T>(includeInactive));
-        }
-        public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive)
-        {
-            var l = new List<Component>();
-            Collect(type, includeInactive, l, false);
+            var l = new List<T>();
+            Collect(includeInactive, l);
             return l.ToArray();
         }
-
-        void Collect(Type type, bool includeInactive, List<Component> into, bool firstOnly)
+        void Collect<T>(bool includeInactive, List<T> into)
         {
             if (!includeInactive && !activeInHierarchy) return;
-            foreach (var c in m_components)
-                if (type.IsInstanceOfType(c) && !c.m_destroyed) { into.Add(c); if (firstOnly) return; }
-            foreach (var child in transform.m_children.ToArray())
-            {
-                child.gameObject.Collect(type, includeInactive, into, firstOnly);
-                if (firstOnly && into.Count > 0) return;
-            }
+            foreach (var c in m_components) if (c is T t && !c.m_destroyed) into.Add(t);
+            foreach (var child in transform.m_children.ToArray()) child.gameObject.Collect(includeInactive, into);
         }
 
-        public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
-        public Component GetComponentInParent(Type type)
+        public T GetComponentInParent<T>()
         {
             for (Transform t = transform; t is not null; t = t.m_parent)
-                if (t.gameObject.activeInHierarchy && t.gameObject.GetComponent(type) is Component c) return c;
-            return null;
-        }
-        public T[] GetComponentsInParent<T>() { return GetComponentsInParent<T>(false); }
-        public T[] GetComponentsInParent<T>(bool includeInactive)
-        {
-            var l = new List<T>();
-            for (Transform t = transform; t is not null; t = t.m_parent)
-                if (includeInactive || t.gameObject.activeInHierarchy) l.AddRange(t.gameObject.GetComponents<T>());
-            return l.ToArray();
+                if (t.gameObject.activeInHierarchy && t.gameObject.GetComponent(typeof(T)) is T c) return c;
+            return default;
         }
 
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
@@ -186,10 +135,6 @@ namespace UnityEngine
                 if (!c.m_destroyed && EngineLoop.Send(c, methodName, value)) received = true;
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            foreach (var c in GetComponentsInChildren<Component>(true)) EngineLoop.Send(c, methodName, value);
         }
 
         /// <summary>Finds an active object by name, or by path "a/b/c" (a leading '/' means a root object).</summary>
@@ -206,15 +151,10 @@ namespace UnityEngine
             }
             return null;
         }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-        public static GameObject FindGameObjectWithTag(string tag)
+        public static GameObject FindWithTag(string tag)
         {
             foreach (var go in EngineLoop.s_all) if (go.activeInHierarchy && go.tag == tag) return go;
             return null;
-        }
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return EngineLoop.s_all.FindAll(go => go.activeInHierarchy && go.tag == tag).ToArray();
         }
     }
 }
