@@ -149,6 +149,10 @@ namespace UnityEngine
         internal static Type FindType(string name)
         {
             if (types.TryGetValue(name, out Type t)) return t;
+            // An assembly no code has touched yet (e.g. NGUI's before the first widget) is not loaded.
+            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+                foreach (AssemblyName r in a.GetReferencedAssemblies())
+                    try { Assembly.Load(r); } catch (Exception) { }
             foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
             {
                 t = a.GetType(name);
