@@ -54,8 +54,7 @@ namespace UnityEngine
             Time.Advance();
             RunStarts();
             PreUpdate?.Invoke();
-            foreach (var b in s_behaviours.ToArray())
-                if (b.m_started && b.m_enabled && !b.m_destroyed && b.gameObject.activeInHierarchy) Send(b, "Update", null);
+            SendToStarted("Update");
             RunInvokes();
             foreach (var co in s_coroutines.ToArray())
             {
@@ -64,8 +63,7 @@ namespace UnityEngine
                 if (co.m_wait is IKeepWaiting k && k.keepWaiting) continue;
                 Advance(co);
             }
-            foreach (var b in s_behaviours.ToArray())
-                if (b.m_started && b.m_enabled && !b.m_destroyed && b.gameObject.activeInHierarchy) Send(b, "LateUpdate", null);
+            SendToStarted("LateUpdate");
             PostLateUpdate?.Invoke();
             s_inEndOfFrame = true;
             try
@@ -76,6 +74,12 @@ namespace UnityEngine
             finally { s_inEndOfFrame = false; }
             foreach (var d in s_destroy.ToArray())
                 if (d.Value <= Time.timeAsDouble + Eps) { s_destroy.Remove(d); if (d.Key) DestroyNow(d.Key); }
+        }
+
+        static void SendToStarted(string message)
+        {
+            foreach (var b in s_behaviours.ToArray())
+                if (b.m_started && b.m_enabled && !b.m_destroyed && b.gameObject.activeInHierarchy) Send(b, message, null);
         }
 
         /// <summary>Destroys every object (with OnDisable/OnDestroy), clears scenes, coroutines, invokes,
@@ -236,11 +240,6 @@ namespace UnityEngine
         internal static void CancelInvoke(MonoBehaviour b, string name)
         {
             s_invokes.RemoveAll(i => i.b == (object)b && (name == null || i.name == name));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour b, string name)
-        {
-            return s_invokes.Exists(i => i.b == (object)b && (name == null || i.name == name));
         }
 
         static void RunInvokes()
