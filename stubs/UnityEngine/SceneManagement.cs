@@ -16,12 +16,6 @@ namespace UnityEngine.SceneManagement
 
         public string name { get { return sceneName; } }
         public bool isLoaded { get { return sceneName != null && SceneManager.loaded.Contains(sceneName); } }
-        public bool IsValid() { return isLoaded; }
-
-        public static bool operator ==(Scene a, Scene b) { return a.sceneName == b.sceneName; }
-        public static bool operator !=(Scene a, Scene b) { return a.sceneName != b.sceneName; }
-        public override bool Equals(object o) { return o is Scene s && s == this; }
-        public override int GetHashCode() { return sceneName == null ? 0 : sceneName.GetHashCode(); }
     }
 
     public static partial class SceneManager
@@ -80,7 +74,6 @@ namespace UnityEngine.SceneManagement
             return true;
         }
 
-        [Obsolete("Use UnloadSceneAsync")]
         public static bool UnloadScene(string sceneName) { return Unload(sceneName); }
 
         public static AsyncOperation UnloadSceneAsync(string sceneName)
