@@ -24,12 +24,12 @@ namespace UnityEngine
         float pausedAt = -1f;                             // clip position while paused, else -1
         readonly List<float> shots = new List<float>();   // end times of PlayOneShot sounds
 
-        public AudioClip clip { get; set; }
-        public bool loop { get; set; }
-        public bool mute { get; set; }
-        public float volume { get; set; } = 1f;
-        public float pitch { get; set; } = 1f;
-        public bool playOnAwake { get; set; } = true;
+        [field: SerializeField] public AudioClip clip { get; set; }
+        [field: SerializeField] public bool loop { get; set; }
+        [field: SerializeField] public bool mute { get; set; }
+        [field: SerializeField] public float volume { get; set; } = 1f;
+        [field: SerializeField] public float pitch { get; set; } = 1f;
+        [field: SerializeField] public bool playOnAwake { get; set; } = true;
 
         // Playing until the clip's end (never with loop), not while paused, or while a one-shot sound lasts.
         public bool isPlaying

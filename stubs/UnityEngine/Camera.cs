@@ -9,12 +9,12 @@ namespace UnityEngine
 
         float? fixedAspect;
 
-        public bool orthographic { get; set; }
-        public float orthographicSize { get; set; } = 5f;
-        public float fieldOfView { get; set; } = 60f;
-        public float nearClipPlane { get; set; } = 0.3f;
-        public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
-        public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
+        [field: SerializeField] public bool orthographic { get; set; }
+        [field: SerializeField] public float orthographicSize { get; set; } = 5f;
+        [field: SerializeField] public float fieldOfView { get; set; } = 60f;
+        [field: SerializeField] public float nearClipPlane { get; set; } = 0.3f;
+        [field: SerializeField] public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
+        [field: SerializeField] public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
 
         public Rect pixelRect
         {

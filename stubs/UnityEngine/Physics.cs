@@ -16,8 +16,8 @@ namespace UnityEngine
 
     public partial class Collider2D : Behaviour
     {
-        public bool isTrigger { get; set; }
-        public Vector2 offset { get; set; }
+        [field: SerializeField] public bool isTrigger { get; set; }
+        [field: SerializeField] public Vector2 offset { get; set; }
 
         // Half size in local units.
         internal virtual Vector2 LocalExtents { get { return Vector2.zero; } }
@@ -40,7 +40,7 @@ namespace UnityEngine
 
     public partial class BoxCollider2D : Collider2D
     {
-        public Vector2 size { get; set; } = Vector2.one;
+        [field: SerializeField] public Vector2 size { get; set; } = Vector2.one;
         internal override Vector2 LocalExtents { get { return size * 0.5f; } }
     }
 
@@ -104,7 +104,7 @@ namespace UnityEngine
 
     public partial class Collider : Component
     {
-        public bool enabled { get; set; } = true;
+        [field: SerializeField] public bool enabled { get; set; } = true;
     }
 
     public partial class BoxCollider : Collider { }

@@ -12,8 +12,8 @@ namespace UnityEngine
     {
         bool visible;
 
-        public bool enabled { get; set; } = true;
-        public int sortingOrder { get; set; }
+        [field: SerializeField] public bool enabled { get; set; } = true;
+        [field: SerializeField] public int sortingOrder { get; set; }
 
         // Half extents in local units (before the transform's scale).
         internal virtual Vector3 LocalExtents { get { return Vector3.zero; } }
@@ -39,30 +39,30 @@ namespace UnityEngine
 
     public partial class SpriteRenderer : Renderer
     {
-        public Sprite sprite { get; set; }
-        public Color color { get; set; } = Color.white;
+        [field: SerializeField] public Sprite sprite { get; set; }
+        [field: SerializeField] public Color color { get; set; } = Color.white;
 
         internal override Vector3 LocalExtents { get { return sprite == null ? Vector3.zero : sprite.extents; } }
     }
 
     public partial class LineRenderer : Renderer
     {
-        public Color startColor { get; set; } = Color.white;
-        public Color endColor { get; set; } = Color.white;
+        [field: SerializeField] public Color startColor { get; set; } = Color.white;
+        [field: SerializeField] public Color endColor { get; set; } = Color.white;
     }
 
     public partial class TrailRenderer : Renderer
     {
-        public float time { get; set; } = 5f;
-        public float startWidth { get; set; } = 1f;
-        public float endWidth { get; set; } = 1f;
+        [field: SerializeField] public float time { get; set; } = 5f;
+        [field: SerializeField] public float startWidth { get; set; } = 1f;
+        [field: SerializeField] public float endWidth { get; set; } = 1f;
     }
 
     public partial class Light : Behaviour
     {
-        public Color color { get; set; } = Color.white;
-        public float intensity { get; set; } = 1f;
-        public float shadowStrength { get; set; } = 1f;
+        [field: SerializeField] public Color color { get; set; } = Color.white;
+        [field: SerializeField] public float intensity { get; set; } = 1f;
+        [field: SerializeField] public float shadowStrength { get; set; } = 1f;
     }
 
     // A material's properties by name: color is "_Color", the main texture offset and scale are "_MainTex"'s.
