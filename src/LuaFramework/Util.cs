@@ -1,0 +1,47 @@
+using System;
+using System.IO;
+using System.Security.Cryptography;
+using UnityEngine;
+
+namespace LuaFramework
+{
+    public partial class Util
+    {
+        /// <summary>
+        /// The writable folder the games' resources are kept in: "<persistentDataPath>/lygame/".
+        /// </summary>
+        public static string DataPath
+        {
+            get { return Application.persistentDataPath + "/" + AppConst.AppName.ToLower() + "/"; }
+        }
+
+        /// <summary>
+        /// The folder of the current scene's bundles: DataPath + the scene's name, e.g. ".../Hall/".
+        /// </summary>
+        public static string ResPath
+        {
+            get { return DataPath + Jalnetix.SceneManager.currenSceneName + "/"; }
+        }
+
+        /// <summary>
+        /// The content that ships with the app (StreamingAssets), with a trailing '/'.
+        /// </summary>
+        public static string AppContentPath()
+        {
+            return Application.streamingAssetsPath + "/";
+        }
+
+        /// <summary>
+        /// The md5 of a file's bytes, as 32 lower-case hex digits (the form files.txt lists).
+        /// </summary>
+        public static string md5file(string file)
+        {
+            return Convert.ToHexStringLower(MD5.HashData(File.ReadAllBytes(file)));
+        }
+
+        public static float Float(object o)
+        {
+            return Convert.ToSingle(o);
+        }
+    }
+}
