@@ -29,9 +29,7 @@ namespace LuaFramework
         public void AsyDownLoad(string url, Action<string> callback)
         {
             this.callback = callback;
-#pragma warning disable SYSLIB0014
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
-#pragma warning restore SYSLIB0014
             request.BeginGetResponse(OnResponse, request);
         }
 
