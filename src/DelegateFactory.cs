@@ -6,7 +6,6 @@ using Spine;
 using Spine.Unity;
 using UnityEngine.EventSystems;
 using Jalnetix.Net;
-using Assets.Scripts.NetWork;
 
 public partial class DelegateFactory
 {

@@ -43,5 +43,16 @@ namespace LuaFramework
         {
             return Convert.ToSingle(o);
         }
+
+        /// <summary>
+        /// Calls the Lua function module.func (e.g. "GameHall", "OnHandler") with args and returns its
+        /// results; null while there is no such function.
+        /// </summary>
+        public static object[] CallMethod(string module, string func, params object[] args)
+        {
+            LuaManager luaMgr = AppFacade.Instance.GetManager<LuaManager>();
+            if (luaMgr == null) return null;
+            return luaMgr.CallFunction(module + "." + func, args);
+        }
     }
 }

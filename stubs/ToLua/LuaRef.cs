@@ -21,7 +21,7 @@ namespace LuaInterface
 
     public static class Debugger
     {
-        public static void Log(string msg) { Console.WriteLine(msg); }
+        public static void Log(string msg) { UnityEngine.Debug.Log(msg); }
     }
 
     public enum EventOp { None, Add, Sub }

@@ -154,6 +154,22 @@ namespace LuaInterface
             return r;
         }
 
+        /// <summary>A Vector3 object, or a table with x, y, z.</summary>
+        public static UnityEngine.Vector3 ToVector3(IntPtr L, int idx)
+        {
+            Lua l = LuaState.S(L);
+            if (l.Type(idx) != LuaType.Table) return (UnityEngine.Vector3)CheckObject(L, idx, typeof(UnityEngine.Vector3));
+            float[] v = new float[3];
+            for (int i = 0; i < 3; i++)
+            {
+                l.PushString("xyz".Substring(i, 1));
+                l.RawGet(idx < 0 ? idx - 1 : idx);
+                v[i] = (float)l.ToNumber(-1);
+                l.Pop(1);
+            }
+            return new UnityEngine.Vector3(v[0], v[1], v[2]);
+        }
+
         public static object[] ToParamsObject(IntPtr L, int idx, int count)
         {
             object[] r = new object[Math.Max(0, count)];

@@ -390,7 +390,7 @@ namespace Jalnetix.Net
 			    ipos += 8;
 			    if (!BitConverter.IsLittleEndian)
 				    Array.Reverse(dat);
-			    value = BitConverter.ToInt64(dat, 0);
+			    value = BitConverter.ToDouble(dat, 0);
 			    return value;
 		    }
 		    catch (Exception ex)

@@ -1,0 +1,39 @@
+using System;
+using System.Collections.Generic;
+using LuaInterface;
+
+namespace LuaFramework
+{
+    /// <summary>
+    /// Puts the C# classes Lua reaches into the LuaState: each wrap of src/ under its namespace,
+    /// then the Lua-facing classes that have no wrap, which Lua reaches by reflection.
+    /// </summary>
+    public static class LuaBinder
+    {
+        /// <summary>The Lua-facing classes without a wrap; each sits under its namespace.</summary>
+        public static readonly List<Type> types = new List<Type>
+        {
+            typeof(LuaHelper),
+            typeof(AppConst),
+            typeof(ResourceManager),
+            typeof(PanelManager),
+            typeof(SoundManager),
+            typeof(Jalnetix.SceneManager),
+            typeof(Jalnetix.LoadProgress),
+        };
+
+        public static void Bind(LuaState L)
+        {
+            L.BeginModule(null);
+            L.BeginModule("Jalnetix");
+            L.BeginModule("Net");
+            Jalnetix_Net_DataBaseWrap.Register(L);
+            Jalnetix_Net_HeaderWrap.Register(L);
+            Jalnetix_Net_NetPacketWrap.Register(L);
+            L.EndModule();
+            L.EndModule();
+            L.EndModule();
+            for (int i = 0; i < types.Count; i++) L.RegType(types[i]);
+        }
+    }
+}
