@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 /// <summary>
 /// Every extern here uses DllImport("__Internal"), so it binds to symbols linked into the iOS
-/// player binary. Calling these outside an iOS build fails at the call with a missing entry point.
+/// player binary; outside iOS the host resolves "__Internal" to the native stand-in (IOSNative.Install).
 /// </summary>
 public class IOSHelper{
 	#region 微信
