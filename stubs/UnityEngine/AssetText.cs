@@ -157,6 +157,10 @@ namespace UnityEngine
             }
             if (t == null)
             {
+                // An assembly no code has touched yet (e.g. NGUI's before the first widget) is not loaded.
+                foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+                    foreach (AssemblyName r in a.GetReferencedAssemblies())
+                        try { Assembly.Load(r); } catch (Exception) { }
                 foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
                 {
                     Type[] all;
