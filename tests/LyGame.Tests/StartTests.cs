@@ -67,9 +67,8 @@ public class StartTests : IDisposable
         Directory.CreateDirectory(www + "/" + Res + "lua");
         File.WriteAllText(www + "/" + Res + "lua/hall.unity3d", "@asset text Hall.lua\n" +
             "Hall = {}\n" +
-            "function Hall.Back(word) print('Hall.Back ' .. word) end\n" +
-            "print('Hall Lua runs')\n" +
-            "LuaFramework.Util.CallMethod('Hall', 'Back', 'from C#')\n");
+            "function Hall.Back(word) print('Hall.Back ' .. word) return #word end\n" +
+            "print('Hall Lua runs, Hall exists: ' .. tostring(LuaFramework.LuaHelper.GetResManager():IsExists('Hall')))\n");
         File.AppendAllText(www + "/" + Res + "files.txt", "Hall/lua/hall.unity3d|" + Util.md5file(www + "/" + Res + "lua/hall.unity3d") + "\n");
         server.Start(0, www);
         proxy.Address = new Uri("http://127.0.0.1:" + server.Port);
@@ -85,10 +84,10 @@ public class StartTests : IDisposable
         Assert.Equal("更新完成!!", Jalnetix.LoadProgress.Instance.messagelbl.text);
         Assert.Equal("HallScene", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         Assert.Contains(log, l => l.Contains("OnResourceInited(\"Hall\", [Hall/lua/hall.unity3d])"));
-        TestEngine.Step(2);
-        lock (TestEngine.Log) log = TestEngine.Log.ToArray();
-        Assert.Contains(log, l => l.Contains("Hall Lua runs"));
-        Assert.Contains(log, l => l.Contains("Hall.Back from C#"));
+        // The Hall's Lua ran (and called C#); C# calls back into it.
+        Assert.Contains(log, l => l.Contains("Hall Lua runs, Hall exists: true"));
+        Assert.Equal(7L, Convert.ToInt64(Util.CallMethod("Hall", "Back", "from C#")[0]));
+        lock (TestEngine.Log) Assert.Contains(TestEngine.Log, l => l.Contains("Hall.Back from C#"));
 
         // A second start finds the Hall extracted and up to date.
         EngineLoop.Reset();
