@@ -154,7 +154,7 @@ return rt
             return lastLua;
         }
 
-        public void Start() { }
+        public void Start() { OpenPrint(); }
 
         public void Dispose()
         {
