@@ -44,6 +44,11 @@ namespace LuaFramework
             return Convert.ToSingle(o);
         }
 
+        public static void LogError(string str)
+        {
+            Debug.LogError(str);
+        }
+
         /// <summary>
         /// Calls the Lua function module.func (e.g. "GameHall", "OnHandler") with args and returns its
         /// results; null while there is no such function.
