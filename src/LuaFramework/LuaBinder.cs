@@ -20,6 +20,7 @@ namespace LuaFramework
             typeof(SoundManager),
             typeof(Jalnetix.SceneManager),
             typeof(Jalnetix.LoadProgress),
+            typeof(IOSHelper),
         };
 
         public static void Bind(LuaState L)
