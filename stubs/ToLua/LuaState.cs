@@ -99,7 +99,7 @@ function rt.traceback(m)
   if type(m) ~= 'string' then m = tostring(m) end
   return debug.traceback(m, 2)
 end
-table.insert(package.searchers, 2, cload)
+function rt.start() if package.searchers[2] ~= cload then table.insert(package.searchers, 2, cload) end end
 return rt
 ";
 
@@ -154,7 +154,11 @@ return rt
             return lastLua;
         }
 
-        public void Start() { }
+        /// <summary>Makes `require` look for modules through Loader (after the preloaded ones).</summary>
+        public void Start()
+        {
+            CallRuntime("start", 0);
+        }
 
         public void Dispose()
         {
