@@ -71,7 +71,6 @@
 // A scene bundle "Hall/hallscene.unity3d":
 //   @asset scene HallScene
 
-
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -150,6 +149,10 @@ namespace UnityEngine
         internal static Type FindType(string name)
         {
             if (types.TryGetValue(name, out Type t)) return t;
+            // An assembly no code has touched yet (e.g. NGUI's before the first widget) is not loaded.
+            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+                foreach (AssemblyName r in a.GetReferencedAssemblies())
+                    try { Assembly.Load(r); } catch (Exception) { }
             foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
             {
                 t = a.GetType(name);
@@ -157,13 +160,16 @@ namespace UnityEngine
             }
             if (t == null)
             {
+                var found = new List<Type>();
                 foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
                 {
                     Type[] all;
                     try { all = a.GetTypes(); } catch (ReflectionTypeLoadException e) { all = e.Types; }
                     foreach (Type c in all)
-                        if (c != null && c.Name == name && (t == null || typeof(Object).IsAssignableFrom(c))) t = c;
+                        if (c != null && c.Name == name && typeof(Object).IsAssignableFrom(c)) found.Add(c);
                 }
+                if (found.Count > 1) throw new FormatException("prefab: several types are named " + name + ": write the full name");
+                t = found.Count == 1 ? found[0] : null;
             }
             if (t == null) throw new FormatException("prefab: no type named " + name);
             return types[name] = t;
@@ -229,7 +235,7 @@ namespace UnityEngine
         internal static Object BlankArt(string name, Type t)
         {
             Object o = t == typeof(Sprite) ? Sprite.Blank(2, 2) : t == typeof(AudioClip) ? new AudioClip(1f)
-                : t == typeof(Material) ? new Material((Shader)null) : t.IsAssignableFrom(typeof(Texture2D)) && t != typeof(Object) ? new Texture2D(2, 2) : null;
+                : t == typeof(Material) ? new Material() : t.IsAssignableFrom(typeof(Texture2D)) && t != typeof(Object) ? new Texture2D(2, 2) : null;
             if (o != null) o.name = name;
             return o;
         }
@@ -314,6 +320,7 @@ namespace UnityEngine
                 {
                     i++;
                     bool array = t.IsArray;
+                    if (!array && !(t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))) throw Bad(t);
                     Type e = array ? t.GetElementType() : t.GetGenericArguments()[0];
                     var items = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(e));
                     while (!Take(']')) { Take(','); if (Take(']')) break; items.Add(Read(e)); }
