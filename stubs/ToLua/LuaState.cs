@@ -154,10 +154,11 @@ return rt
             return lastLua;
         }
 
-        /// <summary>Makes `require` look for modules through Loader (after the preloaded ones).</summary>
+        /// <summary>Makes `require` look for modules through Loader (after the preloaded ones); print logs.</summary>
         public void Start()
         {
             CallRuntime("start", 0);
+            OpenPrint();
         }
 
         public void Dispose()
