@@ -18,7 +18,7 @@ public static class Program
         {
             EngineLoop.Step();
             // Frame n is due at n * deltaTime of real time.
-            double wait = frame * Time.deltaTime - clock.Elapsed.TotalSeconds;
+            double wait = frame * (double)Time.deltaTime - clock.Elapsed.TotalSeconds;
             if (wait > 0) Thread.Sleep(TimeSpan.FromSeconds(wait));
         }
     }

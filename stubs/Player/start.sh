@@ -10,7 +10,7 @@ dotnet build -v q -nologo stubs/UpdateServer/UpdateServer.csproj
 dotnet build -v q -nologo stubs/Player/Player.csproj
 dotnet stubs/UpdateServer/bin/Debug/net10.0/UpdateServer.dll "$port" &
 server=$!
-trap 'kill $server' EXIT
+trap 'kill $server 2>/dev/null || true' EXIT
 until (exec 3<>"/dev/tcp/127.0.0.1/$port") 2>/dev/null; do
     kill -0 $server 2>/dev/null || exit 1
     sleep 0.2
