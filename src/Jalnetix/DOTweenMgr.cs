@@ -332,9 +332,8 @@ namespace Jalnetix
 
         public CustomTween DoLocalPath(Transform target, LuaTable path, float duration)
         {
-            // The table contents are not read; a null point array is passed on to the array
-            // overload, so the path comes from that overload's handling of null.
-            Vector3[] paths = null;
+            // The table's points are passed on to the array overload.
+            Vector3[] paths = LuaFramework.Util.LuaTableToVector3s(path);
             return DoLocalPath(target, paths, duration);
         }
 
@@ -498,9 +497,8 @@ namespace Jalnetix
 
         public CustomTween DoPath(Transform target, LuaTable tab, float duration)
         {
-            // As in DoLocalPath, the script table is ignored and a null array is forwarded to
-            // DoPath.
-            Vector3[] paths = null;
+            // As in DoLocalPath, the script table's points are forwarded to DoPath.
+            Vector3[] paths = LuaFramework.Util.LuaTableToVector3s(tab);
             return DoPath(target, paths, duration);
         }
 
@@ -832,13 +830,12 @@ namespace Jalnetix
         }
 
         /// <summary>
-        /// Both script tables are ignored, and null arrays are passed to the array overload in
-        /// place of both paths.
+        /// Both script tables' points are passed to the array overload as the two paths.
         /// </summary>
         public CustomTween DoCombinationPath(Transform target, LuaTable path1, float duration1, LuaTable path2, float duration2, LuaFunction onComplete)
         {
-            Vector3[] p1 = null;
-            Vector3[] p2 = null;
+            Vector3[] p1 = LuaFramework.Util.LuaTableToVector3s(path1);
+            Vector3[] p2 = LuaFramework.Util.LuaTableToVector3s(path2);
             return DoCombinationPath(target, p1, duration1, p2, duration2, onComplete);
         }
 

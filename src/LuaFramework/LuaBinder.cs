@@ -21,6 +21,9 @@ namespace LuaFramework
             typeof(Jalnetix.SceneManager),
             typeof(Jalnetix.LoadProgress),
             typeof(IOSHelper),
+            typeof(Jalnetix.DOTweenMgr),
+            typeof(Jalnetix.CustomTween),
+            typeof(Jalnetix.FishTraceBulider),
         };
 
         public static void Bind(LuaState L)

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Security.Cryptography;
+using LuaInterface;
 using UnityEngine;
 
 namespace LuaFramework
@@ -42,6 +43,35 @@ namespace LuaFramework
         public static float Float(object o)
         {
             return Convert.ToSingle(o);
+        }
+
+        /// <summary>
+        /// The tables at 1..n of a Lua list, e.g. the fish infos of a trace message.
+        /// </summary>
+        public static LuaTable[] ToLuaArray(LuaTable table)
+        {
+            return Array.ConvertAll(table.ToArray(), o => (LuaTable)o);
+        }
+
+        public static Vector2[] LuaTableToVector2s(LuaTable table)
+        {
+            return Array.ConvertAll(table.ToArray(), o => (Vector2)ToVector3(o));
+        }
+
+        public static Vector3[] LuaTableToVector3s(LuaTable table)
+        {
+            return Array.ConvertAll(table.ToArray(), ToVector3);
+        }
+
+        /// <summary>
+        /// A point of a Lua list: a table with x, y (and z, 0 if missing), as Lua writes vectors,
+        /// or a Vector2/Vector3 that came from C#.
+        /// </summary>
+        static Vector3 ToVector3(object o)
+        {
+            LuaTable t = o as LuaTable;
+            if (t == null) return o is Vector2 ? (Vector2)o : (Vector3)o;
+            return new Vector3(Float(t["x"]), Float(t["y"]), Float(t["z"]));
         }
 
         public static void LogError(string str)
