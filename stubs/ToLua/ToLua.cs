@@ -239,7 +239,7 @@ namespace LuaInterface
                     if (t == typeof(LuaTable) || t == typeof(object)) { if (build) v = ToObject(L, idx); return true; }
                     if (!t.IsArray) return false;
                     if (build) v = TableToArray(L, idx, t.GetElementType());
-                    return true;
+                    return !build || v != null;
                 case LuaType.Function:
                     if (t == typeof(LuaFunction) || t == typeof(object)) { if (build) v = ToObject(L, idx); return true; }
                     if (!typeof(Delegate).IsAssignableFrom(t)) return false;
@@ -270,7 +270,7 @@ namespace LuaInterface
                 object e;
                 bool ok = TryGet(L, -1, et, false, out e);
                 l.Pop(1);
-                if (!ok) throw new LuaException(string.Format("array element {0} is no {1}", i + 1, et.Name));
+                if (!ok) return null;   // not an array of et: another overload may take the table
                 a.SetValue(e, i);
             }
             return a;

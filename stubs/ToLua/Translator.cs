@@ -119,7 +119,7 @@ namespace LuaInterface
     }
 
     /// <summary>The C# functions behind every class table: reflection get/set/call, gc, equality, length, operators.</summary>
-    static class Reflect
+    static partial class Reflect
     {
         const BindingFlags Inst = BindingFlags.Public | BindingFlags.Instance;
         const BindingFlags Stat = BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy;
@@ -159,6 +159,7 @@ namespace LuaInterface
             if (methods.Length > 0) m = new Group(methods).index;
             else if (found.Length > 0 && !(found[0] is PropertyInfo pi && pi.GetIndexParameters().Length > 0)) m = found[0];
             else if (isStatic && name == "New" && t.GetConstructors().Length > 0) m = new Group(t.GetConstructors()).index;
+            else if (!isStatic) m = Extension(t, name);
             members[key] = m;
             return m;
         }
