@@ -95,6 +95,49 @@ function Fish.Hidden(kind) return Fish.hidden[kind] or 0, Fish.tweeners[kind] or
                 Assert.True((fish[k][i].transform.position - ends[k][i]).magnitude < 0.01f, "formation " + k + " fish " + i);
     }
 
+    const string Shots = @"
+Shots = { hits = {} }
+function Shots.Fire(bullet, pos, rot, camera)
+  bullet:Init(pos, rot, function(col) Shots.hits[#Shots.hits + 1] = col.gameObject.name end, camera, 300)
+  bullet:Shoot()
+end
+function Shots.Hits() return table.concat(Shots.hits, ' ') end
+";
+
+    static BoxCollider2D Box(string name, float y, int layer, string tag)
+    {
+        var go = new GameObject(name) { layer = layer, tag = tag };
+        go.transform.position = new Vector3(0, y, 0);
+        var box = go.AddComponent<BoxCollider2D>();
+        box.size = new Vector2(42, 42);
+        return box;
+    }
+
+    // The bullet flies 10 units a frame up its local y, reports each frame the fish (tag "fish", layer 9) its box
+    // overlaps, and turns back when it leaves the top of the view, so it meets the fish again on the way down.
+    [Fact]
+    public void LuaBulletReportsTheFishItOverlapsAndBouncesOffTheEdge()
+    {
+        var lua = LuaTests.Lua(("Shots.lua", Shots));
+        lua.DoFile("Shots");
+        Camera cam = Camera();
+        cam.gameObject.tag = "MainCamera";
+        Box("fish", 100, 9, "fish");
+        Box("weed", 200, 9, "Untagged");
+        Box("deep", 300, 0, "fish");
+        var bullet = new GameObject("bullet").AddComponent<Jalnetix.FishGame.Bullet>();
+        bullet.gameObject.AddComponent<SpriteRenderer>();
+        bullet.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(10, 10);
+        TestEngine.Step();
+
+        Util.CallMethod("Shots", "Fire", bullet, new Vector3(0, 5, 0), Vector3.zero, cam);
+        float top = 0;
+        Assert.True(TestEngine.StepUntil(() => (top = Math.Max(top, bullet.transform.position.y)) > 0 && bullet.transform.position.y < 0, 200));
+        Assert.Equal(365f, top, 3);
+        // The fish's box (y 79..121) meets the bullet's (+-5) at y 75, 85 ... 125: six frames each way.
+        Assert.Equal(string.Join(" ", Enumerable.Repeat("fish", 12)), Util.CallMethod("Shots", "Hits")[0]);
+    }
+
     static Vector3 World(Camera cam, Vector3 screen)
     {
         Vector3 p = cam.ScreenToWorldPoint(screen);
