@@ -20,6 +20,9 @@ namespace LuaFramework
             typeof(SoundManager),
             typeof(Jalnetix.SceneManager),
             typeof(Jalnetix.LoadProgress),
+            typeof(MahJong.Normal.MahJongHandler),
+            typeof(MahJong.Normal.WZMJMahJongCtrl),
+            typeof(MahJong.Normal.MJValue),
         };
 
         public static void Bind(LuaState L)

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Security.Cryptography;
 using UnityEngine;
+using LuaInterface;
 
 namespace LuaFramework
 {
@@ -42,6 +43,17 @@ namespace LuaFramework
         public static float Float(object o)
         {
             return Convert.ToSingle(o);
+        }
+
+        /// <summary>
+        /// The numbers at 1..n of a Lua table as bytes (tile values sent from Lua).
+        /// </summary>
+        public static byte[] GetBytes(LuaTable table)
+        {
+            object[] values = table.ToArray();
+            byte[] bytes = new byte[values.Length];
+            for (int i = 0; i < values.Length; i++) bytes[i] = Convert.ToByte(values[i]);
+            return bytes;
         }
 
         /// <summary>
