@@ -172,4 +172,48 @@ function WZMJManager.Result() return WZMJManager.log, WZMJManager.over end
         Assert.Equal("53,33,49,21", Faces(seat, "mingpai"));
         Assert.Equal(seat.Find("mingpai/t16").position, hu);
     }
+
+    // Wildcards sort first; a baiBan tile sorts at the wildcard's own value, not at its own.
+    [Fact]
+    public void WildcardsSortFirstAndABaiBanSortsAtTheWildcardsValue()
+    {
+        MJValue.caiShen = 53;
+        MJValue.baiBan = 67;
+        var values = new List<MJValue> { new MJValue(67), new MJValue(55), new MJValue(53), new MJValue(1), new MJValue(53) };
+        values.Sort();
+        MJValue.baiBan = 0;
+        Assert.Equal(new byte[] { 53, 53, 1, 67, 55 }, values.Select(v => v.value));
+    }
+
+    // A drag no longer than cardDragDis only drops the tile back; a tap on another tile moves the raised one; the
+    // shade with nothing raised calls nothing.
+    [Fact]
+    public void AShortDragOrATapOnAnotherTileDoesNotPlay()
+    {
+        var (seat, ctrl, _) = Start();
+        Util.CallMethod("WZMJManager", "Deal", new byte[] { 1, 2, 3, 4 });
+        UICamera.Press(Tile(seat, "hand/t15"), Vector2.zero);
+        UICamera.Drag(new Vector2(0, 90));
+        UICamera.Release();
+        Assert.Equal(new Vector3(80 * 15, 0, 0), seat.Find("hand/t15").localPosition);
+        UICamera.Click(Tile(seat, "hand/t15"));
+        UICamera.Click(Tile(seat, "hand/t14"));
+        Assert.Equal(0f, seat.Find("hand/t15").localPosition.y);
+        Assert.Equal(60f, seat.Find("hand/t14").localPosition.y);
+        UICamera.Click(ctrl.shade);
+        UICamera.Click(ctrl.shade);
+        Assert.Equal(" sel 4 sel 3 over 3", Util.CallMethod("WZMJManager", "Result")[0]);
+        Assert.Equal("1,2,3,4", Faces(seat, "hand"));
+    }
+
+    // With no single tile above 30, auto-play takes the rightmost tile that is not the wildcard.
+    [Fact]
+    public void WithoutASingleHonourAutoPlayTakesTheRightmostTileButNotTheWildcard()
+    {
+        Start();
+        Util.CallMethod("WZMJManager", "Deal", new byte[] { 49, 5, 12, 49 });
+        Util.CallMethod("WZMJManager", "Draw", 53);
+        Util.CallMethod("WZMJManager", "Auto");
+        Assert.Equal(" auto 49", Util.CallMethod("WZMJManager", "Result")[0]);
+    }
 }
