@@ -21,6 +21,9 @@ namespace LuaFramework
             typeof(Jalnetix.SceneManager),
             typeof(Jalnetix.LoadProgress),
             typeof(IOSHelper),
+            typeof(MahJong.Normal.MahJongHandler),
+            typeof(MahJong.Normal.WZMJMahJongCtrl),
+            typeof(MahJong.Normal.MJValue),
         };
 
         public static void Bind(LuaState L)
