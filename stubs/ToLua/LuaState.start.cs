@@ -17,7 +17,7 @@ namespace LuaInterface
         [MonoPInvokeCallback(typeof(LuaCSFunction))]
         static int Log(IntPtr L)
         {
-            Debugger.Log(S(L).ToString(1, false));
+            Debugger.Log(ToLua.Str(S(L), 1));
             return 0;
         }
     }
