@@ -8,7 +8,7 @@ namespace MahJong.XueLiu
     /// One tile view. Child parts ("value", "flag", "dir", "arrow", "waitflag", "huanflag",
     /// "score", "number") are looked up by name, and each is optional.
     /// </summary>
-    public class XueLiuMahJong : MonoBehaviour
+    public class XueLiuMahJong : MonoBehaviour, IComparable
     {
         private byte _val;
         private Transform _dirFlag;
@@ -312,6 +312,33 @@ namespace MahJong.XueLiu
             {
                 mBox.enabled = isEnable;
             }
+        }
+
+        /// <summary>
+        /// The handler's only two-flag call disables a tile and asks for the grey, which the
+        /// one-flag form always gives.
+        /// </summary>
+        public void SetBoxEnable(bool isEnable, bool isGray)
+        {
+            SetBoxEnable(isEnable);
+        }
+
+        /// <summary>
+        /// Holds a value for a tile made with new and no GameObject (the handler's extra safe
+        /// tiles), so no sprite is touched.
+        /// </summary>
+        public void BoxInit(byte value)
+        {
+            _val = value;
+        }
+
+        /// <summary>
+        /// Tiles order as their values do (XueLiuMJValue), so a tile list sorts in step with its
+        /// value list.
+        /// </summary>
+        public int CompareTo(object obj)
+        {
+            return new XueLiuMJValue(value).CompareTo(new XueLiuMJValue((obj as XueLiuMahJong).value));
         }
 
         /// <summary>

@@ -3,7 +3,7 @@ using UnityEngine;
 //单个麻将牌
 namespace XLMahJong.Game
 {
-	public class XueLiuMahJong : MonoBehaviour {
+	public class XueLiuMahJong : MonoBehaviour, System.IComparable {
 		
 		private byte _val = 0 ;
 		public byte value{
@@ -233,8 +233,23 @@ namespace XLMahJong.Game
 			}
 		}
 		
+		// The void-suit grey state, read back by the handler's RefreshHandle when it shifts tiles.
+		bool mXueZhanState ;
+		public bool GetXueZhanState()
+		{
+			return mXueZhanState ;
+		}
+		
+		// Tiles order as XueLiuMJValue orders their values, so a tile list sorts in step with its
+		// value list.
+		public int CompareTo(object obj)
+		{
+			return new XueLiuMJValue(value).CompareTo(new XueLiuMJValue((obj as XueLiuMahJong).value)) ;
+		}
+		
 		public void SetXueZhanQueState(bool isEnable)
 		{
+			mXueZhanState = isEnable ;
 			Color finalColor = isEnable?new Color(0.62f, 0.62f, 0.62f, 1f):new Color(1f, 1f, 1f, 1f) ;
 			if(!mSkin)
 			{
