@@ -20,6 +20,9 @@ namespace LuaFramework
             typeof(SoundManager),
             typeof(Jalnetix.SceneManager),
             typeof(Jalnetix.LoadProgress),
+            typeof(MahJong.XueLiu.XueLiuMahJongHandler),
+            typeof(MahJong.XueLiu.XueLiuMahJongCtrl),
+            typeof(XLMahJong.Game.XueLiuMahJongCtrl),
         };
 
         public static void Bind(LuaState L)
@@ -30,6 +33,11 @@ namespace LuaFramework
             Jalnetix_Net_DataBaseWrap.Register(L);
             Jalnetix_Net_HeaderWrap.Register(L);
             Jalnetix_Net_NetPacketWrap.Register(L);
+            L.EndModule();
+            L.EndModule();
+            L.BeginModule("XLMahJong");
+            L.BeginModule("Game");
+            XLMahJong_Game_XueLiuMahJongHandlerWrap.Register(L);
             L.EndModule();
             L.EndModule();
             L.EndModule();

@@ -45,6 +45,17 @@ namespace LuaFramework
         }
 
         /// <summary>
+        /// The numbers of a Lua array table (1..n) as bytes, e.g. a hand of tile values.
+        /// </summary>
+        public static byte[] GetBytes(LuaInterface.LuaTable tab)
+        {
+            object[] items = tab.ToArray();
+            byte[] bytes = new byte[items.Length];
+            for (int i = 0; i < items.Length; i++) bytes[i] = Convert.ToByte(items[i]);
+            return bytes;
+        }
+
+        /// <summary>
         /// Calls the Lua function module.func (e.g. "GameHall", "OnHandler") with args and returns its
         /// results; null while there is no such function.
         /// </summary>
