@@ -1,0 +1,197 @@
+using System;
+using System.Linq;
+using LuaFramework;
+using UnityEngine;
+using Xunit;
+
+// J13 (MahJong.XueLiu, reached from Lua by reflection) and J14 (XLMahJong.Game, through its wrap): a
+// XueLiu seat driven by Lua in the frame loop, and its ctrl calling the Lua manager the scene names.
+public class XueLiuTests
+{
+    // ---- a seat laid out as both handlers' constructors find it ----
+
+    static GameObject Node(string name, Transform parent, params Type[] components)
+    {
+        var go = new GameObject(name, components);
+        go.transform.SetParent(parent, false);
+        return go;
+    }
+
+    /// <summary>A tile prefab: skin sprite and collider, the "value" face and the optional marks.</summary>
+    static GameObject Tile(string name, Transform parent, float x = 0)
+    {
+        var go = Node(name, parent, typeof(UISprite), typeof(BoxCollider));
+        go.transform.localPosition = new Vector3(x, 0, 0);
+        foreach (string part in new[] { "value", "waitflag", "arrow", "huanflag" }) Node(part, go.transform, typeof(UISprite));
+        Node("number", go.transform, typeof(UILabel));
+        return go;
+    }
+
+    static Transform Seat()
+    {
+        var root = new GameObject("seat").transform;
+        void Row(string name, int n, params Type[] c) { var row = Node(name, root, c).transform; for (int i = 0; i < n; i++) Tile(name + i, row, i * 80); }
+        void Groups(string name, params string[] slots) { var row = Node(name, root).transform; for (int i = 0; i < 3; i++) { var g = Node(name + i, row).transform; foreach (string s in slots) Tile(s, g); } }
+        Row("hand", 14); Row("mingpai", 14); Row("pool", 8); Row("hupai", 4); Row("huanpai", 3); Row("HPcompleta", 3);
+        Row("tingpai", 4, typeof(UISprite));
+        Groups("angang", "left", "right", "top", "bot", "top2");
+        Groups("gang", "left", "right", "top", "bot");
+        Tile("put", root);
+        Node("tingcount", root, typeof(UILabel)); Node("HuanDirection", root, typeof(UILabel));
+        string[] seats = { "position_last", "position_self", "position_next", "position_top" };
+        for (int i = 0; i < 4; i++) Node(seats[i], root).transform.localPosition = new Vector3(100 * i - 300, 50 * i, 0);
+        return root;
+    }
+
+    /// <summary>The shown tiles of a row: the face, "*" when greyed for the void suit, "#" when disabled.</summary>
+    static string Shown(Transform row)
+    {
+        return string.Join(" ", Enumerable.Range(0, row.childCount).Select(row.GetChild).Where(t => t.gameObject.activeSelf).Select(t =>
+        {
+            float r = t.GetComponent<UISprite>().color.r;
+            return t.Find("value").GetComponent<UISprite>().spriteName + (r == 0.62f ? "*" : r == 0.52f ? "#" : "");
+        }));
+    }
+
+    static string Text(Transform t) { return t.GetComponent<UILabel>().text; }
+
+    // The Lua scene manager the ctrls and the pool call, and the seat script both sets run.
+    const string Lua = @"
+Mgr = { log = {} }
+XueZhanMJManager, XueLiuMJManager = Mgr, Mgr
+local function log(...) Mgr.log[#Mgr.log + 1] = table.concat({...}, ' ') end
+function Mgr.OnPutCardOver(pos) Mgr.pool = pos end
+function Mgr.OnSelectedCard(go, v) log('selected', go.name, v) end
+function Mgr.OnSelectedCardOver(go, v) log('over', go.name, v) end
+function Mgr.PutCard(v) log('put', v) return v ~= Mgr.keep end
+function Mgr.Log() local s = table.concat(Mgr.log, ', ') Mgr.log = {} return s end
+function Mgr.Pool() return Mgr.pool end
+
+Seat = {}
+local h
+function Seat.Deal(ns, root)
+  h = load('return ' .. ns .. '.XueLiuMahJongHandler')().New(root)
+  h:SetMode(1) h:Reset()
+  h:SetValues(string.char(11, 19, 1, 23, 12, 2, 20, 3, 23, 5, 21, 23, 5, 9))
+  h:SetXueZhanQueType(2, true)
+end
+function Seat.Swap()
+  h:HuanPaiSelect(1, 2, 19)
+  local mixed = h:CompareHuanPaiValues(1, 0)
+  h:RevertHuanPai(string.char(1, 2, 19))
+  h:HuanPaiSelect(19, 20, 21)
+  local same = h:CompareHuanPaiValues(1, 0)
+  h:ShowOwnHPcompleta() h:SetUserHuanDirection(0) h:AnimationHuanPai(0, 2)
+  return mixed, same
+end
+function Seat.Receive()
+  h:RevertHuanPai(string.char(6, 7, 8))
+  h:AddToWaitTingPais(11) h:AddToTingPais(11, 4, 3, 1) h:AddToTingPais(11, 7, 2, 1)
+  h:OnPressMJOrTingBtn(11, true)
+end
+function Seat.Win()
+  h:SubTingValuesOnHu(4) h:SetUersHuPaiValues(4, true, 1) h:OnPressMJOrTingBtn(11, true)
+end
+function Seat.Play(f1, f2, s1, s2)
+  h:ResetDiference()
+  h:AddHuaPaiList(0x25, f1) h:AddHuaPaiList(0x23, f2) h:AddSafeList(5, s1) h:AddSafeList(0x13, s2) h:AddSafeValue()
+  h:OutCard(9) h:AddToPool(9)
+  return h.GetHuaPaiList.Count
+end
+function Seat.Open()
+  h:SetPeng(5, 1) h:SetAnGang(23) h:DisplayAnGang() h:RefreshHandleCards()
+  h:SetMingPaiByLuatable({1, 2, 3, 6, 7, 8, 11, 12, 9}) h:DisplayMingPai() h:SetActiveMingPai()
+end
+";
+
+    /// <summary>Lua deals, swaps, hints, wins, plays, taps and opens the hand on a seat of the set in ns.</summary>
+    static void PlaySeat(string ns, Type tile, Type ctrl)
+    {
+        LuaTests.Lua(("Seat.lua", Lua)).DoFile("Seat");
+        Jalnetix.SceneManager.currenSceneName = "XueZhanMJ";
+        var seat = Seat();
+        Transform hand = seat.Find("hand"), huan = seat.Find("huanpai"), ting = seat.Find("tingpai");
+        TestEngine.Step();
+
+        // Dealt and sorted with the void suit (tong, 10..18) last before the drawn tile, greyed.
+        Util.CallMethod("Seat", "Deal", ns, seat);
+        Assert.Equal("1 2 3 5 5 19 20 21 23 23 23 11* 12* 9", Shown(hand));
+
+        // A mixed-suit choice is refused and cleared; three of one suit are taken, sent and received.
+        Assert.Equal(new object[] { false, true }, Util.CallMethod("Seat", "Swap"));
+        Assert.Equal("19 20 21", Shown(huan));
+        Assert.Equal("19 20 21", Shown(seat.Find("HPcompleta")));
+        Assert.Equal("顺时针", Text(seat.Find("HuanDirection")));
+        Assert.Equal("1 2 3 5 5 9 11* 12* 23 23 23", Shown(hand));
+        TestEngine.Step(50);
+        Assert.Equal(seat.Find("position_last").localPosition, huan.localPosition);
+        Assert.Equal(270f, huan.localEulerAngles.z, 2);
+
+        // Three tiles received; the ready hand shows each winning tile with its count and the total.
+        Util.CallMethod("Seat", "Receive");
+        Assert.Equal("1 2 3 5 5 6 7 8 9 23 23 23 11* 12*", Shown(hand));
+        Assert.Equal("4 7", Shown(ting));
+        Assert.Equal(new[] { "剩3张", "剩2张", "共5张" }, new[] { Text(ting.GetChild(0).Find("number")), Text(ting.GetChild(1).Find("number")), Text(seat.Find("tingcount")) });
+        Assert.Equal(300, ting.GetComponent<UISprite>().width);
+
+        // A win on 4: shown with its arrow, its hint taken down, the hand locked but the drawn slot.
+        Util.CallMethod("Seat", "Win");
+        Assert.Equal("4", Shown(seat.Find("hupai")));
+        Assert.Equal(90f, seat.Find("hupai").GetChild(0).Find("arrow").localEulerAngles.z, 2);
+        Assert.Equal("7", Shown(ting));
+        Assert.Equal("共2张", Text(seat.Find("tingcount")));
+        Assert.Equal("1# 2# 3# 5# 5# 6# 7# 8# 9# 23# 23# 23# 11# 12*", Shown(hand));
+        Assert.False(hand.GetChild(0).GetComponent<BoxCollider>().enabled);
+
+        // Flowers and safe tiles; the played tile goes to the pool and Lua gets the slot's position.
+        var extra = new GameObject("extra").transform;
+        var tiles = Enumerable.Range(0, 4).Select(i => (object)Tile("t" + i, extra).AddComponent(tile)).ToArray();
+        Assert.Equal(2.0, Util.CallMethod("Seat", "Play", tiles)[0]);
+        Assert.Equal("37 35 5 19", Shown(extra));
+        Assert.False(ting.gameObject.activeSelf);
+        Assert.Equal("1 2 3 5 5 6 7 8 23 23 23 11* 12*", Shown(hand));
+        Assert.Equal("9", seat.Find("put/value").GetComponent<UISprite>().spriteName);
+        Assert.Equal("9", Shown(seat.Find("pool")));
+        Assert.Equal(seat.Find("pool").GetChild(0).position, Util.CallMethod("Mgr", "Pool")[0]);
+
+        // The ctrl: a tap raises a tile, a second tap plays it, a long drag plays, the shade cancels.
+        var host = new GameObject("ctrl");
+        host.SetActive(false);
+        var c = host.AddComponent(ctrl);
+        ctrl.GetField("cards").SetValue(c, Enumerable.Range(0, 14).Select(i => hand.GetChild(i).gameObject).ToArray());
+        ctrl.GetField("shade").SetValue(c, new GameObject("shade"));
+        host.SetActive(true);
+        GameObject card0 = hand.GetChild(0).gameObject, card1 = hand.GetChild(1).gameObject, card2 = hand.GetChild(2).gameObject;
+        UICamera.Click(card0);
+        Assert.Equal(60f, card0.transform.localPosition.y);
+        UICamera.Click(card0);
+        UICamera.Press(card1, Vector2.zero); UICamera.Drag(new Vector2(0, 150)); UICamera.Release();
+        UICamera.Click(card2); UICamera.Click(GameObject.Find("shade"));
+        Assert.Equal("selected hand0 1, put 1, put 2, selected hand2 3, over hand2 3", Util.CallMethod("Mgr", "Log")[0]);
+        Assert.False(card0.activeSelf || card1.activeSelf);
+        Assert.Equal(new Vector3(80, 0, 0), card1.transform.localPosition);
+        Assert.Equal(new Vector3(160, 0, 0), card2.transform.localPosition);
+
+        // Melds and the open hand.
+        Util.CallMethod("Seat", "Open");
+        Assert.Equal("5 5 5", Shown(seat.Find("gang/gang0")));
+        Assert.Equal(90f, seat.Find("gang/gang0/left/arrow").localEulerAngles.z, 2);
+        Assert.Equal("23", seat.Find("angang/angang1/top2/value").GetComponent<UISprite>().spriteName);
+        Assert.False(seat.Find("angang/angang1/top").gameObject.activeSelf);
+        Assert.Equal("", Shown(hand));
+        Assert.Equal("1 2 3 6 7 8 11 12 9", Shown(seat.Find("mingpai")));
+        Assert.True(seat.Find("mingpai").gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void J13_LuaPlaysAXueLiuSeatByReflectionAndTheCtrlCallsTheSceneManager()
+    {
+        PlaySeat("MahJong.XueLiu", typeof(MahJong.XueLiu.XueLiuMahJong), typeof(MahJong.XueLiu.XueLiuMahJongCtrl));
+    }
+
+    [Fact]
+    public void J14_LuaPlaysAnXLSeatThroughTheWrapAndTheCtrlCallsTheSceneManager()
+    {
+        PlaySeat("XLMahJong.Game", typeof(XLMahJong.Game.XueLiuMahJong), typeof(XLMahJong.Game.XueLiuMahJongCtrl));
+    }
+}
