@@ -55,10 +55,28 @@ public class XueLiuTests
 
     static string Text(Transform t) { return t.GetComponent<UILabel>().text; }
 
+    /// <summary>A ctrl of the given type over the cards, with a "shade", wired before its Awake as a prefab's is.</summary>
+    static void Ctrl(Type ctrl, GameObject[] cards)
+    {
+        var host = new GameObject("ctrl");
+        host.SetActive(false);
+        var c = host.AddComponent(ctrl);
+        ctrl.GetField("cards").SetValue(c, cards);
+        ctrl.GetField("shade").SetValue(c, new GameObject("shade"));
+        host.SetActive(true);
+    }
+
+    /// <summary>A fresh engine, the seat script in Lua with its manager under the given name, the scene open.</summary>
+    static void Scene(string scene, string manager, int keep = 0)
+    {
+        LuaTests.Lua(("Seat.lua", Lua)).DoFile("Seat");
+        Util.CallMethod("Seat", "Serve", manager, keep);
+        Jalnetix.SceneManager.currenSceneName = scene;
+    }
+
     // The Lua scene manager the ctrls and the pool call, and the seat script both sets run.
     const string Lua = @"
 Mgr = { log = {} }
-XueZhanMJManager, XueLiuMJManager = Mgr, Mgr
 local function log(...) Mgr.log[#Mgr.log + 1] = table.concat({...}, ' ') end
 function Mgr.OnPutCardOver(pos) Mgr.pool = pos end
 function Mgr.OnSelectedCard(go, v) log('selected', go.name, v) end
@@ -69,6 +87,7 @@ function Mgr.Pool() return Mgr.pool end
 
 Seat = {}
 local h
+function Seat.Serve(name, keep) _G[name] = Mgr Mgr.keep = keep end
 function Seat.Deal(ns, root)
   h = load('return ' .. ns .. '.XueLiuMahJongHandler')().New(root)
   h:SetMode(1) h:Reset()
@@ -107,8 +126,7 @@ end
     /// <summary>Lua deals, swaps, hints, wins, plays, taps and opens the hand on a seat of the set in ns.</summary>
     static void PlaySeat(string ns, Type tile, Type ctrl)
     {
-        LuaTests.Lua(("Seat.lua", Lua)).DoFile("Seat");
-        Jalnetix.SceneManager.currenSceneName = "XueZhanMJ";
+        Scene("XueZhanMJ", "XueZhanMJManager");
         var seat = Seat();
         Transform hand = seat.Find("hand"), huan = seat.Find("huanpai"), ting = seat.Find("tingpai");
         TestEngine.Step();
@@ -155,12 +173,7 @@ end
         Assert.Equal(seat.Find("pool").GetChild(0).position, Util.CallMethod("Mgr", "Pool")[0]);
 
         // The ctrl: a tap raises a tile, a second tap plays it, a long drag plays, the shade cancels.
-        var host = new GameObject("ctrl");
-        host.SetActive(false);
-        var c = host.AddComponent(ctrl);
-        ctrl.GetField("cards").SetValue(c, Enumerable.Range(0, 14).Select(i => hand.GetChild(i).gameObject).ToArray());
-        ctrl.GetField("shade").SetValue(c, new GameObject("shade"));
-        host.SetActive(true);
+        Ctrl(ctrl, Enumerable.Range(0, 14).Select(i => hand.GetChild(i).gameObject).ToArray());
         GameObject card0 = hand.GetChild(0).gameObject, card1 = hand.GetChild(1).gameObject, card2 = hand.GetChild(2).gameObject;
         UICamera.Click(card0);
         Assert.Equal(60f, card0.transform.localPosition.y);
@@ -193,5 +206,111 @@ end
     public void J14_LuaPlaysAnXLSeatThroughTheWrapAndTheCtrlCallsTheSceneManager()
     {
         PlaySeat("XLMahJong.Game", typeof(XLMahJong.Game.XueLiuMahJong), typeof(XLMahJong.Game.XueLiuMahJongCtrl));
+    }
+
+    // XueZhan sorts the void suit (here wan, 1..9) behind the rest, before the drawn tile unless all
+    // are sorted, and greys it, the drawn tile too; in another scene the void suit only sorts.
+    [Fact]
+    public void VoidSuitSortsLastBeforeTheDrawnTileAndOnlyInAXueZhanScene()
+    {
+        TestEngine.Reset();
+        byte[] dealt = { 25, 1, 19, 2, 3, 21, 22, 23, 24, 26, 27, 27, 5, 4 };
+        Jalnetix.SceneManager.currenSceneName = "XueZhanMJ";
+        var seat = Seat();
+        var h = new XLMahJong.Game.XueLiuMahJongHandler(seat);
+        h.SetMode(1);
+        h.SetValues(dealt);
+        h.SetXueZhanQueType(1, true);
+        Assert.Equal("19 21 22 23 24 25 26 27 27 1* 2* 3* 5* 4*", Shown(seat.Find("hand")));
+        h.SortHandleValues(true);
+        h.RefreshHandleCards();
+        Assert.Equal("19 21 22 23 24 25 26 27 27 1* 2* 3* 4* 5*", Shown(seat.Find("hand")));
+
+        Jalnetix.SceneManager.currenSceneName = "XueLiuMJ";
+        seat = Seat();
+        h = new XLMahJong.Game.XueLiuMahJongHandler(seat);
+        h.SetMode(1);
+        h.SetValues(dealt);
+        h.SetXueZhanQueType(1, true);
+        Assert.Equal("1 2 3 5 19 21 22 23 24 25 26 27 27 4", Shown(seat.Find("hand")));
+    }
+
+    // The swap takes three tiles of one suit (wan, tong or tiao); a mixed pick, an honour or fewer
+    // than three is refused and cleared; round 2 at step 1 passes unchecked.
+    [Fact]
+    public void TheSwapTakesThreeTilesOfOneSuitOnly()
+    {
+        TestEngine.Reset();
+        var seat = Seat();
+        var h = new MahJong.XueLiu.XueLiuMahJongHandler(seat);
+        bool Pick(params byte[] v) { h.HuanPaiSelectNew(v, true); return h.CompareHuanPaiValues(1, 0); }
+        Assert.True(Pick(1, 5, 9));
+        Assert.True(Pick(10, 14, 18));
+        Assert.True(Pick(19, 23, 27));
+        Assert.Equal("19 23 27", Shown(seat.Find("huanpai")));
+        Assert.False(Pick(8, 9, 10));
+        Assert.Equal(new byte[3], h.GetSelectHuanPai());
+        Assert.Equal("", Shown(seat.Find("huanpai")));
+        Assert.False(Pick(26, 27, 28));
+        Assert.False(Pick(1, 2));
+        Assert.True(h.CompareHuanPaiValues(2, 1));
+    }
+
+    // RefreshHandle shifts the hand one slot left and shows the new tile last; each void-suit grey
+    // moves with its tile (GetXueZhanState).
+    [Fact]
+    public void RefreshHandleShiftsTheHandAndItsGreys()
+    {
+        TestEngine.Reset();
+        Jalnetix.SceneManager.currenSceneName = "XueZhanMJ";
+        var seat = Seat();
+        var h = new XLMahJong.Game.XueLiuMahJongHandler(seat);
+        h.SetMode(1);
+        h.SetValues(new byte[] { 10, 1, 2, 3, 4, 5, 6, 7, 8, 9, 19, 20, 11, 21 });
+        h.SetXueZhanQueType(2, true);
+        Assert.Equal("1 2 3 4 5 6 7 8 9 19 20 10* 11* 21", Shown(seat.Find("hand")));
+        h.RefreshHandle(22);
+        Assert.Equal("2 3 4 5 6 7 8 9 19 20 10* 11* 21 22", Shown(seat.Find("hand")));
+    }
+
+    // In a XueLiuMJ scene the ctrl calls XueLiuMJManager: a tap on another tile moves the selection, a
+    // play Lua refuses keeps the tile, a short drag snaps back without playing.
+    [Fact]
+    public void TheCtrlMovesTheSelectionKeepsARefusedTileAndSnapsBackAShortDrag()
+    {
+        Scene("XueLiuMJ", "XueLiuMJManager", 2);
+        var row = new GameObject("row").transform;
+        var cards = Enumerable.Range(0, 3).Select(i => Tile("c" + i, row, i * 80)).ToArray();
+        for (int i = 0; i < 3; i++) cards[i].AddComponent<MahJong.XueLiu.XueLiuMahJong>().SetValue((byte)(i + 1));
+        Ctrl(typeof(MahJong.XueLiu.XueLiuMahJongCtrl), cards);
+        UICamera.Click(cards[0]);
+        UICamera.Click(cards[1]);
+        Assert.Equal(new[] { 0f, 60f }, new[] { cards[0].transform.localPosition.y, cards[1].transform.localPosition.y });
+        UICamera.Click(cards[1]);
+        UICamera.Press(cards[2], Vector2.zero); UICamera.Drag(new Vector2(0, 50)); UICamera.Release();
+        Assert.Equal("selected c0 1, selected c1 2, put 2", Util.CallMethod("Mgr", "Log")[0]);
+        Assert.True(cards[1].activeSelf && cards[2].activeSelf);
+        Assert.Equal(new Vector3(80, 0, 0), cards[1].transform.localPosition);
+        Assert.Equal(new Vector3(160, 0, 0), cards[2].transform.localPosition);
+    }
+
+    // The pool leaves flowers out when set; a tile past the last slot overwrites it (Lua gets that
+    // slot's position); RemovePool takes the last tile back.
+    [Fact]
+    public void ThePoolDropsFlowersAndOverwritesItsLastSlotWhenFull()
+    {
+        Scene("XueZhanMJ", "XueZhanMJManager");
+        var seat = Seat();
+        var h = new MahJong.XueLiu.XueLiuMahJongHandler(seat);
+        Transform pool = seat.Find("pool");
+        h.SetPool(new byte[] { 1, 0x23, 0x24, 2, 3, 4, 5, 6 });
+        Assert.Equal("1 2 3 4 5 6", Shown(pool));
+        h.AddToPool(7);
+        h.AddToPool(8);
+        h.AddToPool(9);
+        Assert.Equal("1 2 3 4 5 6 7 9", Shown(pool));
+        Assert.Equal(pool.GetChild(7).position, Util.CallMethod("Mgr", "Pool")[0]);
+        h.RemovePool();
+        Assert.Equal("1 2 3 4 5 6 7", Shown(pool));
     }
 }
