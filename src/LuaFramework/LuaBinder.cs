@@ -23,6 +23,7 @@ namespace LuaFramework
             typeof(MahJong.XueLiu.XueLiuMahJongHandler),
             typeof(MahJong.XueLiu.XueLiuMahJongCtrl),
             typeof(XLMahJong.Game.XueLiuMahJongCtrl),
+            typeof(IOSHelper),
         };
 
         public static void Bind(LuaState L)
