@@ -24,6 +24,9 @@ namespace LuaFramework
             typeof(MahJong.XueLiu.XueLiuMahJongCtrl),
             typeof(XLMahJong.Game.XueLiuMahJongCtrl),
             typeof(IOSHelper),
+            typeof(MahJong.Normal.MahJongHandler),
+            typeof(MahJong.Normal.WZMJMahJongCtrl),
+            typeof(MahJong.Normal.MJValue),
         };
 
         public static void Bind(LuaState L)

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Security.Cryptography;
 using UnityEngine;
+using LuaInterface;
 
 namespace LuaFramework
 {
@@ -45,13 +46,13 @@ namespace LuaFramework
         }
 
         /// <summary>
-        /// The numbers of a Lua array table (1..n) as bytes, e.g. a hand of tile values.
+        /// The numbers at 1..n of a Lua table as bytes (tile values sent from Lua).
         /// </summary>
-        public static byte[] GetBytes(LuaInterface.LuaTable tab)
+        public static byte[] GetBytes(LuaTable table)
         {
-            object[] items = tab.ToArray();
-            byte[] bytes = new byte[items.Length];
-            for (int i = 0; i < items.Length; i++) bytes[i] = Convert.ToByte(items[i]);
+            object[] values = table.ToArray();
+            byte[] bytes = new byte[values.Length];
+            for (int i = 0; i < values.Length; i++) bytes[i] = Convert.ToByte(values[i]);
             return bytes;
         }
 
