@@ -1,6 +1,5 @@
 // Stands in for Unity's WWW, WWWForm and AsyncOperation: file:// reads a file, http(s):// is a real request.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
 using System.Text;
@@ -18,15 +17,13 @@ namespace UnityEngine
         byte[] data;
         string failure;
         AssetBundle bundle;
-        Dictionary<string, string> headers = new Dictionary<string, string>();
 
-        public WWW(string url) : this(url, null, null) { }
+        public WWW(string url) : this(url, (byte[])null) { }
 
-        public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
+        // A POST of the form's fields, url-encoded.
+        public WWW(string url, WWWForm form) : this(url, form.data) { }
 
-        public WWW(string url, byte[] postData) : this(url, postData, null) { }
-
-        public WWW(string url, byte[] postData, Dictionary<string, string> headers)
+        WWW(string url, byte[] postData)
         {
             this.url = url;
             if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
@@ -37,7 +34,7 @@ namespace UnityEngine
                 Finish();
             }
             else if (url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
-                Task.Run(() => Request(postData, headers));
+                Task.Run(() => Request(postData));
             else
             {
                 failure = "<url> malformed";
@@ -52,7 +49,7 @@ namespace UnityEngine
             return "/" + p.TrimStart('/');
         }
 
-        async Task Request(byte[] postData, Dictionary<string, string> reqHeaders)
+        async Task Request(byte[] postData)
         {
             try
             {
@@ -62,18 +59,7 @@ namespace UnityEngine
                     req.Content = new ByteArrayContent(postData);
                     req.Content.Headers.TryAddWithoutValidation("Content-Type", "application/x-www-form-urlencoded");
                 }
-                if (reqHeaders != null)
-                    foreach (var h in reqHeaders)
-                        if (!req.Headers.TryAddWithoutValidation(h.Key, h.Value) && req.Content != null)
-                        {
-                            req.Content.Headers.Remove(h.Key);
-                            req.Content.Headers.TryAddWithoutValidation(h.Key, h.Value);
-                        }
                 using HttpResponseMessage resp = await client.SendAsync(req, HttpCompletionOption.ResponseHeadersRead, cancel.Token);
-                var hs = new Dictionary<string, string> { ["STATUS"] = "HTTP/1.1 " + (int)resp.StatusCode + " " + resp.ReasonPhrase };
-                foreach (var h in resp.Headers) hs[h.Key.ToUpperInvariant()] = string.Join(",", h.Value);
-                foreach (var h in resp.Content.Headers) hs[h.Key.ToUpperInvariant()] = string.Join(",", h.Value);
-                headers = hs;
                 long total = resp.Content.Headers.ContentLength ?? -1;
                 var ms = new MemoryStream();
                 using (Stream s = await resp.Content.ReadAsStreamAsync(cancel.Token))
@@ -109,8 +95,6 @@ namespace UnityEngine
         public override bool keepWaiting { get { return !done; } }
         public string error { get { return done ? failure : null; } }
         public byte[] bytes { get { return done ? data : new byte[0]; } }
-        public int bytesDownloaded { get { return bytes.Length; } }
-        public Dictionary<string, string> responseHeaders { get { return headers; } }
 
         public string text
         {
@@ -140,16 +124,6 @@ namespace UnityEngine
         {
             if (!done) cancel.Cancel();
         }
-
-        public static string EscapeURL(string s)
-        {
-            return Uri.EscapeDataString(s);
-        }
-
-        public static string UnEscapeURL(string s)
-        {
-            return Uri.UnescapeDataString(s.Replace('+', ' '));
-        }
     }
 
     // A form posted by WWW: fields url-encoded as "a=1&b=2".
@@ -163,17 +137,7 @@ namespace UnityEngine
             body.Append(Uri.EscapeDataString(fieldName)).Append('=').Append(Uri.EscapeDataString(value ?? ""));
         }
 
-        public void AddField(string fieldName, int i)
-        {
-            AddField(fieldName, i.ToString());
-        }
-
-        public byte[] data { get { return Encoding.UTF8.GetBytes(body.ToString()); } }
-
-        public Dictionary<string, string> headers
-        {
-            get { return new Dictionary<string, string> { ["Content-Type"] = "application/x-www-form-urlencoded" }; }
-        }
+        internal byte[] data { get { return Encoding.UTF8.GetBytes(body.ToString()); } }
     }
 
     // A background operation (scene load/unload, unloading assets); a coroutine waits on it with yield return.
@@ -188,8 +152,6 @@ namespace UnityEngine
 
         public bool isDone { get { return progress >= 1f; } }
         public float progress { get { return poll == null ? 1f : poll(); } }
-        public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
         bool IKeepWaiting.keepWaiting { get { return !isDone; } }
     }
 }
