@@ -20,6 +20,7 @@ namespace LuaFramework
             typeof(SoundManager),
             typeof(Jalnetix.SceneManager),
             typeof(Jalnetix.LoadProgress),
+            typeof(HZMahJong.Game.MahJongHandler),
         };
 
         public static void Bind(LuaState L)

@@ -1,6 +1,8 @@
 using System;
 using System.Linq;
 using HZMahJong.Game;
+using LuaFramework;
+using LuaInterface;
 using SelneZa.HuaPai;
 using UnityEngine;
 using Xunit;
@@ -104,20 +106,31 @@ public class HZMahJongTests
         return h.transform.parent.Find(path).gameObject;
     }
 
+    // Lua's side of the seat: deal (value, -, column triples), draw, play.
+    const string SeatLua = @"
+function Deal(h)
+    h:SetMode(1) h:Reset()
+    h:SetValues({13,0,0, 12,0,0, 11,0,0, 16,0,1, 15,0,1, 14,0,1, 3,0,3, 24,0,3, 2,0,4, 4,0,4, 6,0,4, 28,0,5, 5,0,6, 7,0,6})
+    h:SortHandleValues(true) h:RefreshHandleCards()
+end
+function Draw(h, v) h:AddHandleValue(v) h:SortHandleValues(false) h:RefreshHandleCards() h:PlayPickAnimation() end
+function Play(h, v) h:OutCard(v) h:AddToPool(h:HideOutCard()) end";
+
     [Fact]
     public void DealtTilesLieInTheirColumnsAndADraggedTileMovesToAnotherColumnOrIsPlayed()
     {
         TestEngine.Reset();
         MahJongHandler h = Seat();
-        Deal(h, 13, 0, 0, 12, 0, 0, 11, 0, 0, 16, 0, 1, 15, 0, 1, 14, 0, 1, 3, 0, 3, 24, 0, 3, 2, 0, 4, 4, 0, 4, 6, 0, 4, 28, 0, 5, 5, 0, 6, 7, 0, 6);
+        using var lua = new LuaState();
+        LuaBinder.Bind(lua);
+        lua.DoString(SeatLua);
+        lua.GetFunction("Deal").Call(h);
+        TestEngine.Step();
         Assert.Equal(new[] { "13,12,11", "16,15,14", "", "3,24", "2,4,6", "28", "5,7", "", "" }, Enumerable.Range(0, 9).Select(k => Faces(h, k)));
         Assert.Equal(14, h.count);
 
         // A drawn 4 shows in column 8, which slides in; its pick column is column 4, which holds a 4.
-        h.AddHandleValue(4);
-        h.SortHandleValues(false);
-        h.RefreshHandleCards();
-        h.PlayPickAnimation();
+        lua.GetFunction("Draw").Call(h, 4);
         TestEngine.Step(20);
         Assert.Equal("4", Faces(h, 8));
         Assert.Equal(new Vector3(800, 0, 0), h.mHandList[8].transform.localPosition);
@@ -134,14 +147,12 @@ public class HZMahJongTests
         byte played = 0;
         UIEventListener.Get(table).onDrop = (go, dropped) => played = dropped.GetComponent<HuaPaiDragDropItem>().data.value;
         DragTo(Tile(h, 3, 3), table);
-        h.OutCard(played);
-        h.AddToPool(h.HideOutCard());
+        lua.GetFunction("Play").Call(h, played);
         TestEngine.Step();
         Assert.Equal(new[] { "13,12,11", "16,15,14", "", "24", "2,4,4", "28", "5,6,7", "", "" }, Enumerable.Range(0, 9).Select(k => Faces(h, k)));
         GameObject pool0 = Part(h, "pool/p0");
         Assert.True(pool0.activeSelf);
         Assert.Equal("3", pool0.transform.Find("value").GetComponent<UISprite>().spriteName);
         Assert.Equal(14, h.mHandList.Sum(c => c.transform.childCount));
-        Console.WriteLine(string.Join("\n", TestEngine.Log));
     }
 }
