@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using HZMahJong.Game;
 using LuaFramework;
-using LuaInterface;
 using SelneZa.HuaPai;
 using UnityEngine;
 using Xunit;
@@ -106,29 +105,28 @@ public class HZMahJongTests
 
     // Lua's side of the seat: deal (value, -, column triples), draw, play.
     const string SeatLua = @"
-function Deal(h)
+HZSeat = {}
+function HZSeat.Deal(h)
     h:SetMode(1) h:Reset()
     h:SetValues({13,0,0, 12,0,0, 11,0,0, 16,0,1, 15,0,1, 14,0,1, 3,0,3, 24,0,3, 2,0,4, 4,0,4, 6,0,4, 28,0,5, 5,0,6, 7,0,6})
     h:SortHandleValues(true) h:RefreshHandleCards()
 end
-function Draw(h, v) h:AddHandleValue(v) h:SortHandleValues(false) h:RefreshHandleCards() h:PlayPickAnimation() end
-function Play(h, v) h:OutCard(v) h:AddToPool(h:HideOutCard()) end";
+function HZSeat.Draw(h, v) h:AddHandleValue(v) h:SortHandleValues(false) h:RefreshHandleCards() h:PlayPickAnimation() end
+function HZSeat.Play(h, v) h:OutCard(v) h:AddToPool(h:HideOutCard()) end
+";
 
     [Fact]
     public void DealtTilesLieInTheirColumnsAndADraggedTileMovesToAnotherColumnOrIsPlayed()
     {
-        TestEngine.Reset();
+        LuaTests.Lua(("HZSeat.lua", SeatLua)).DoFile("HZSeat");
         MahJongHandler h = Seat();
-        using var lua = new LuaState();
-        LuaBinder.Bind(lua);
-        lua.DoString(SeatLua);
-        lua.GetFunction("Deal").Call(h);
+        Util.CallMethod("HZSeat", "Deal", h);
         TestEngine.Step();
         Assert.Equal(new[] { "13,12,11", "16,15,14", "", "3,24", "2,4,6", "28", "5,7", "", "" }, Enumerable.Range(0, 9).Select(k => Faces(h, k)));
         Assert.Equal(14, h.count);
 
         // A drawn 4 shows in column 8, which slides in; its pick column is column 4, which holds a 4.
-        lua.GetFunction("Draw").Call(h, 4);
+        Util.CallMethod("HZSeat", "Draw", h, 4);
         TestEngine.Step(20);
         Assert.Equal("4", Faces(h, 8));
         Assert.Equal(new Vector3(800, 0, 0), h.mHandList[8].transform.localPosition);
@@ -140,12 +138,13 @@ function Play(h, v) h:OutCard(v) h:AddToPool(h:HideOutCard()) end";
         Assert.Equal(new[] { 120f, 173.25f, 226.5f }, h.mHandList[6].GetContainerChilds().Select(t => t.transform.localPosition.y));
         Assert.All(h.mHandList[6].GetContainerChilds(), t => Assert.Equal(h.mHandList[6].transform, t.transform.parent));
 
-        // 3 dropped on the table: Lua hears the drop and plays it to the pool; the drawn 4 joins column 4.
+        // 3 dropped on the table: the table's drop listener (Lua's, in the game) takes its value, and once the
+        // drop is over Lua plays it to the pool; the drawn 4 joins column 4.
         GameObject table = Part(h, "table");
         byte played = 0;
         UIEventListener.Get(table).onDrop = (go, dropped) => played = dropped.GetComponent<HuaPaiDragDropItem>().data.value;
         DragTo(Tile(h, 3, 3), table);
-        lua.GetFunction("Play").Call(h, played);
+        Util.CallMethod("HZSeat", "Play", h, played);
         TestEngine.Step();
         Assert.Equal(new[] { "13,12,11", "16,15,14", "", "24", "2,4,4", "28", "5,6,7", "", "" }, Enumerable.Range(0, 9).Select(k => Faces(h, k)));
         GameObject pool0 = Part(h, "pool/p0");
