@@ -27,6 +27,7 @@ namespace LuaFramework
             typeof(MahJong.Normal.MahJongHandler),
             typeof(MahJong.Normal.WZMJMahJongCtrl),
             typeof(MahJong.Normal.MJValue),
+            typeof(HZMahJong.Game.MahJongHandler),
         };
 
         public static void Bind(LuaState L)
