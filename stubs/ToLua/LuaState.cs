@@ -222,11 +222,14 @@ return rt
             return r;
         }
 
-        /// <summary>Calls a global function (or one reached by a dotted name) in protected mode.</summary>
+        /// <summary>Calls a global function in protected mode.</summary>
         object[] Invoke(string name, params object[] args)
         {
             int top = L.GetTop();
-            L.GetGlobal(name);
+            L.PushGlobalTable();
+            L.PushString(name);
+            L.RawGet(-2);
+            L.Remove(-2);
             foreach (object a in args) ToLua.Push(L.Handle, a);
             return PCall(top, args.Length);
         }
@@ -240,12 +243,12 @@ return rt
             return r.Length > 0 ? r[0] : null;
         }
 
-        public LuaFunction GetFunction(string name, bool beLogMiss = true)
+        public LuaFunction GetFunction(string name)
         {
             return Path(name) as LuaFunction;
         }
 
-        public LuaTable GetTable(string name, bool beLogMiss = true)
+        public LuaTable GetTable(string name)
         {
             return Path(name) as LuaTable;
         }
