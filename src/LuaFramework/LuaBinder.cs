@@ -28,6 +28,9 @@ namespace LuaFramework
             typeof(MahJong.Normal.WZMJMahJongCtrl),
             typeof(MahJong.Normal.MJValue),
             typeof(HZMahJong.Game.MahJongHandler),
+            typeof(Jalnetix.DOTweenMgr),
+            typeof(Jalnetix.CustomTween),
+            typeof(Jalnetix.FishTraceBulider),
         };
 
         public static void Bind(LuaState L)
