@@ -28,6 +28,7 @@ namespace LuaFramework
             typeof(MahJong.Normal.WZMJMahJongCtrl),
             typeof(MahJong.Normal.MJValue),
             typeof(HZMahJong.Game.MahJongHandler),
+            typeof(URLLoadManager),
             typeof(Jalnetix.DOTweenMgr),
             typeof(Jalnetix.CustomTween),
             typeof(Jalnetix.FishTraceBulider),
