@@ -20,7 +20,15 @@ namespace LuaFramework
             typeof(SoundManager),
             typeof(Jalnetix.SceneManager),
             typeof(Jalnetix.LoadProgress),
+            typeof(MahJong.XueLiu.XueLiuMahJongHandler),
+            typeof(MahJong.XueLiu.XueLiuMahJongCtrl),
+            typeof(XLMahJong.Game.XueLiuMahJongCtrl),
             typeof(IOSHelper),
+            typeof(MahJong.Normal.MahJongHandler),
+            typeof(MahJong.Normal.WZMJMahJongCtrl),
+            typeof(MahJong.Normal.MJValue),
+            typeof(HZMahJong.Game.MahJongHandler),
+            typeof(URLLoadManager),
             typeof(Jalnetix.DOTweenMgr),
             typeof(Jalnetix.CustomTween),
             typeof(Jalnetix.FishTraceBulider),
@@ -34,6 +42,11 @@ namespace LuaFramework
             Jalnetix_Net_DataBaseWrap.Register(L);
             Jalnetix_Net_HeaderWrap.Register(L);
             Jalnetix_Net_NetPacketWrap.Register(L);
+            L.EndModule();
+            L.EndModule();
+            L.BeginModule("XLMahJong");
+            L.BeginModule("Game");
+            XLMahJong_Game_XueLiuMahJongHandlerWrap.Register(L);
             L.EndModule();
             L.EndModule();
             L.EndModule();
