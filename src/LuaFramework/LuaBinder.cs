@@ -21,6 +21,7 @@ namespace LuaFramework
             typeof(Jalnetix.SceneManager),
             typeof(Jalnetix.LoadProgress),
             typeof(IOSHelper),
+            typeof(Jalnetix.PoolManager),
         };
 
         public static void Bind(LuaState L)
@@ -31,6 +32,9 @@ namespace LuaFramework
             Jalnetix_Net_DataBaseWrap.Register(L);
             Jalnetix_Net_HeaderWrap.Register(L);
             Jalnetix_Net_NetPacketWrap.Register(L);
+            L.EndModule();
+            L.BeginModule("BLGame");
+            Jalnetix_BLGame_BLConfigWrap.Register(L);
             L.EndModule();
             L.EndModule();
             L.EndModule();
