@@ -22,6 +22,7 @@ namespace LuaFramework
             typeof(Jalnetix.LoadProgress),
             typeof(IOSHelper),
             typeof(Jalnetix.PoolManager),
+            typeof(Jalnetix.BLGame.BLGameManager),
         };
 
         public static void Bind(LuaState L)

@@ -19,12 +19,14 @@ namespace DG.Tweening.Plugins.Options
         readonly List<float> segU = new List<float>(), dist = new List<float>(); // samples: curve parameter (segment + fraction), distance along
         float total;
 
-        // The path starts where the target is when the tween starts.
+        // The path starts where the target is when the tween starts; a first waypoint already there adds
+        // no segment (as a zero-length Catmull-Rom segment it would loop back before the path).
         internal void Build(Vector3 start)
         {
-            points = new Vector3[(waypoints?.Length ?? 0) + 1];
+            int skip = waypoints != null && waypoints.Length > 0 && waypoints[0] == start ? 1 : 0;
+            points = new Vector3[(waypoints?.Length ?? 0) + 1 - skip];
             points[0] = start;
-            waypoints?.CopyTo(points, 1);
+            if (waypoints != null) Array.Copy(waypoints, skip, points, 1, waypoints.Length - skip);
             int steps = type == PathType.Linear ? 1 : Math.Max(1, resolution);
             segU.Clear(); dist.Clear();
             segU.Add(0); dist.Add(0);
