@@ -20,6 +20,8 @@ namespace LuaFramework
             typeof(SoundManager),
             typeof(Jalnetix.SceneManager),
             typeof(Jalnetix.LoadProgress),
+            typeof(Jalnetix.GameHall),
+            typeof(Jalnetix.GameClient),
             typeof(MahJong.XueLiu.XueLiuMahJongHandler),
             typeof(MahJong.XueLiu.XueLiuMahJongCtrl),
             typeof(XLMahJong.Game.XueLiuMahJongCtrl),
@@ -37,6 +39,8 @@ namespace LuaFramework
             Jalnetix_Net_DataBaseWrap.Register(L);
             Jalnetix_Net_HeaderWrap.Register(L);
             Jalnetix_Net_NetPacketWrap.Register(L);
+            Jalnetix_Net_ClientSocketWrap.Register(L);
+            Jalnetix_Net_NetManagerWrap.Register(L);
             L.EndModule();
             L.EndModule();
             L.BeginModule("XLMahJong");

@@ -57,6 +57,14 @@ namespace LuaFramework
         }
 
         /// <summary>
+        /// A new, empty DataBase (for Lua and GameClient.SendData).
+        /// </summary>
+        public static Jalnetix.Net.DataBase NewDataBase()
+        {
+            return new Jalnetix.Net.DataBase();
+        }
+
+        /// <summary>
         /// Calls the Lua function module.func (e.g. "GameHall", "OnHandler") with args and returns its
         /// results; null while there is no such function.
         /// </summary>
