@@ -20,9 +20,17 @@ namespace LuaFramework
             typeof(SoundManager),
             typeof(Jalnetix.SceneManager),
             typeof(Jalnetix.LoadProgress),
+            typeof(Jalnetix.GameHall),
+            typeof(Jalnetix.GameClient),
+            typeof(MahJong.XueLiu.XueLiuMahJongHandler),
+            typeof(MahJong.XueLiu.XueLiuMahJongCtrl),
+            typeof(XLMahJong.Game.XueLiuMahJongCtrl),
             typeof(IOSHelper),
             typeof(Jalnetix.PoolManager),
             typeof(Jalnetix.BLGame.BLGameManager),
+            typeof(MahJong.Normal.MahJongHandler),
+            typeof(MahJong.Normal.WZMJMahJongCtrl),
+            typeof(MahJong.Normal.MJValue),
         };
 
         public static void Bind(LuaState L)
@@ -33,9 +41,16 @@ namespace LuaFramework
             Jalnetix_Net_DataBaseWrap.Register(L);
             Jalnetix_Net_HeaderWrap.Register(L);
             Jalnetix_Net_NetPacketWrap.Register(L);
+            Jalnetix_Net_ClientSocketWrap.Register(L);
+            Jalnetix_Net_NetManagerWrap.Register(L);
             L.EndModule();
             L.BeginModule("BLGame");
             Jalnetix_BLGame_BLConfigWrap.Register(L);
+            L.EndModule();
+            L.EndModule();
+            L.BeginModule("XLMahJong");
+            L.BeginModule("Game");
+            XLMahJong_Game_XueLiuMahJongHandlerWrap.Register(L);
             L.EndModule();
             L.EndModule();
             L.EndModule();

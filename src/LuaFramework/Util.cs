@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Security.Cryptography;
 using UnityEngine;
+using LuaInterface;
 
 namespace LuaFramework
 {
@@ -47,6 +48,25 @@ namespace LuaFramework
         public static void LogError(string str)
         {
             Debug.LogError(str);
+        }
+
+        /// <summary>
+        /// The numbers at 1..n of a Lua table as bytes (tile values sent from Lua).
+        /// </summary>
+        public static byte[] GetBytes(LuaTable table)
+        {
+            object[] values = table.ToArray();
+            byte[] bytes = new byte[values.Length];
+            for (int i = 0; i < values.Length; i++) bytes[i] = Convert.ToByte(values[i]);
+            return bytes;
+        }
+
+        /// <summary>
+        /// A new, empty DataBase (for Lua and GameClient.SendData).
+        /// </summary>
+        public static Jalnetix.Net.DataBase NewDataBase()
+        {
+            return new Jalnetix.Net.DataBase();
         }
 
         /// <summary>
