@@ -31,6 +31,9 @@ namespace LuaFramework
             typeof(MahJong.Normal.MahJongHandler),
             typeof(MahJong.Normal.WZMJMahJongCtrl),
             typeof(MahJong.Normal.MJValue),
+            typeof(Jalnetix.DOTweenMgr),
+            typeof(Jalnetix.CustomTween),
+            typeof(Jalnetix.FishTraceBulider),
         };
 
         public static void Bind(LuaState L)
