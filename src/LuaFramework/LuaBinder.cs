@@ -34,6 +34,7 @@ namespace LuaFramework
             typeof(Jalnetix.DOTweenMgr),
             typeof(Jalnetix.CustomTween),
             typeof(Jalnetix.FishTraceBulider),
+            typeof(HZMahJong.Game.MahJongHandler),
         };
 
         public static void Bind(LuaState L)
