@@ -46,17 +46,6 @@ namespace LuaFramework
         }
 
         /// <summary>
-        /// The numbers at 1..n of a Lua table as bytes (tile values sent from Lua).
-        /// </summary>
-        public static byte[] GetBytes(LuaTable table)
-        {
-            object[] values = table.ToArray();
-            byte[] bytes = new byte[values.Length];
-            for (int i = 0; i < values.Length; i++) bytes[i] = Convert.ToByte(values[i]);
-            return bytes;
-        }
-
-        /// <summary>
         /// The tables at 1..n of a Lua list, e.g. the fish infos of a trace message.
         /// </summary>
         public static LuaTable[] ToLuaArray(LuaTable table)
@@ -88,6 +77,25 @@ namespace LuaFramework
         public static void LogError(string str)
         {
             Debug.LogError(str);
+        }
+
+        /// <summary>
+        /// The numbers at 1..n of a Lua table as bytes (tile values sent from Lua).
+        /// </summary>
+        public static byte[] GetBytes(LuaTable table)
+        {
+            object[] values = table.ToArray();
+            byte[] bytes = new byte[values.Length];
+            for (int i = 0; i < values.Length; i++) bytes[i] = Convert.ToByte(values[i]);
+            return bytes;
+        }
+
+        /// <summary>
+        /// A new, empty DataBase (for Lua and GameClient.SendData).
+        /// </summary>
+        public static Jalnetix.Net.DataBase NewDataBase()
+        {
+            return new Jalnetix.Net.DataBase();
         }
 
         /// <summary>
