@@ -138,6 +138,81 @@ function Shots.Hits() return table.concat(Shots.hits, ' ') end
         Assert.Equal(string.Join(" ", Enumerable.Repeat("fish", 12)), Util.CallMethod("Shots", "Hits")[0]);
     }
 
+    static void Near(float x, float y, Vector3 v, float tolerance = 1e-3f)
+    {
+        Assert.True(Mathf.Abs(v.x - x) < tolerance && Mathf.Abs(v.y - y) < tolerance, "(" + x + ", " + y + ") expected, got " + v);
+    }
+
+    // Linear traces: DetailLinear steps `distance` along the line and ends exactly on the last point; BuildLinear
+    // keeps only the two ends and counts steps of `speed`; too few points or no distance give an empty trace.
+    [Fact]
+    public void LinearTracesStepByTheDistanceAndKeepTheEnds()
+    {
+        MathfAide.Trace t = MathfAide.DetailLinear(new float[] { 0, 6 }, new float[] { 0, 8 }, 2, 3);
+        Assert.Equal(5, t.count);
+        Near(1.8f, 2.4f, t.path[1]);
+        Near(5.4f, 7.2f, t.path[3]);
+        Near(6, 8, t.path[4]);
+        t = MathfAide.DetailLinear(new float[] { 6, 0 }, new float[] { 8, 0 }, 2, 3);
+        Near(4.2f, 5.6f, t.path[1]);
+        Assert.Null(MathfAide.DetailLinear(new float[] { 0 }, new float[] { 0 }, 1, 3).path);
+        Assert.Null(MathfAide.DetailLinear(new float[] { 0, 6 }, new float[] { 0, 8 }, 2, 0).path);
+
+        t = MathfAide.BuildLinear(new[] { new Vector2(0, 0), new Vector2(50, 50), new Vector2(6, 8), new Vector2(99, 99) }, 3, 3);
+        Assert.Equal(2, t.path.Length);
+        Near(6, 8, t.path[1]);
+        Assert.Equal(5, t.count);
+    }
+
+    // Bezier traces: BuildBezierEx samples the quadratic curve of its first three points at 51 even parameters and
+    // counts the polyline's length in steps of `distance`; BuildBezier keeps curve points one chord of `distance` apart.
+    [Fact]
+    public void BezierTracesFollowTheCurve()
+    {
+        MathfAide.Trace t = MathfAide.BuildBezierEx(new[] { new Vector2(0, 0), new Vector2(50, 100), new Vector2(100, 0) }, 3, 30);
+        Assert.Equal(51, t.path.Length);
+        Near(0, 0, t.path[0]);
+        Near(50, 50, t.path[25]);
+        Near(100, 0, t.path[50]);
+        t = MathfAide.BuildBezierEx(new[] { new Vector2(0, 0), new Vector2(50, 0), new Vector2(100, 0), new Vector2(500, 500) }, 4, 30);
+        Near(2, 0, t.path[1]);
+        Assert.Equal(4, t.count);   // 100 long in steps of 30
+
+        t = MathfAide.BuildBezier(new[] { new Vector2(0, 0), new Vector2(50, 100), new Vector2(100, 0) }, 3, 10);
+        Assert.Equal(t.count, t.path.Length);
+        Near(0, 0, t.path[0]);
+        for (int i = 1; i < t.path.Length; i++)
+        {
+            Assert.InRange((t.path[i] - t.path[i - 1]).magnitude, 10f, 10.01f);
+            Assert.Equal(2 * t.path[i].x * (1 - t.path[i].x / 100), t.path[i].y, 1);   // x = 100t, y = 200t(1-t)
+        }
+        Assert.True(t.path[t.path.Length - 1].x > 90);
+    }
+
+    // Circles: clockwise starts at the top, otherwise at the right going counter-clockwise; a closed circle repeats its
+    // first point; the rotating formation's points carry their heading (radians, from the last step's chord) in z.
+    [Fact]
+    public void CirclesStartByTheirDirectionAndCarryTheHeading()
+    {
+        Vector3 c = new Vector3(10, 20, 0);
+        Vector3[] cw = MathfAide.BuildCircle(c, 5, 4, true), ccw = MathfAide.BuildCircle(c, 5, 4, false);
+        Near(10, 25, cw[0]); Near(15, 20, cw[1]); Near(10, 15, cw[2]);
+        Near(15, 20, ccw[0]); Near(10, 25, ccw[1]); Near(5, 20, ccw[2]);
+        Assert.Null(MathfAide.BuildCircle(c, 5, 0, true));
+        Vector3[] full = MathfAide.BuildFullCircle(c, 5, 4);
+        Assert.Equal(5, full.Length);
+        Assert.Equal(full[0], full[4]);
+        Vector3[] closed = MathfAide.BuildCircle(10, 20, 0, 5, 4, false, true);
+        Assert.Equal(closed[0], closed[3]);
+
+        Vector3[] ring = MathfAide.BuildCircle(10, 20, 5, 4, Mathf.PI / 2, 0.02f);
+        Near(10, 25, ring[0]);
+        Assert.Equal(Mathf.PI - 0.01f, ring[0].z, 3);     // moving left
+        Assert.Equal(-0.01f, ring[2].z, 3);               // bottom point, moving right and a little down
+        Assert.Equal(Mathf.PI / 2, MathfAide.BuildCircle(10, 20, 5, 4, 0, 0)[1].z);
+        Assert.Null(MathfAide.BuildCircle(10, 20, 5, 0, 0, 0.02f));
+    }
+
     static Vector3 World(Camera cam, Vector3 screen)
     {
         Vector3 p = cam.ScreenToWorldPoint(screen);
