@@ -15,4 +15,4 @@ until (exec 3<>"/dev/tcp/127.0.0.1/$port") 2>/dev/null; do
     kill -0 $server 2>/dev/null || exit 1
     sleep 0.2
 done
-http_proxy="http://127.0.0.1:$port" dotnet stubs/Player/bin/Debug/net10.0/Player.dll "$@"
+http_proxy="http://127.0.0.1:$port" no_proxy="127.0.0.1,localhost" dotnet stubs/Player/bin/Debug/net10.0/Player.dll "$@"
