@@ -43,6 +43,9 @@ namespace LuaFramework
             Jalnetix_Net_NetPacketWrap.Register(L);
             L.EndModule();
             L.EndModule();
+            L.BeginModule("LuaFramework");
+            LuaFramework_UtilWrap.Register(L);
+            L.EndModule();
             L.BeginModule("XLMahJong");
             L.BeginModule("Game");
             XLMahJong_Game_XueLiuMahJongHandlerWrap.Register(L);
