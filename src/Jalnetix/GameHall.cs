@@ -65,10 +65,10 @@ namespace Jalnetix
                 //解析域名
                 IPAddress[] address = Dns.GetHostAddresses(url);
                 url = address[0].ToString();
-                client.Connect(url, port);
-                isConnect = true;
                 // Cleared so that a later unrequested drop is reported to the script again.
                 isInitiativeBreak = false;
+                client.Connect(url, port);
+                isConnect = true;
 
                 return true;
             }

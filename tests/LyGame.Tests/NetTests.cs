@@ -1,0 +1,145 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using Jalnetix;
+using Jalnetix.Net;
+using LuaFramework;
+using Xunit;
+
+// J5: the lobby link (GameHall) and a game link (GameClient) from Lua: ClientSocket frames what the
+// server sends, NetManager queues it and offers it on the main thread to CMDHandler (Lua OnHandler)
+// and the handlers after it; disconnects reach Lua's OnBreakConnected.
+public class NetTests : IDisposable
+{
+    readonly Stubs.GameServer server = new Stubs.GameServer { Log = s => { } };
+
+    public void Dispose()
+    {
+        server.Stop();
+    }
+
+    /// <summary>Takes every packet it is offered (a copy of its header and body) and handles it.</summary>
+    class Recorder : IHandler
+    {
+        public readonly List<(uint main, uint sub, byte[] body)> got = new List<(uint, uint, byte[])>();
+        public bool Handler(NetPacket packet)
+        {
+            got.Add((packet.header.bMainID, packet.header.bAssistantID, packet.bytes.Skip(20).Take(packet.bodyLenght).ToArray()));
+            return true;
+        }
+    }
+
+    // Socket threads need real time between frames.
+    static bool Until(Func<bool> condition)
+    {
+        return TestEngine.StepUntil(() => { Thread.Sleep(1); return condition(); }, 5000);
+    }
+
+    const string Hall = @"
+local hall
+GameHall = { breaks = 0 }
+function GameHall.Awake(h) hall = h end
+function GameHall.Connect(port) return hall:ConnectToServer('127.0.0.1', port, 'GameHall') end
+function GameHall.Break() hall:BreakConnect() end
+function GameHall.OnHandler(p)
+  if p.header.bMainID == 1 and p.header.bAssistantID == 1 then
+    local t = hall:CreateNewData()
+    t.mainID, t.subID = 1, 1
+    hall:SendPro(t)
+    return true
+  end
+  if p.header.bMainID == 9 then return false end
+  local d = hall:CreateNewData()
+  d:AddPackHandle(function() GameHall.got = { d.mainID, d.subID, d:ReadInt(), d:ReadString(8) } end, function() end)
+  d:UnPack(p.bytes)
+  return true
+end
+function GameHall.Send(main, value, text)
+  local d = hall:CreateNewData()
+  d.mainID, d.subID = main, 2
+  d.onUnPack = function(db, pos) db:WriteInt(value) db:WriteString(text, 8) return 12 end
+  hall:SendPro(d)
+end
+function GameHall.OnBreakConnected() GameHall.breaks = GameHall.breaks + 1 end
+function GameHall.State() return GameHall.got, GameHall.breaks, Game.got, Game.breaks end
+
+Game = { breaks = 0 }
+function Game.Open(port)
+  Game.client = Jalnetix.GameClient.Create('Game', '127.0.0.1', port)
+  return Game.client
+end
+function Game.OnHandler(p)
+  local d = Jalnetix.Net.DataBase.New()
+  if p.header.bMainID == 1 then
+    d.mainID, d.subID = 20, 3
+    d:Build()
+    d:WriteInt(777)
+    Game.client:SendData(d)
+    return true
+  end
+  d:AddPackHandle(function() Game.got = { d.mainID, d.subID, d:ReadInt() } end, function() end)
+  d:UnPack(p.bytes)
+  return true
+end
+function Game.OnBreakConnected() Game.breaks = Game.breaks + 1 end
+function GameHall.Open() Jalnetix.GameHall.Create() end
+";
+
+    /// <summary>Runs Hall.lua, opens the lobby link from Lua and connects it to the server.</summary>
+    GameHall OpenLobby()
+    {
+        LuaTests.Lua(("Hall.lua", Hall)).DoFile("Hall");
+        server.Start(0);
+        Util.CallMethod("GameHall", "Open");
+        TestEngine.Step();
+        Assert.Equal(true, Util.CallMethod("GameHall", "Connect", server.Port)[0]);
+        Assert.True(Until(() => server.TestAnswers == 1));
+        return UnityEngine.GameObject.Find("GameHall").GetComponent<GameHall>();
+    }
+
+    static object State(int i)
+    {
+        return Util.CallMethod("GameHall", "State")[i];
+    }
+
+    [Fact]
+    public void LuaTalksToTheServerOverTheLobbyAndAGameLink()
+    {
+        GameHall hall = OpenLobby();
+        // A handler after CMDHandler sees only what Lua's OnHandler leaves (returns false for).
+        var after = new Recorder();
+        hall.client.netManager.AddHandler(after);
+
+        Util.CallMethod("GameHall", "Send", 5, 123456, "lobby");
+        Util.CallMethod("GameHall", "Send", 9, 1, "skip");
+        Assert.True(Until(() => after.got.Count == 1));
+        Assert.Equal(new object[] { 5.0, 2.0, 123456.0, "lobby" }, ((LuaInterface.LuaTable)State(0)).ToArray());
+        Assert.Equal(9u, after.got[0].main);
+
+        Util.CallMethod("Game", "Open", server.Port);
+        Assert.True(Until(() => State(2) != null));
+        Assert.Equal(new object[] { 20.0, 3.0, 777.0 }, ((LuaInterface.LuaTable)State(2)).ToArray());
+    }
+
+    // Lua hears of a link the server closes and of a refused connect, not of a break it asked for.
+    [Fact]
+    public void OnBreakConnectedReachesLuaForDropsItDidNotAskFor()
+    {
+        OpenLobby();
+        var client = (GameClient)Util.CallMethod("Game", "Open", server.Port)[0];
+        Assert.True(Until(() => State(2) != null));
+
+        Util.CallMethod("GameHall", "Break");
+        server.Stop();
+        Assert.True(Until(() => (double)State(3) == 1));
+        TestEngine.Step(30);
+        Assert.Equal(0.0, State(1));
+
+        // The refusal comes later, on the socket thread, so both connects first return true.
+        Assert.True(client.Connect("127.0.0.1", server.Port));
+        Assert.True(Until(() => (double)State(3) == 2));
+        Assert.Equal(true, Util.CallMethod("GameHall", "Connect", server.Port)[0]);
+        Assert.True(Until(() => (double)State(1) == 1));
+    }
+}
