@@ -7,7 +7,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using LuaInterface;
-using Jalnetix.Net;
 
 namespace LuaFramework
 {
@@ -93,6 +92,14 @@ namespace LuaFramework
         public static void LogError(string str)
         {
             Debug.LogError(str);
+        }
+
+        /// <summary>
+        /// A new, empty DataBase (for Lua and GameClient.SendData).
+        /// </summary>
+        public static Jalnetix.Net.DataBase NewDataBase()
+        {
+            return new Jalnetix.Net.DataBase();
         }
 
         /// <summary>
@@ -529,11 +536,6 @@ namespace LuaFramework
         public static void DontDestory(UnityEngine.Object obj)
         {
             UnityEngine.Object.DontDestroyOnLoad(obj);
-        }
-
-        public static DataBase NewDataBase()
-        {
-            return new DataBase();
         }
 
         /// <summary>Writes the texture as a PNG file at path; an existing file is kept unless overwrite.</summary>
