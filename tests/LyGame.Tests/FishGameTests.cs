@@ -34,7 +34,7 @@ public class FishGameTests : IDisposable
 
     static readonly string Bundle =
         "@asset sprite swim 150 100\n@asset sprite die 150 100\n@asset sprite shot 20 20\n" +
-        Fish("fish1") + Fish("fish2") + Fish("fish23") +
+        Fish("fish1") + Fish("fish2") + Fish("fish4") + Fish("fish23") + Fish("fish24") + Fish("fish34") +
         Fish("fish21", "  + Jalnetix.BLGame.DisPlayMul\n  point\n    + Transform\n        localPosition = (0, 0.8, 0)\n") +
         "@asset prefab bullet1\nbullet1\n  + Jalnetix.BLGame.BLBullet\n  + SpriteRenderer\n      sprite = $shot\n" +
         "  + BoxCollider2D\n      isTrigger = true\n      size = (0.2, 0.2)\n  + Rigidbody2D\n" +
@@ -152,6 +152,14 @@ function Fish.Got() return table.concat(Fish.got, ' ') end
         return gun;
     }
 
+    static Camera MainCamera()
+    {
+        Camera cam = new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+        cam.orthographic = true;
+        cam.transform.position = new Vector3(0, 0, -10);
+        return cam;
+    }
+
     [Fact]
     public void TracesFromTheServerSwimFishAndBulletsBounceHitAndSendCatches()
     {
@@ -159,9 +167,7 @@ function Fish.Got() return table.concat(Fish.got, ' ') end
         AppFacade.Instance.AddManager(new GameObject("ResourceManager").AddComponent<ResourceManager>());
         Directory.CreateDirectory(Util.ResPath);
         File.WriteAllText(Util.ResPath + "fish.unity3d", Bundle);
-        Camera cam = new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
-        cam.orthographic = true;
-        cam.transform.position = new Vector3(0, 0, -10);
+        Camera cam = MainCamera();
         var uiRoot = new GameObject("UIRoot") { tag = "GuiCamera" };
         Camera uiCam = new GameObject("Camera").AddComponent<Camera>();
         uiCam.orthographic = true;
@@ -235,5 +241,98 @@ function Fish.Got() return table.concat(Fish.got, ' ') end
         Assert.True(far.gameObject.activeSelf);
         Assert.DoesNotContain("113:20", Got());
         Assert.DoesNotContain(TestEngine.Log, l => l.StartsWith("Error") || l.StartsWith("Exception"));
+    }
+
+    // A BL game on a link that is not connected (its sends go nowhere), the main camera, and the
+    // bundle's prefabs in the game's pool, one of each preloaded.
+    static void Game()
+    {
+        string dir = TestEngine.Reset();
+        MainCamera();
+        var link = new GameObject("GameClient").AddComponent<Jalnetix.GameClient>();
+        link.client = new Jalnetix.Net.ClientSocket();
+        BLGameManager.GetInstance(link);
+        BLConfig cfg = BLGameManager.config;
+        cfg.SetFishInfo(Enumerable.Repeat(1, 40).ToArray(), Enumerable.Range(10, 40).ToArray());
+        cfg.SetScreenLimit(720, 0, 0, 1280);
+        File.WriteAllText(dir + "/fish.unity3d", Bundle);
+        GameObject[] prefabs = AssetBundle.LoadFromFile(dir + "/fish.unity3d").LoadAllAssets<GameObject>();
+        Jalnetix.PoolManager.getInstance(cfg.prefabPoolName).Init(prefabs.Select(p => new Jalnetix.PoolResConfig { prefab = p, count = 1 }).ToArray());
+    }
+
+    // Fish (kind, id, world x, y) from a trace message, each swimming right, 4 world units in 10 s.
+    static BLFish[] Spawn(params (int kind, int id, float x, float y)[] fish)
+    {
+        var msg = new MSG_BL_R_FishTrace();
+        foreach (var f in fish)
+            msg.list.Add(new FishTrace { fishKind = f.kind, fishID = f.id, count = 2, traceType = TraceType.Linear, points = new[] { Data(f.x, f.y), Data(f.x + 4, f.y) } });
+        BLGameManager.fishManager.AddFish(msg);
+        TestEngine.Step(fish.Length + 1);
+        return fish.Select(f => BLGameManager.fishManager.GetFish(f.id)).ToArray();
+    }
+
+    static Vector2 Data(float x, float y)
+    {
+        return new Vector2((x / 17.7778f + 0.5f) * 1366, (0.5f - y / 10) * 768);
+    }
+
+    // Lightning (23) takes every other fish on screen, kind 30 + n every fish of kind n; an ordinary
+    // kind takes nothing, so its hit is a single catch.
+    [Fact]
+    public void SpecialKindsTakeInTheirFish()
+    {
+        Game();
+        BLFish[] f = Spawn((23, 1, -6, 0), (3, 2, -2, 2), (3, 3, 2, -2), (33, 4, 4, 2), (3, 5, 12, 0));
+        BLFishManager fm = BLGameManager.fishManager;
+        Assert.Equal(new short[] { 2, 3, 4 }, fm.GetScreenFish(f[0]).OrderBy(i => i));
+        Assert.Equal(new short[] { 2, 3, 5 }, fm.GetSameKindFish(f[3]).OrderBy(i => i));
+        Assert.True(fm.CatchRangeFish(9, f[0]));
+        Assert.False(fm.CatchRangeFish(9, f[1]));
+    }
+
+    // A kill-some message carries the whole count but at most maxCatchFishCount ids.
+    [Fact]
+    public void KillSomeFishWritesTheWholeCountButAtMostMaxCatchFishCountIds()
+    {
+        TestEngine.Reset();
+        BLGameManager.config = new BLConfig { maxCatchFishCount = 2 };
+        var msg = new MSG_BL_S_KillSomeFish { bulletId = 7, fishId = 20, count = 3, rangIds = new short[] { 4, 5, 6 } };
+        msg.Pack();
+        Assert.Equal(30u, msg.header.uMessageSize);
+        Assert.Equal(new short[] { 7, 20, 3, 4, 5 }, Enumerable.Range(0, 5).Select(i => BitConverter.ToInt16(msg.bytes, 20 + 2 * i)));
+    }
+
+    // Lock-on takes the lockable fish (kind 15 up) on screen in turn; a locked bullet steers to its
+    // fish, passing another fish on the way without hitting it.
+    [Fact]
+    public void LockOnTakesLockableFishOnScreenInTurnAndALockedBulletHitsOnlyItsFish()
+    {
+        Game();
+        BLFish[] f = Spawn((20, 1, -4, 3), (3, 2, 2, -0.5f), (20, 3, 4, 3), (20, 4, 12, 0));
+        BLFishManager fm = BLGameManager.fishManager;
+        Assert.Same(f[0], fm.GetLockFish());
+        Assert.Same(f[2], fm.SwitchLockFish(f[0]));
+        Assert.Same(f[0], fm.SwitchLockFish(f[2]));
+        BLGameManager.bulletManager.AddBullet("bullet1", 5, new Vector3(0, -4, 0), Vector3.zero, "net1", f[2]);
+        BLBullet bullet = BLGameManager.bulletManager.GetBullet(5);
+        Assert.True(TestEngine.StepUntil(() => !bullet.gameObject.activeSelf, 60));
+        Assert.Equal(new Color(0.96f, 0.76f, 0.17f, 1), f[2].GetComponent<SpriteRenderer>().color);
+        Assert.Equal(Color.white, f[1].GetComponent<SpriteRenderer>().color);
+    }
+
+    // Fish on screen stand still for the pause given last; fish off screen swim on.
+    [Fact]
+    public void PausedFishOnScreenStandStillForTheLastTimeGiven()
+    {
+        Game();
+        BLFish[] f = Spawn((3, 1, -4, 0), (3, 2, 12, 0));
+        BLGameManager.fishManager.PauseMoveInScreen(1);
+        BLGameManager.fishManager.PauseMoveInScreen(3);
+        Vector3 on = f[0].transform.position, off = f[1].transform.position;
+        TestEngine.Step(60);
+        Assert.Equal(on, f[0].transform.position);
+        Assert.NotEqual(off, f[1].transform.position);
+        TestEngine.Step(35);
+        Assert.NotEqual(on, f[0].transform.position);
     }
 }
