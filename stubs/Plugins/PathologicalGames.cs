@@ -12,16 +12,16 @@ namespace PathologicalGames
     /// </summary>
     public class PrefabPool
     {
-        public Transform prefab;
         public int preloadAmount;
         public bool preloadTime;
-        public int preloadFrames = 2;
+        public int preloadFrames;
         public bool limitInstances;
         public bool cullDespawned;
-        public int cullAbove = 50;
-        public int cullDelay = 60;
-        public int cullMaxPerPass = 5;
+        public int cullAbove;
+        public int cullDelay;
+        public int cullMaxPerPass;
 
+        internal readonly Transform prefab;
         internal SpawnPool pool;
         internal bool culling;
         internal readonly List<Transform> spawned = new List<Transform>(), despawned = new List<Transform>();
