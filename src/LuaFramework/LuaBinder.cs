@@ -35,6 +35,7 @@ namespace LuaFramework
             typeof(Jalnetix.CustomTween),
             typeof(Jalnetix.FishTraceBulider),
             typeof(HZMahJong.Game.MahJongHandler),
+            typeof(URLLoadManager),
         };
 
         public static void Bind(LuaState L)

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Security.Cryptography;
-using LuaInterface;
 using UnityEngine;
 using LuaInterface;
 
@@ -47,6 +46,17 @@ namespace LuaFramework
         }
 
         /// <summary>
+        /// The numbers at 1..n of a Lua table as bytes (tile values sent from Lua).
+        /// </summary>
+        public static byte[] GetBytes(LuaTable table)
+        {
+            object[] values = table.ToArray();
+            byte[] bytes = new byte[values.Length];
+            for (int i = 0; i < values.Length; i++) bytes[i] = Convert.ToByte(values[i]);
+            return bytes;
+        }
+
+        /// <summary>
         /// The tables at 1..n of a Lua list, e.g. the fish infos of a trace message.
         /// </summary>
         public static LuaTable[] ToLuaArray(LuaTable table)
@@ -78,17 +88,6 @@ namespace LuaFramework
         public static void LogError(string str)
         {
             Debug.LogError(str);
-        }
-
-        /// <summary>
-        /// The numbers at 1..n of a Lua table as bytes (tile values sent from Lua).
-        /// </summary>
-        public static byte[] GetBytes(LuaTable table)
-        {
-            object[] values = table.ToArray();
-            byte[] bytes = new byte[values.Length];
-            for (int i = 0; i < values.Length; i++) bytes[i] = Convert.ToByte(values[i]);
-            return bytes;
         }
 
         /// <summary>
