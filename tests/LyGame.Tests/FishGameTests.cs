@@ -96,7 +96,7 @@ function Fish.Start(port)
   local c = pool:CreateConfig()
   c.bundleName = 'fish'
   c.count = 2
-  pool:Init({ c }, function() Fish.ready = true end)
+  pool:Init({ c }, function() Fish.got[#Fish.got + 1] = 'pools' end)
   local ui = PoolManager.getInstance(cfg.uiPoolName, 'UIRoot')
   local l = ui:CreateConfig()
   l.prefab = Res():LoadBundle('fish'):LoadAsset('LKMul')
@@ -176,7 +176,7 @@ function Fish.Got() return table.concat(Fish.got, ' ') end
         server.Start(0);
         lua.DoFile("Fish");
         Util.CallMethod("Fish", "Start", server.Port);
-        Assert.True(Net(() => server.TestAnswers == 1));
+        Assert.True(Net(() => server.TestAnswers == 1 && Got() == "pools"));
 
         // A linear and a curved fish swim their paths and go back to the pool at the end.
         Util.CallMethod("Fish", "Swim");
