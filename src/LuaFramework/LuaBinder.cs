@@ -26,14 +26,16 @@ namespace LuaFramework
             typeof(MahJong.XueLiu.XueLiuMahJongCtrl),
             typeof(XLMahJong.Game.XueLiuMahJongCtrl),
             typeof(IOSHelper),
+            typeof(Jalnetix.PoolManager),
+            typeof(Jalnetix.BLGame.BLGameManager),
             typeof(MahJong.Normal.MahJongHandler),
             typeof(MahJong.Normal.WZMJMahJongCtrl),
             typeof(MahJong.Normal.MJValue),
-            typeof(HZMahJong.Game.MahJongHandler),
-            typeof(URLLoadManager),
             typeof(Jalnetix.DOTweenMgr),
             typeof(Jalnetix.CustomTween),
             typeof(Jalnetix.FishTraceBulider),
+            typeof(HZMahJong.Game.MahJongHandler),
+            typeof(URLLoadManager),
         };
 
         public static void Bind(LuaState L)
@@ -46,6 +48,9 @@ namespace LuaFramework
             Jalnetix_Net_NetPacketWrap.Register(L);
             Jalnetix_Net_ClientSocketWrap.Register(L);
             Jalnetix_Net_NetManagerWrap.Register(L);
+            L.EndModule();
+            L.BeginModule("BLGame");
+            Jalnetix_BLGame_BLConfigWrap.Register(L);
             L.EndModule();
             L.EndModule();
             L.BeginModule("LuaFramework");
