@@ -24,6 +24,7 @@ namespace LuaFramework
             typeof(MahJong.Normal.MahJongHandler),
             typeof(MahJong.Normal.WZMJMahJongCtrl),
             typeof(MahJong.Normal.MJValue),
+            typeof(Jalnetix.PoolManager),
         };
 
         public static void Bind(LuaState L)
@@ -34,6 +35,9 @@ namespace LuaFramework
             Jalnetix_Net_DataBaseWrap.Register(L);
             Jalnetix_Net_HeaderWrap.Register(L);
             Jalnetix_Net_NetPacketWrap.Register(L);
+            L.EndModule();
+            L.BeginModule("BLGame");
+            Jalnetix_BLGame_BLConfigWrap.Register(L);
             L.EndModule();
             L.EndModule();
             L.EndModule();

@@ -45,6 +45,11 @@ namespace LuaFramework
             return Convert.ToSingle(o);
         }
 
+        public static void LogError(string str)
+        {
+            Debug.LogError(str);
+        }
+
         /// <summary>
         /// The numbers at 1..n of a Lua table as bytes (tile values sent from Lua).
         /// </summary>
