@@ -25,6 +25,7 @@ namespace LuaFramework
             typeof(MahJong.Normal.WZMJMahJongCtrl),
             typeof(MahJong.Normal.MJValue),
             typeof(Jalnetix.PoolManager),
+            typeof(Jalnetix.SpriteAnimator),
         };
 
         public static void Bind(LuaState L)
