@@ -189,4 +189,42 @@ function HallMainPanel.Back() return HallMainPanel.back end
         Mouse(960, false);
         Assert.Equal((1f, 200f), (g1.alpha, g1.transform.localPosition.x));
     }
+
+    // Only a rightward drag moves the icons, by the pointer's own x in the root (not by how far it went); letting
+    // the mouse go puts them back without calling Lua.
+    [Fact]
+    public void OnlyARightwardDragMovesTheIconsAndLettingGoRestoresThem()
+    {
+        Transform panel = Hall();
+        Util.CallMethod("HallMainPanel", "ShowGames");
+        UISprite g0 = Get<UISprite>(panel, "Games/g0");
+        Mouse(960, true);
+        Mouse(640);
+        Assert.Equal((1f, -200f), (g0.alpha, g0.transform.localPosition.x));
+        Mouse(1280);
+        Assert.Equal(0.5f, g0.alpha, 3);
+        Assert.Equal(-150f, g0.transform.localPosition.x, 2);
+        Mouse(1280, false);
+        Assert.Equal((1f, -200f), (g0.alpha, g0.transform.localPosition.x));
+        Assert.Equal(0.0, Util.CallMethod("HallMainPanel", "Back")[0]);
+    }
+
+    // Disabled, the display stops swapping and the clip stops replaying; enabled again, both start over at once.
+    [Fact]
+    public void DisabledEffectsStopAndStartOverWhenEnabledAgain()
+    {
+        Transform panel = Hall();
+        GameObject ads = panel.Find("Ads").gameObject, star = panel.Find("Star").gameObject;
+        UI2DSprite sprite = star.GetComponent<UI2DSprite>();
+        TestEngine.Step(70);
+        ads.SetActive(false);
+        star.SetActive(false);
+        TestEngine.Step(100);
+        Assert.Equal(("a1", "s2"), (Active(ads.transform), sprite.sprite2D.name));
+        ads.SetActive(true);
+        star.SetActive(true);
+        Assert.Equal("", Active(ads.transform));
+        TestEngine.Step();
+        Assert.Equal(("a0", "s0"), (Active(ads.transform), sprite.sprite2D.name));
+    }
 }
