@@ -20,10 +20,18 @@ namespace LuaFramework
             typeof(SoundManager),
             typeof(Jalnetix.SceneManager),
             typeof(Jalnetix.LoadProgress),
+            typeof(MahJong.XueLiu.XueLiuMahJongHandler),
+            typeof(MahJong.XueLiu.XueLiuMahJongCtrl),
+            typeof(XLMahJong.Game.XueLiuMahJongCtrl),
             typeof(IOSHelper),
             typeof(MahJong.Normal.MahJongHandler),
             typeof(MahJong.Normal.WZMJMahJongCtrl),
             typeof(MahJong.Normal.MJValue),
+            typeof(HZMahJong.Game.MahJongHandler),
+            typeof(URLLoadManager),
+            typeof(Jalnetix.DOTweenMgr),
+            typeof(Jalnetix.CustomTween),
+            typeof(Jalnetix.FishTraceBulider),
             typeof(Jalnetix.PoolManager),
             typeof(Jalnetix.SpriteAnimator),
         };
@@ -39,6 +47,11 @@ namespace LuaFramework
             L.EndModule();
             L.BeginModule("BLGame");
             Jalnetix_BLGame_BLConfigWrap.Register(L);
+            L.EndModule();
+            L.EndModule();
+            L.BeginModule("XLMahJong");
+            L.BeginModule("Game");
+            XLMahJong_Game_XueLiuMahJongHandlerWrap.Register(L);
             L.EndModule();
             L.EndModule();
             L.EndModule();
