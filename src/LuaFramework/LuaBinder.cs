@@ -20,19 +20,22 @@ namespace LuaFramework
             typeof(SoundManager),
             typeof(Jalnetix.SceneManager),
             typeof(Jalnetix.LoadProgress),
+            typeof(Jalnetix.GameHall),
+            typeof(Jalnetix.GameClient),
             typeof(MahJong.XueLiu.XueLiuMahJongHandler),
             typeof(MahJong.XueLiu.XueLiuMahJongCtrl),
             typeof(XLMahJong.Game.XueLiuMahJongCtrl),
             typeof(IOSHelper),
+            typeof(Jalnetix.PoolManager),
+            typeof(Jalnetix.BLGame.BLGameManager),
             typeof(MahJong.Normal.MahJongHandler),
             typeof(MahJong.Normal.WZMJMahJongCtrl),
             typeof(MahJong.Normal.MJValue),
-            typeof(HZMahJong.Game.MahJongHandler),
-            typeof(URLLoadManager),
             typeof(Jalnetix.DOTweenMgr),
             typeof(Jalnetix.CustomTween),
             typeof(Jalnetix.FishTraceBulider),
-            typeof(Jalnetix.PoolManager),
+            typeof(HZMahJong.Game.MahJongHandler),
+            typeof(URLLoadManager),
             typeof(Jalnetix.SpriteAnimator),
         };
 
@@ -44,6 +47,8 @@ namespace LuaFramework
             Jalnetix_Net_DataBaseWrap.Register(L);
             Jalnetix_Net_HeaderWrap.Register(L);
             Jalnetix_Net_NetPacketWrap.Register(L);
+            Jalnetix_Net_ClientSocketWrap.Register(L);
+            Jalnetix_Net_NetManagerWrap.Register(L);
             L.EndModule();
             L.BeginModule("BLGame");
             Jalnetix_BLGame_BLConfigWrap.Register(L);
