@@ -36,6 +36,7 @@ namespace LuaFramework
             typeof(Jalnetix.FishTraceBulider),
             typeof(HZMahJong.Game.MahJongHandler),
             typeof(URLLoadManager),
+            typeof(Jalnetix.SpriteAnimator),
         };
 
         public static void Bind(LuaState L)
