@@ -36,6 +36,7 @@ namespace LuaFramework
             typeof(Jalnetix.FishTraceBulider),
             typeof(HZMahJong.Game.MahJongHandler),
             typeof(URLLoadManager),
+            typeof(Jalnetix.SpriteAnimator),
         };
 
         public static void Bind(LuaState L)
@@ -52,6 +53,9 @@ namespace LuaFramework
             L.BeginModule("BLGame");
             Jalnetix_BLGame_BLConfigWrap.Register(L);
             L.EndModule();
+            L.EndModule();
+            L.BeginModule("LuaFramework");
+            LuaFramework_UtilWrap.Register(L);
             L.EndModule();
             L.BeginModule("XLMahJong");
             L.BeginModule("Game");
