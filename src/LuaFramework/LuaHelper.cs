@@ -12,6 +12,16 @@ namespace LuaFramework
             return AppFacade.Instance.GetManager<ResourceManager>();
         }
 
+        public static PanelManager GetPanelManager()
+        {
+            return AppFacade.Instance.GetManager<PanelManager>();
+        }
+
+        public static SoundManager GetSoundManager()
+        {
+            return AppFacade.Instance.GetManager<SoundManager>();
+        }
+
         public static GameManager GetGameManager()
         {
             return AppFacade.Instance.GetManager<GameManager>();

@@ -15,7 +15,7 @@ public class StartTests : IDisposable
 {
     // Every HTTP request of the tests goes through this proxy (http_proxy's part); To(port) points it
     // at an update server, loopback addresses bypass it.
-    static readonly WebProxy proxy = new WebProxy((Uri)null, true);
+    internal static readonly WebProxy proxy = new WebProxy((Uri)null, true);
 
     [ModuleInitializer]
     internal static void UseProxy()
