@@ -91,6 +91,102 @@ function Hall.Left() return Hall.ui:LoadAsset('XueLiuMJPanel') end
         Assert.Throws<LuaException>(() => lua.DoFile("XueLiuMJ"));
     }
 
+    [Fact]
+    public void TheHallsLuaChecksTwoGamesDownloadsTheNewerOneAndQueuesASecondRequest()
+    {
+        StartHall(@"
+local res = LuaHelper.GetResManager()
+function Hall.Check()
+  Hall.result = nil
+  res:CheckUpdate(function(r) Hall.result = r[0] .. ',' .. r[1] end, {'Hall', 'XueLiuMJ'})
+end
+function Hall.Download()
+  res:CheckResource(function() Hall.got = (Hall.got or 0) + 1 end, 'XueLiuMJ')
+  res:CheckResource(function() Hall.got = -1 end, 'Hall')
+  res:CheckResource(function() Hall.got = -1 end, 'XueLiuMJ')
+  return res:FindDownloadTask('XueLiuMJ'), res:FindDownloadTask('Hall'), res:IsExists('XueLiuMJ')
+end
+function Hall.Installed() return res:IsExists('XueLiuMJ'), res:FindDownloadTask('XueLiuMJ') end
+");
+        Hall("Check");
+        Assert.True(Run(() => Field("result") != null));
+        Assert.Equal("0,2", Field("result"));
+
+        // The Hall's check waits in the queue behind XueLiuMJ's download; the first request's callback runs
+        // once both are done.
+        Assert.Equal(new object[] { true, true, false }, Hall("Download"));
+        Assert.True(Run(() => Field("got") != null));
+        TestEngine.Step(5);
+        Assert.Equal(1.0, Field("got"));
+        Assert.True(Logged("name:XueLiuMJ download is completed!!") && Logged("name:Hall download is completed!!"));
+        Assert.Equal(new object[] { true, false }, Hall("Installed"));
+        foreach (string f in Directory.GetFiles(www + "/" + GameRes))
+            Assert.Equal(Util.md5file(f), Util.md5file(Util.DataPath + "XueLiuMJ/" + Path.GetFileName(f)));
+        Assert.Contains("XueLiuMJ-1.0.1", File.ReadAllLines(Util.DataPath + "version.txt"));
+        Hall("Check");
+        Assert.True(Run(() => Field("result") != null));
+        Assert.Equal("0,0", Field("result"));
+    }
+
+    [Fact]
+    public void TheHallsLuaCreatesAGamePanelWithItsLuaBehaviourAndAPanelKeptUnderDontDestoryUI()
+    {
+        StartHall(@"
+XueLiuMJPanel = {}
+function XueLiuMJPanel.Awake(go) Hall.awoken = go end
+local panels = LuaHelper.GetPanelManager()
+function Hall.Panels()
+  panels:CreatePrefabs('XueLiuMJPanel', 'xueliumjui', true, function(go) Hall.panel = go end)
+  panels:CreateDontDestoryPanel('XueLiuMJTips', 'xueliumjui', function(go) Hall.tips = go end)
+end
+function Hall.Seats()
+  local seats = Hall.panel.transform:Find('Seats').gameObject
+  local seat = LuaHelper.GetResManager():LoadBundle('xueliumjui'):LoadAsset('Seat')
+  for i = 1, 3 do panels:CreateObject('Seat' .. i, seat, seats) end
+  local all = panels:GetAllChilds(seats)
+  Hall.seats = #all .. ' ' .. all[1].name
+  return seats
+end
+function Hall.Clear(go) panels:DestoryAllChilds(go) end
+function Hall.Again()
+  Hall.tips = nil
+  panels:CreateDontDestoryPanel('XueLiuMJTips', 'xueliumjui', function(go) Hall.tips = go end)
+  return panels:isDontDestory('XueLiuMJTips'), panels:isDontDestory('XueLiuMJPanel')
+end
+", installed: true);
+        Hall("Open");
+        Assert.True(Run(() => Logged("OnResourceInited(\"XueLiuMJ\"")));
+
+        Hall("Panels");
+        Assert.True(Run(() => Field("panel") != null && Field("tips") != null));
+        var panel = (GameObject)Field("panel");
+        Assert.NotNull(panel.GetComponent<LuaBehaviour>());
+        Assert.Same(panel, Field("awoken"));
+        Assert.Equal("XueLiuMJScene", panel.sceneName);
+        var tips = (GameObject)Field("tips");
+        Assert.Equal("DontDestoryUI", tips.transform.parent.name);
+        Assert.Equal(new Vector3(0, 300, 0), tips.transform.localPosition);
+
+        var seats = (GameObject)Hall("Seats")[0];
+        Assert.Equal("3 Seat2", Field("seats"));
+        Assert.Equal(new Vector3(0.5f, 0.5f, 1), seats.transform.GetChild(2).localScale);
+        Hall("Clear", seats);
+        TestEngine.Step();
+        Assert.Equal(0, seats.transform.childCount);
+
+        // A kept panel that exists already is not made again.
+        Assert.Equal(new object[] { true, false }, Hall("Again"));
+        TestEngine.Step(5);
+        Assert.Null(Field("tips"));
+        Assert.Single(GameObject.Find("DontDestoryUI").GetComponentsInChildren<Transform>(), t => t.name == "XueLiuMJTips");
+
+        // Quitting the game takes its panel away and keeps the other.
+        Hall("Quit");
+        TestEngine.Step();
+        Assert.False(panel);
+        Assert.True(tips);
+    }
+
     static object[] Hall(string func, params object[] args)
     {
         return Util.CallMethod("Hall", func, args);
