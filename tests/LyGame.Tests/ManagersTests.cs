@@ -129,6 +129,88 @@ function Hall.Installed() return res:IsExists('XueLiuMJ'), res:FindDownloadTask(
     }
 
     [Fact]
+    public void QuitSceneWithNoSceneOpenDoesNothingAndAGameNotInstalledNeverOpens()
+    {
+        var lua = LuaTests.Lua(("Mod.lua", @"
+Mod = {}
+local SceneManager = Jalnetix.SceneManager
+function Mod.Quit() SceneManager.Instance:QuitScene(function() Mod.quit = true end) end
+function Mod.Open() SceneManager.Instance:AsyncOpenScene('Nowhere', function() Mod.opened = true end) end
+function Mod.State() return tostring(Mod.quit) .. ' ' .. tostring(Mod.opened) .. ' ' .. SceneManager.currenSceneName end
+"));
+        Jalnetix.SceneManager.currenSceneName = string.Empty;
+        lua.DoFile("Mod");
+        Util.CallMethod("Mod", "Quit");
+        Util.CallMethod("Mod", "Open");
+        Assert.True(TestEngine.StepUntil(() => Logged("找不到")));
+        TestEngine.Step(5);
+        Assert.Equal("nil nil Nowhere", Util.CallMethod("Mod", "State")[0]);
+        Assert.False(Scenes.GetSceneByName("NowhereScene").isLoaded);
+    }
+
+    [Fact]
+    public void CheckUpdateCountsGamesFromTheThirdOnAsMissingUnlessTheirVersionDiffers()
+    {
+        StartHall(@"
+function Hall.Check(games)
+  LuaHelper.GetResManager():CheckUpdate(function(r)
+    local t = {}
+    for i = 0, #r - 1 do t[#t + 1] = r[i] end
+    Hall.result = table.concat(t, ',')
+  end, games)
+end
+");
+        // XueZhanMJ is recorded at the server's version (1.0.0: it lists none) but not installed.
+        File.AppendAllText(Util.DataPath + "version.txt", "XueZhanMJ-1.0.0\n");
+        Hall("Check", (object)new[] { "Hall", "XueZhanMJ", "XueZhanMJ", "XueLiuMJ" });
+        Assert.True(Run(() => Field("result") != null));
+        Assert.Equal("0,0,1,2", Field("result"));
+    }
+
+    [Fact]
+    public void AnUpdateTheServerCannotListFailsAndDropsTheQueuedRequests()
+    {
+        StartHall("");
+        ResourceManager res = LuaHelper.GetResManager();
+        bool called = false;
+        res.CheckResource(() => called = true, "Nowhere");
+        res.CheckResource(() => called = true, "XueLiuMJ");
+        Assert.True(Run(() => Logged("DownLoad files.txt error!!")));
+        TestEngine.Step(5);
+        Assert.False(called || res.downloading || res.FindDownloadTask("XueLiuMJ") || res.IsExists("XueLiuMJ"));
+    }
+
+    [Fact]
+    public void BundlesAreKeptPerSceneLevelAndPopUnloadsOnlyTheTopLevels()
+    {
+        TestEngine.Reset();
+        Jalnetix.SceneManager.currenSceneName = "Hall";
+        foreach (string n in new[] { "a", "b", "public" }) Write(Util.DataPath + "Hall/" + n + ".unity3d", "@asset text " + n + "\n" + n);
+        var res = new GameObject("GameManager").AddComponent<ResourceManager>();
+        res.Push();
+        AssetBundle a = res.LoadBundle("A");
+        Assert.Same(a, res.LoadBundle("a"));
+        res.Push();
+        AssetBundle b = res.LoadBundle("b");
+        res.Pop();
+        Assert.Null(b.LoadAsset("b"));
+        Assert.Same(a, res.LoadBundle("a"));
+        Assert.NotNull(a.LoadAsset("a"));
+
+        // InitBundles puts the given bundles in place of the top level's, by their names without the suffix.
+        AssetBundle b2 = AssetBundle.LoadFromFile(Util.DataPath + "Hall/b.unity3d");
+        res.InitBundles(new[] { b2 });
+        Assert.Same(b2, res.LoadBundle("B"));
+        res.Pop();
+        res.Pop();
+        Assert.Null(b2.LoadAsset("b"));
+        // The public bundle (Hall/public) is loaded once and kept.
+        AssetBundle pub = res.LoadPublicBundle();
+        Assert.NotNull(pub.LoadAsset("public"));
+        Assert.Same(pub, res.LoadPublicBundle());
+    }
+
+    [Fact]
     public void TheHallsLuaCreatesAGamePanelWithItsLuaBehaviourAndAPanelKeptUnderDontDestoryUI()
     {
         StartHall(@"
@@ -185,6 +267,85 @@ end
         TestEngine.Step();
         Assert.False(panel);
         Assert.True(tips);
+    }
+
+    [Fact]
+    public void TheHallsLuaLoadsTheGameScenesSoundsPlaysMusicAndSoundsPausesAndSetsVolumes()
+    {
+        StartHall(@"
+local sound = LuaHelper.GetSoundManager()
+function Hall.Sounds()
+  sound:LoadAsset()
+  sound:PlayMusic('bgm')
+  sound:PlaySound('deal')
+  sound:PlaySound('win', true)
+  return sound:Get('bgm')
+end
+function Hall.Deal() sound:PlaySound('deal') end
+function Hall.Volumes() sound:SetVolume(0.5, 0.25) sound:PauseMuisc() end
+function Hall.Pause() sound:Pause() end
+", installed: true);
+        Hall("Open");
+        Assert.True(Run(() => Logged("OnResourceInited(\"XueLiuMJ\"")));
+
+        Assert.Equal("bgm", ((AudioClip)Hall("Sounds")[0]).name);
+        var manager = GameObject.Find("GameManager");
+        AudioSource music = manager.GetComponent<AudioSource>();
+        AudioSource[] sounds = manager.GetComponentsInChildren<AudioSource>().Where(a => a != music).ToArray();
+        Assert.True(music.isPlaying && music.loop);
+        Assert.Equal("bgm", music.clip.name);
+        Assert.Equal(new[] { "deal", "win" }, sounds.Select(a => a.clip.name));
+        Assert.True(sounds.All(a => a.isPlaying));
+        Assert.Equal(new[] { false, true }, sounds.Select(a => a.loop));
+
+        // A second later the short sound is over and its source plays the next one; the looping one goes on.
+        TestEngine.Step(30);
+        Assert.False(sounds[0].isPlaying);
+        Assert.True(sounds[1].isPlaying);
+        Hall("Deal");
+        Assert.True(sounds[0].isPlaying);
+        Assert.Equal(2, manager.transform.childCount);
+
+        Hall("Volumes");
+        Assert.Equal(0.5f, music.volume);
+        Assert.True(sounds.All(a => a.volume == 0.25f));
+        Assert.False(music.isPlaying);
+        Assert.True(sounds[1].isPlaying);
+        Hall("Pause");
+        Assert.DoesNotContain(sounds, a => a.isPlaying);
+    }
+
+    [Fact]
+    public void SoundsOffPlaysNoneMusicOffLeavesItUnplayedAndStopSoundEndsOnlyThatSoundsLoop()
+    {
+        StartHall("", installed: true);
+        Hall("Open");
+        Assert.True(Run(() => Logged("OnResourceInited(\"XueLiuMJ\"")));
+        SoundManager sound = LuaHelper.GetSoundManager();
+        sound.LoadAsset();
+
+        sound.PlaySound("win", true);
+        sound.PlaySound("bgm", true);
+        sound.StopSound("win");
+        AudioSource[] sources = sound.GetComponentsInChildren<AudioSource>();
+        Assert.False(sources[0].isPlaying || sources[0].loop);
+        Assert.True(sources[1].isPlaying && sources[1].loop);
+
+        sound.SetSound(false);
+        sound.PlaySound("deal");
+        Assert.DoesNotContain(sources, a => a.enabled || a.isPlaying);
+        Assert.Equal(2, sound.transform.childCount);
+
+        sound.SetMusic(false);
+        sound.PlayMusic("bgm");
+        AudioSource music = sound.GetComponent<AudioSource>();
+        Assert.Equal("bgm", music.clip.name);
+        Assert.False(music.isPlaying);
+        // A name the scene's sounds don't have plays nothing.
+        sound.SetMusic(true);
+        sound.PlayMusic("nope");
+        Assert.Null(sound.Get("nope"));
+        Assert.Equal("bgm", music.clip.name);
     }
 
     static object[] Hall(string func, params object[] args)
