@@ -81,10 +81,10 @@ namespace Stubs
             while (true)
             {
                 TcpClient c;
-                try { c = l.AcceptTcpClient(); } catch (Exception) { return; }
-                c.NoDelay = true;
+                string from;   // read before Stop can close c
+                try { c = l.AcceptTcpClient(); c.NoDelay = true; from = "" + c.Client.RemoteEndPoint; } catch (Exception) { return; }
                 lock (clients) clients.Add(c);
-                Log("GameServer: client connected from " + c.Client.RemoteEndPoint);
+                Log("GameServer: client connected from " + from);
                 Write(c, Packet(1, 1), HeadLen);
                 new Thread(() => Serve(c)) { IsBackground = true, Name = "GameServer client" }.Start();
             }

@@ -41,7 +41,8 @@ namespace Stubs
             listener = new HttpListener();
             listener.Prefixes.Add("http://*:" + port + "/");
             listener.Start();
-            new Thread(Loop) { IsBackground = true, Name = "UpdateServer" }.Start();
+            var l = listener;   // Stop may clear the field before the thread runs
+            new Thread(() => Loop(l)) { IsBackground = true, Name = "UpdateServer" }.Start();
         }
 
         public void Stop()
@@ -51,9 +52,8 @@ namespace Stubs
             listener = null;
         }
 
-        void Loop()
+        void Loop(HttpListener l)
         {
-            var l = listener;
             while (l.IsListening)
             {
                 HttpListenerContext ctx;
@@ -86,7 +86,7 @@ namespace Stubs
             catch (Exception e)
             {
                 Console.WriteLine("UpdateServer: " + e.Message);
-                res.Abort();
+                try { res.Abort(); } catch (Exception) { }   // the listener may be closed already
             }
         }
     }
