@@ -7,7 +7,7 @@ namespace LuaFramework
     /// <summary>
     /// Downloads one file to savePath on a worker thread. The callback runs on that thread with
     /// savePath once the whole file is written; after a failure it is not called (the error is
-    /// logged). progress goes from 0 to 1 as the bytes arrive.
+    /// logged; so is an exception of the callback). progress goes from 0 to 1 as the bytes arrive.
     /// </summary>
     public class HttpHelper
     {
@@ -65,7 +65,8 @@ namespace LuaFramework
                 }
             }
             Debug.Log("Downloaded " + request.RequestUri + " to " + savePath);
-            callback(savePath);
+            // Thrown on this worker thread, an exception would end the process: it is logged.
+            try { callback(savePath); } catch (Exception e) { Debug.LogException(e); }
         }
     }
 }
