@@ -2,6 +2,8 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using LuaFramework;
 using LuaInterface;
@@ -101,10 +103,11 @@ function Hall.Check()
   res:CheckUpdate(function(r) Hall.result = r[0] .. ',' .. r[1] end, {'Hall', 'XueLiuMJ'})
 end
 function Hall.Download()
+  local installed = res:IsExists('XueLiuMJ')
   res:CheckResource(function() Hall.got = (Hall.got or 0) + 1 end, 'XueLiuMJ')
   res:CheckResource(function() Hall.got = -1 end, 'Hall')
   res:CheckResource(function() Hall.got = -1 end, 'XueLiuMJ')
-  return res:FindDownloadTask('XueLiuMJ'), res:FindDownloadTask('Hall'), res:IsExists('XueLiuMJ')
+  return res:FindDownloadTask('XueLiuMJ'), res:FindDownloadTask('Hall'), installed
 end
 function Hall.Installed() return res:IsExists('XueLiuMJ'), res:FindDownloadTask('XueLiuMJ') end
 ");
@@ -113,7 +116,7 @@ function Hall.Installed() return res:IsExists('XueLiuMJ'), res:FindDownloadTask(
         Assert.Equal("0,2", Field("result"));
 
         // The Hall's check waits in the queue behind XueLiuMJ's download; the first request's callback runs
-        // once both are done.
+        // once both are done. (XueLiuMJ is not installed before: a fast server may list it within the call.)
         Assert.Equal(new object[] { true, true, false }, Hall("Download"));
         Assert.True(Run(() => Field("got") != null));
         TestEngine.Step(5);
@@ -173,8 +176,15 @@ end
         StartHall("");
         ResourceManager res = LuaHelper.GetResManager();
         bool called = false;
+        // The list request waits on a listener that never answers, so it can't fail before the second
+        // request is queued; closing that listener fails it.
+        var silent = new TcpListener(IPAddress.Loopback, 0);
+        silent.Start();
+        StartTests.proxy.Address = new Uri("http://127.0.0.1:" + ((IPEndPoint)silent.LocalEndpoint).Port);
         res.CheckResource(() => called = true, "Nowhere");
         res.CheckResource(() => called = true, "XueLiuMJ");
+        silent.Stop();
+        StartTests.proxy.Address = new Uri("http://127.0.0.1:" + server.Port);
         Assert.True(Run(() => Logged("DownLoad files.txt error!!")));
         TestEngine.Step(5);
         Assert.False(called || res.downloading || res.FindDownloadTask("XueLiuMJ") || res.IsExists("XueLiuMJ"));
