@@ -138,10 +138,11 @@ function Fish.Got() return table.concat(Fish.got, ' ') end
 
     static string Got() { return (string)Util.CallMethod("Fish", "Got")[0]; }
 
-    // Steps frames while the game link's packets come and go (a little real time per frame).
+    // Steps frames while the game link's packets come and go, for up to 20 s. Fish swim on meanwhile, so
+    // each frame waits 10 ms: a slow round trip under load costs few frames of their paths.
     static bool Net(Func<bool> condition)
     {
-        return TestEngine.StepUntil(() => { Thread.Sleep(1); return condition(); }, 2000);
+        return TestEngine.StepUntil(() => { Thread.Sleep(10); return condition(); }, 2000);
     }
 
     static Transform Gun(float x, float y, float angle)
