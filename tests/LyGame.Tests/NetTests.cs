@@ -19,13 +19,13 @@ public class NetTests : IDisposable
         server.Stop();
     }
 
-    /// <summary>Takes every packet it is offered (a copy of its header and body) and handles it.</summary>
+    /// <summary>Takes every packet it is offered and handles it.</summary>
     class Recorder : IHandler
     {
-        public readonly List<(uint main, uint sub, byte[] body)> got = new List<(uint, uint, byte[])>();
+        public readonly List<NetPacket> got = new List<NetPacket>();
         public bool Handler(NetPacket packet)
         {
-            got.Add((packet.header.bMainID, packet.header.bAssistantID, packet.bytes.Skip(20).Take(packet.bodyLenght).ToArray()));
+            got.Add(packet);
             return true;
         }
     }
@@ -115,7 +115,7 @@ function GameHall.Open() Jalnetix.GameHall.Create() end
         Util.CallMethod("GameHall", "Send", 9, 1, "skip");
         Assert.True(Until(() => after.got.Count == 1));
         Assert.Equal(new object[] { 5.0, 2.0, 123456.0, "lobby" }, ((LuaInterface.LuaTable)State(0)).ToArray());
-        Assert.Equal(9u, after.got[0].main);
+        Assert.Equal(9u, after.got[0].header.bMainID);
 
         Util.CallMethod("Game", "Open", server.Port);
         Assert.True(Until(() => State(2) != null));
@@ -141,5 +141,45 @@ function GameHall.Open() Jalnetix.GameHall.Create() end
         Assert.True(Until(() => (double)State(3) == 2));
         Assert.Equal(true, Util.CallMethod("GameHall", "Connect", server.Port)[0]);
         Assert.True(Until(() => (double)State(1) == 1));
+    }
+
+    // What the server sends reaches the handlers packet by packet, whatever pieces it comes in: a
+    // header-only packet at once, a header and a body in pieces joined; every queued packet keeps
+    // its own bytes though the socket reuses its buffer. A body length out of range ends the link.
+    [Fact]
+    public void ReceiveJoinsPiecesAndEndsAtABodyLengthOutOfRange()
+    {
+        TestEngine.Reset();
+        server.Start(0);
+        var cs = new ClientSocket();
+        var got = new Recorder();
+        cs.netManager.AddHandler(got);
+        string dropped = null;
+        cs.DisconnnectEvent += s => dropped = s;
+        cs.Connect("127.0.0.1", server.Port);
+        Assert.True(Until(() => server.ClientCount == 1 && cs.connectStatus));
+
+        byte[] body = Enumerable.Range(0, 100).Select(b => (byte)b).ToArray();
+        byte[] pieces = Stubs.GameServer.Packet(30, 4, body);
+        foreach (var (from, count) in new[] { (0, 12), (12, 8 + 60), (80, 40) })
+        {
+            server.Send(pieces.Skip(from).Take(count).ToArray());
+            Thread.Sleep(50);
+        }
+        server.Send(Stubs.GameServer.Packet(7, 7));
+        Assert.True(Until(() => { cs.netManager.Handler(); return got.got.Count == 3; }));
+        Assert.Equal(new[] { (1u, 1u, 0), (30u, 4u, 100), (7u, 7u, 0) }, got.got.Select(p => (p.header.bMainID, p.header.bAssistantID, p.bodyLenght)));
+        Assert.Equal(body, got.got[1].bytes.Skip(20).Take(100));
+
+        byte[] bad = Stubs.GameServer.Packet(8, 1);
+        bad[0] = 20 + 1; bad[1] = 8;  // a body of 2049 bytes, past the buffer's 2044
+        server.Send(bad);
+        server.Send(Stubs.GameServer.Packet(9, 9));
+        Assert.True(Until(() => dropped != null));
+        Thread.Sleep(50);
+        cs.netManager.Handler();
+        Assert.Contains("2049", dropped);
+        Assert.Equal(3, got.got.Count);
+        cs.CloseConnect();
     }
 }
