@@ -90,9 +90,9 @@ namespace Jalnetix
         /// </summary>
         public void BreakConnect()
         {
+            isInitiativeBreak = true; //主动断开
             client.CloseConnect();
             isConnect = false;
-            isInitiativeBreak = true; //主动断开
         }
 
         public DataBase CreateNewData()
