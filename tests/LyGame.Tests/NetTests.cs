@@ -9,7 +9,7 @@ using Xunit;
 
 // J5: the lobby link (GameHall) and a game link (GameClient) from Lua: ClientSocket frames what the
 // server sends, NetManager queues it and offers it on the main thread to CMDHandler (Lua OnHandler)
-// and the handlers after it; disconnects reach Lua's OnBreakConnected.
+// and the handlers after it; disconnects reach Lua's OnBreakConnected, the back key OnBtnReturnKeyClick.
 public class NetTests : IDisposable
 {
     readonly Stubs.GameServer server = new Stubs.GameServer { Log = s => { } };
@@ -39,6 +39,7 @@ public class NetTests : IDisposable
     const string Hall = @"
 local hall
 GameHall = { breaks = 0 }
+function GameHall.Open() Jalnetix.GameHall.Create() end
 function GameHall.Awake(h) hall = h end
 function GameHall.Connect(port) return hall:ConnectToServer('127.0.0.1', port, 'GameHall') end
 function GameHall.Break() hall:BreakConnect() end
@@ -62,7 +63,8 @@ function GameHall.Send(main, value, text)
   hall:SendPro(d)
 end
 function GameHall.OnBreakConnected() GameHall.breaks = GameHall.breaks + 1 end
-function GameHall.State() return GameHall.got, GameHall.breaks, Game.got, Game.breaks end
+function GameHall.OnBtnReturnKeyClick() GameHall.backs = (GameHall.backs or 0) + 1 end
+function GameHall.State() return GameHall.got, GameHall.breaks, Game.got, Game.breaks, GameHall.backs end
 
 Game = { breaks = 0 }
 function Game.Open(port)
@@ -83,7 +85,6 @@ function Game.OnHandler(p)
   return true
 end
 function Game.OnBreakConnected() Game.breaks = Game.breaks + 1 end
-function GameHall.Open() Jalnetix.GameHall.Create() end
 ";
 
     /// <summary>Runs Hall.lua, opens the lobby link from Lua and connects it to the server.</summary>
@@ -120,6 +121,11 @@ function GameHall.Open() Jalnetix.GameHall.Create() end
         Util.CallMethod("Game", "Open", server.Port);
         Assert.True(Until(() => State(2) != null));
         Assert.Equal(new object[] { 20.0, 3.0, 777.0 }, ((LuaInterface.LuaTable)State(2)).ToArray());
+
+        // The back key (Escape) reaches the lobby's Lua once per press.
+        UnityEngine.Input.SetKey(UnityEngine.KeyCode.Escape, true);
+        TestEngine.Step(3);
+        Assert.Equal(1.0, State(4));
     }
 
     // Lua hears of a link the server closes and of a refused connect, not of a break it asked for.
