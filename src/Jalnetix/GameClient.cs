@@ -44,8 +44,8 @@ namespace Jalnetix
             // sets the flag.
             if (isConnectError)
             {
-                this.CallMethod("OnBreakConnected");
                 isConnectError = false;
+                this.CallMethod("OnBreakConnected");
             }
 
         }

@@ -47,8 +47,8 @@ namespace Jalnetix
             }
             if (isConnectError)
             {
-                this.CallMethod("OnBreakConnected");
                 isConnectError = false;
+                this.CallMethod("OnBreakConnected");
             }
             // Unity reports the Android back key as Escape.
             if (Input.GetKeyDown(KeyCode.Escape))

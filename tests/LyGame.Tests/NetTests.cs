@@ -41,7 +41,7 @@ local hall
 GameHall = { breaks = 0 }
 function GameHall.Open() Jalnetix.GameHall.Create() end
 function GameHall.Awake(h) hall = h end
-function GameHall.Connect(port) return hall:ConnectToServer('127.0.0.1', port, 'GameHall') end
+function GameHall.Connect(port) GameHall.port = port return hall:ConnectToServer('127.0.0.1', port, 'GameHall') end
 function GameHall.Break() hall:BreakConnect() end
 function GameHall.OnHandler(p)
   if p.header.bMainID == 1 and p.header.bAssistantID == 1 then
@@ -62,12 +62,17 @@ function GameHall.Send(main, value, text)
   d.onUnPack = function(db, pos) db:WriteInt(value) db:WriteString(text, 8) return 12 end
   hall:SendPro(d)
 end
-function GameHall.OnBreakConnected() GameHall.breaks = GameHall.breaks + 1 end
+-- A drop is retried once.
+function GameHall.OnBreakConnected()
+  GameHall.breaks = GameHall.breaks + 1
+  if GameHall.breaks == 1 then hall:ConnectToServer('127.0.0.1', GameHall.port, 'GameHall') end
+end
 function GameHall.OnBtnReturnKeyClick() GameHall.backs = (GameHall.backs or 0) + 1 end
 function GameHall.State() return GameHall.got, GameHall.breaks, Game.got, Game.breaks, GameHall.backs end
 
 Game = { breaks = 0 }
 function Game.Open(port)
+  Game.port = port
   Game.client = Jalnetix.GameClient.Create('Game', '127.0.0.1', port)
   return Game.client
 end
@@ -84,7 +89,10 @@ function Game.OnHandler(p)
   d:UnPack(p.bytes)
   return true
 end
-function Game.OnBreakConnected() Game.breaks = Game.breaks + 1 end
+function Game.OnBreakConnected()
+  Game.breaks = Game.breaks + 1
+  if Game.breaks == 1 then Game.client:Connect('127.0.0.1', Game.port) end
+end
 ";
 
     /// <summary>Runs Hall.lua, opens the lobby link from Lua and connects it to the server.</summary>
@@ -128,25 +136,25 @@ function Game.OnBreakConnected() Game.breaks = Game.breaks + 1 end
         Assert.Equal(1.0, State(4));
     }
 
-    // Lua hears of a link the server closes and of a refused connect, not of a break it asked for.
+    // Lua hears of a link the server closes and of a refused connect, also one it retries from
+    // OnBreakConnected, but not of a break it asked for.
     [Fact]
     public void OnBreakConnectedReachesLuaForDropsItDidNotAskFor()
     {
         OpenLobby();
-        var client = (GameClient)Util.CallMethod("Game", "Open", server.Port)[0];
+        Util.CallMethod("Game", "Open", server.Port);
         Assert.True(Until(() => State(2) != null));
 
         Util.CallMethod("GameHall", "Break");
         server.Stop();
-        Assert.True(Until(() => (double)State(3) == 1));
+        // The game link: closed by the server, then its retry refused.
+        Assert.True(Until(() => (double)State(3) == 2));
         TestEngine.Step(30);
         Assert.Equal(0.0, State(1));
 
-        // The refusal comes later, on the socket thread, so both connects first return true.
-        Assert.True(client.Connect("127.0.0.1", server.Port));
-        Assert.True(Until(() => (double)State(3) == 2));
+        // The refusal comes later, on the socket thread, so the connect first returns true.
         Assert.Equal(true, Util.CallMethod("GameHall", "Connect", server.Port)[0]);
-        Assert.True(Until(() => (double)State(1) == 1));
+        Assert.True(Until(() => (double)State(1) == 2));
     }
 
     // What the server sends reaches the handlers packet by packet, whatever pieces it comes in: a
