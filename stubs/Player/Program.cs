@@ -12,6 +12,8 @@ public static class Program
     public static void Main(string[] args)
     {
         double seconds = args.Length > 0 ? double.Parse(args[0], System.Globalization.CultureInfo.InvariantCulture) : double.PositiveInfinity;
+        // The iOS player links IOSHelper's "__Internal" functions in; here they come from the native stand-in.
+        IOSNative.Install(typeof(IOSHelper).Assembly);
         new GameObject("LyInit").AddComponent<Jalnetix.LyInit>();
         Stopwatch clock = Stopwatch.StartNew();
         for (long frame = 1; !EngineLoop.QuitRequested && clock.Elapsed.TotalSeconds < seconds; frame++)
