@@ -9,7 +9,7 @@ using Xunit;
 
 // J5: the lobby link (GameHall) and a game link (GameClient) from Lua: ClientSocket frames what the
 // server sends, NetManager queues it and offers it on the main thread to CMDHandler (Lua OnHandler)
-// and the handlers after it; disconnects reach Lua's OnBreakConnected.
+// and the handlers after it; disconnects reach Lua's OnBreakConnected, the back key OnBtnReturnKeyClick.
 public class NetTests : IDisposable
 {
     readonly Stubs.GameServer server = new Stubs.GameServer { Log = s => { } };
@@ -19,13 +19,13 @@ public class NetTests : IDisposable
         server.Stop();
     }
 
-    /// <summary>Takes every packet it is offered (a copy of its header and body) and handles it.</summary>
+    /// <summary>Takes every packet it is offered and handles it.</summary>
     class Recorder : IHandler
     {
-        public readonly List<(uint main, uint sub, byte[] body)> got = new List<(uint, uint, byte[])>();
+        public readonly List<NetPacket> got = new List<NetPacket>();
         public bool Handler(NetPacket packet)
         {
-            got.Add((packet.header.bMainID, packet.header.bAssistantID, packet.bytes.Skip(20).Take(packet.bodyLenght).ToArray()));
+            got.Add(packet);
             return true;
         }
     }
@@ -39,8 +39,9 @@ public class NetTests : IDisposable
     const string Hall = @"
 local hall
 GameHall = { breaks = 0 }
+function GameHall.Open() Jalnetix.GameHall.Create() end
 function GameHall.Awake(h) hall = h end
-function GameHall.Connect(port) return hall:ConnectToServer('127.0.0.1', port, 'GameHall') end
+function GameHall.Connect(port) GameHall.port = port return hall:ConnectToServer('127.0.0.1', port, 'GameHall') end
 function GameHall.Break() hall:BreakConnect() end
 function GameHall.OnHandler(p)
   if p.header.bMainID == 1 and p.header.bAssistantID == 1 then
@@ -61,11 +62,17 @@ function GameHall.Send(main, value, text)
   d.onUnPack = function(db, pos) db:WriteInt(value) db:WriteString(text, 8) return 12 end
   hall:SendPro(d)
 end
-function GameHall.OnBreakConnected() GameHall.breaks = GameHall.breaks + 1 end
-function GameHall.State() return GameHall.got, GameHall.breaks, Game.got, Game.breaks end
+-- A drop is retried once.
+function GameHall.OnBreakConnected()
+  GameHall.breaks = GameHall.breaks + 1
+  if GameHall.breaks == 1 then hall:ConnectToServer('127.0.0.1', GameHall.port, 'GameHall') end
+end
+function GameHall.OnBtnReturnKeyClick() GameHall.backs = (GameHall.backs or 0) + 1 end
+function GameHall.State() return GameHall.got, GameHall.breaks, Game.got, Game.breaks, GameHall.backs end
 
 Game = { breaks = 0 }
 function Game.Open(port)
+  Game.port = port
   Game.client = Jalnetix.GameClient.Create('Game', '127.0.0.1', port)
   return Game.client
 end
@@ -82,8 +89,10 @@ function Game.OnHandler(p)
   d:UnPack(p.bytes)
   return true
 end
-function Game.OnBreakConnected() Game.breaks = Game.breaks + 1 end
-function GameHall.Open() Jalnetix.GameHall.Create() end
+function Game.OnBreakConnected()
+  Game.breaks = Game.breaks + 1
+  if Game.breaks == 1 then Game.client:Connect('127.0.0.1', Game.port) end
+end
 ";
 
     /// <summary>Runs Hall.lua, opens the lobby link from Lua and connects it to the server.</summary>
@@ -115,31 +124,76 @@ function GameHall.Open() Jalnetix.GameHall.Create() end
         Util.CallMethod("GameHall", "Send", 9, 1, "skip");
         Assert.True(Until(() => after.got.Count == 1));
         Assert.Equal(new object[] { 5.0, 2.0, 123456.0, "lobby" }, ((LuaInterface.LuaTable)State(0)).ToArray());
-        Assert.Equal(9u, after.got[0].main);
+        Assert.Equal(9u, after.got[0].header.bMainID);
 
         Util.CallMethod("Game", "Open", server.Port);
         Assert.True(Until(() => State(2) != null));
         Assert.Equal(new object[] { 20.0, 3.0, 777.0 }, ((LuaInterface.LuaTable)State(2)).ToArray());
+
+        // The back key (Escape) reaches the lobby's Lua once per press.
+        UnityEngine.Input.SetKey(UnityEngine.KeyCode.Escape, true);
+        TestEngine.Step(3);
+        Assert.Equal(1.0, State(4));
     }
 
-    // Lua hears of a link the server closes and of a refused connect, not of a break it asked for.
+    // Lua hears of a link the server closes and of a refused connect, also one it retries from
+    // OnBreakConnected, but not of a break it asked for.
     [Fact]
     public void OnBreakConnectedReachesLuaForDropsItDidNotAskFor()
     {
         OpenLobby();
-        var client = (GameClient)Util.CallMethod("Game", "Open", server.Port)[0];
+        Util.CallMethod("Game", "Open", server.Port);
         Assert.True(Until(() => State(2) != null));
 
         Util.CallMethod("GameHall", "Break");
         server.Stop();
-        Assert.True(Until(() => (double)State(3) == 1));
+        // The game link: closed by the server, then its retry refused.
+        Assert.True(Until(() => (double)State(3) == 2));
         TestEngine.Step(30);
         Assert.Equal(0.0, State(1));
 
-        // The refusal comes later, on the socket thread, so both connects first return true.
-        Assert.True(client.Connect("127.0.0.1", server.Port));
-        Assert.True(Until(() => (double)State(3) == 2));
+        // The refusal comes later, on the socket thread, so the connect first returns true.
         Assert.Equal(true, Util.CallMethod("GameHall", "Connect", server.Port)[0]);
-        Assert.True(Until(() => (double)State(1) == 1));
+        Assert.True(Until(() => (double)State(1) == 2));
+    }
+
+    // What the server sends reaches the handlers packet by packet, whatever pieces it comes in: a
+    // header-only packet at once, a header and a body in pieces joined; every queued packet keeps
+    // its own bytes though the socket reuses its buffer. A body length out of range ends the link.
+    [Fact]
+    public void ReceiveJoinsPiecesAndEndsAtABodyLengthOutOfRange()
+    {
+        TestEngine.Reset();
+        server.Start(0);
+        var cs = new ClientSocket();
+        var got = new Recorder();
+        cs.netManager.AddHandler(got);
+        string dropped = null;
+        cs.DisconnnectEvent += s => dropped = s;
+        cs.Connect("127.0.0.1", server.Port);
+        Assert.True(Until(() => server.ClientCount == 1 && cs.connectStatus));
+
+        byte[] body = Enumerable.Range(0, 100).Select(b => (byte)b).ToArray();
+        byte[] pieces = Stubs.GameServer.Packet(30, 4, body);
+        foreach (var (from, count) in new[] { (0, 12), (12, 8 + 60), (80, 40) })
+        {
+            server.Send(pieces.Skip(from).Take(count).ToArray());
+            Thread.Sleep(50);
+        }
+        server.Send(Stubs.GameServer.Packet(7, 7));
+        Assert.True(Until(() => { cs.netManager.Handler(); return got.got.Count == 3; }));
+        Assert.Equal(new[] { (1u, 1u, 0), (30u, 4u, 100), (7u, 7u, 0) }, got.got.Select(p => (p.header.bMainID, p.header.bAssistantID, p.bodyLenght)));
+        Assert.Equal(body, got.got[1].bytes.Skip(20).Take(100));
+
+        byte[] bad = Stubs.GameServer.Packet(8, 1);
+        bad[0] = 20 + 1; bad[1] = 8;  // a body of 2049 bytes, past the buffer's 2044
+        server.Send(bad);
+        server.Send(Stubs.GameServer.Packet(9, 9));
+        Assert.True(Until(() => dropped != null));
+        Thread.Sleep(50);
+        cs.netManager.Handler();
+        Assert.Contains("2049", dropped);
+        Assert.Equal(3, got.got.Count);
+        cs.CloseConnect();
     }
 }
