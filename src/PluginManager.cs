@@ -1,9 +1,10 @@
+using System;
 using UnityEngine;
 
 /// <summary>
 /// The bridge to the phone's own SDKs, on the GameObject named "PluginManager" that JPush sends its
-/// callbacks to. Off a phone there is no device to ask: no install data arrives, no package can be
-/// installed and the battery level is unknown (-1).
+/// callbacks to. Off a phone there is no device to ask: no install data arrives and no package can be
+/// installed. The battery level comes from the engine, as a percentage (-1 when unknown).
 /// </summary>
 public class PluginManager : MonoBehaviour
 {
@@ -34,6 +35,7 @@ public class PluginManager : MonoBehaviour
 
     public int getBatteryLevel()
     {
-        return -1;
+        float level = SystemInfo.batteryLevel;
+        return level < 0 ? -1 : (int)Math.Round(level * 100);
     }
 }

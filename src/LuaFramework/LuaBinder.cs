@@ -37,6 +37,9 @@ namespace LuaFramework
             typeof(HZMahJong.Game.MahJongHandler),
             typeof(URLLoadManager),
             typeof(Jalnetix.SpriteAnimator),
+            typeof(HZMahJong.Game.GameManager),
+            typeof(MahJong.XueLiu.XueLiuGameManager),
+            typeof(XLMahJong.Game.XueLiuGameManager),
         };
 
         public static void Bind(LuaState L)

@@ -57,9 +57,12 @@ public class UICamera : MonoBehaviour
 		if (go != null) go.SendMessage(msg, arg, SendMessageOptions.DontRequireReceiver);
 	}
 
-	/// <summary>Presses go at pos (go becomes the hovered object): OnPress(true).</summary>
+	/// <summary>Presses go at pos (go becomes the hovered object): OnPress(true). The pointer misses an object
+	/// whose collider is disabled: nothing happens.</summary>
 	public static void Press(GameObject go, Vector2 pos)
 	{
+		Collider c = go != null ? go.GetComponent<Collider>() : null;
+		if (c != null && !c.enabled) return;
 		currentTouch = new MouseOrTouch { pos = pos, pressed = go };
 		lastTouchPosition = pos;
 		hoveredObject = go;

@@ -82,6 +82,7 @@ function rt.newclass(typeobj)
     __mul = op('op_Multiply'), __div = op('op_Division'), __unm = op('op_UnaryNegation') }, static)
 end
 function rt.classtype(t) return type(t) == 'table' and rawget(t, TYPE) or nil end
+typeof = rt.classtype   -- tolua's typeof(classTable): the class's System.Type
 function rt.setbase(c, b) rawset(c, BASE, b) end
 function rt.regfunc(c, name, f) rawset(c, name, wrap(f)) end
 function rt.regvar(c, name, g, s) rawget(c, GET)[name] = wrap(g) if s then rawget(c, SET)[name] = wrap(s) end end

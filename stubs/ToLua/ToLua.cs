@@ -157,17 +157,31 @@ namespace LuaInterface
         /// <summary>A Vector3 object, or a table with x, y, z.</summary>
         public static UnityEngine.Vector3 ToVector3(IntPtr L, int idx)
         {
-            Lua l = LuaState.S(L);
-            if (l.Type(idx) != LuaType.Table) return (UnityEngine.Vector3)CheckObject(L, idx, typeof(UnityEngine.Vector3));
-            float[] v = new float[3];
-            for (int i = 0; i < 3; i++)
+            return (UnityEngine.Vector3)CheckObject(L, idx, typeof(UnityEngine.Vector3));
+        }
+
+        // A table with x, y (z, w: 0 if missing) as a Vector2, Vector3, Vector4 or Quaternion, or with r, g, b
+        // (a: 1 if missing) as a Color, as Lua writes them; null for other types or a table without those fields.
+        static object TableToValue(Lua l, int idx, Type t)
+        {
+            bool color = t == typeof(UnityEngine.Color);
+            if (!color && t != typeof(UnityEngine.Vector2) && t != typeof(UnityEngine.Vector3) && t != typeof(UnityEngine.Vector4) && t != typeof(UnityEngine.Quaternion)) return null;
+            idx = l.AbsIndex(idx);
+            float[] f = new float[4];
+            for (int i = 0; i < 4; i++)
             {
-                l.PushString("xyz".Substring(i, 1));
-                l.RawGet(idx < 0 ? idx - 1 : idx);
-                v[i] = (float)l.ToNumber(-1);
+                l.PushString((color ? "rgba" : "xyzw").Substring(i, 1));
+                l.RawGet(idx);
+                double? d = l.ToNumberX(-1);
                 l.Pop(1);
+                if (d == null && i < (color ? 3 : 2)) return null;
+                f[i] = (float)(d ?? (color ? 1 : 0));
             }
-            return new UnityEngine.Vector3(v[0], v[1], v[2]);
+            if (color) return new UnityEngine.Color(f[0], f[1], f[2], f[3]);
+            if (t == typeof(UnityEngine.Vector2)) return new UnityEngine.Vector2(f[0], f[1]);
+            if (t == typeof(UnityEngine.Vector3)) return new UnityEngine.Vector3(f[0], f[1], f[2]);
+            if (t == typeof(UnityEngine.Vector4)) return new UnityEngine.Vector4(f[0], f[1], f[2], f[3]);
+            return new UnityEngine.Quaternion(f[0], f[1], f[2], f[3]);
         }
 
         public static object[] ToParamsObject(IntPtr L, int idx, int count)
@@ -237,6 +251,8 @@ namespace LuaInterface
                     return true;
                 case LuaType.Table:
                     if (t == typeof(LuaTable) || t == typeof(object)) { if (build) v = ToObject(L, idx); return true; }
+                    v = TableToValue(l, idx, u);
+                    if (v != null) return true;
                     if (!t.IsArray) return false;
                     if (build) v = TableToArray(L, idx, t.GetElementType());
                     return !build || v != null;
@@ -350,7 +366,12 @@ namespace LuaInterface
     public static class LuaDLL
     {
         public static int lua_gettop(IntPtr L) { return LuaState.S(L).GetTop(); }
-        public static void lua_pushnumber(IntPtr L, double n) { LuaState.S(L).PushNumber(n); }
+        public static void lua_pushnumber(IntPtr L, double n)
+        {
+            // tolua's numbers print whole: a whole double that fits a long goes in as a Lua integer
+            if (n == Math.Floor(n) && n >= long.MinValue && n < 9223372036854775808.0) LuaState.S(L).PushInteger((long)n);
+            else LuaState.S(L).PushNumber(n);
+        }
         public static void lua_pushinteger(IntPtr L, long n) { LuaState.S(L).PushInteger(n); }
         public static void lua_pushboolean(IntPtr L, bool b) { LuaState.S(L).PushBoolean(b); }
         public static void lua_pushstring(IntPtr L, string s) { ToLua.PushStr(LuaState.S(L), s); }

@@ -31,7 +31,7 @@ function Codec.RoundTrip()
       back:ReadFloat(), back:ReadDouble(), back:ReadString(10), back:AutoReadString(4) }
   end, function() end)
   back:UnPack(out.data)
-  return back.header.uMessageSize, back.mainID, back.subID, got
+  return tostring(back.header.uMessageSize), tostring(back.mainID), tostring(back.subID), got   -- as a label shows them
 end
 function Codec.Header(bytes)
   local np = NetPacket.New()
@@ -47,7 +47,7 @@ end
     {
         LuaTests.Lua(("Codec.lua", Codec)).DoFile("Codec");
         object[] r = Util.CallMethod("Codec", "RoundTrip");
-        Assert.Equal(new object[] { 93.0, 3.0, 9.0 }, r.Take(3));
+        Assert.Equal(new object[] { "93", "3", "9" }, r.Take(3));
         object[] got = ((LuaTable)r[3]).ToArray();
         Assert.Equal(new object[] { 200.0, new byte[] { 65, 66 }, -1234.0, 4321.0, -7.0, 65000.0, -123456789.0, 77.0,
             4000000000.0, -9007199254740993L, 1234567890123.0, 1099511627776.0, 1.25, -2.5e-3, "麻将ab", "xy" }, got);

@@ -97,8 +97,8 @@ function Fish.Hidden(kind) return Fish.hidden[kind] or 0, Fish.tweeners[kind] or
 
     const string Shots = @"
 Shots = { hits = {} }
-function Shots.Fire(bullet, pos, rot, camera)
-  bullet:Init(pos, rot, function(col) Shots.hits[#Shots.hits + 1] = col.gameObject.name end, camera, 300)
+function Shots.Fire(bullet, camera)
+  bullet:Init({x = 0, y = 5}, {x = 0, y = 0, z = 0}, function(col) Shots.hits[#Shots.hits + 1] = col.gameObject.name end, camera, 300)
   bullet:Shoot()
 end
 function Shots.Hits() return table.concat(Shots.hits, ' ') end
@@ -130,7 +130,7 @@ function Shots.Hits() return table.concat(Shots.hits, ' ') end
         bullet.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(10, 10);
         TestEngine.Step();
 
-        Util.CallMethod("Shots", "Fire", bullet, new Vector3(0, 5, 0), Vector3.zero, cam);
+        Util.CallMethod("Shots", "Fire", bullet, cam);
         float top = 0;
         Assert.True(TestEngine.StepUntil(() => (top = Math.Max(top, bullet.transform.position.y)) > 0 && bullet.transform.position.y < 0, 200));
         Assert.Equal(365f, top, 3);

@@ -148,6 +148,12 @@ JinLi
         TestEngine.Step(46);
         Assert.Null(Fish(game));
         Assert.True(game.Find("Music").GetComponent<AudioSource>().isPlaying);
+        // Between games a tap on a switched-off button misses: a fish left in its slot is neither taken nor scored.
+        Transform left = new GameObject("0").transform;
+        left.parent = game.Find("Item0");
+        Tap(game, 0);
+        Assert.Equal((0, "0"), Fish(game));
+        Object.DestroyImmediate(left.gameObject);
 
         // A worse second game keeps the best.
         Countdown(game);

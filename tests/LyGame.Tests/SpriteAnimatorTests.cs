@@ -57,7 +57,11 @@ function Fish.OnFinish(anim, ...)
     anim:AddFinish(function() Fish.log = Fish.log .. ' ' .. key .. i end, key)
   end
 end
-function Fish.Die(anim, ...) Fish.OnFinish(anim, ...) anim:PlayDie() end
+function Fish.Die(go, ...)
+  local anim = go:GetComponent(typeof(Jalnetix.SpriteAnimator))
+  Fish.OnFinish(anim, ...)
+  anim:PlayDie()
+end
 function Fish.Log() local l = Fish.log Fish.log = '' return l end
 ";
 
@@ -100,8 +104,8 @@ function Fish.Log() local l = Fish.log Fish.log = '' return l end
         Assert.Equal("r0,r1,r2,r0,r1", Frames(fish.gameObject, () => Sprite(fish), 12));
         Assert.True(fish.GetComponent<Collider2D>().enabled);
 
-        // Lua's callbacks under two keys (the second under "hall" is ignored) run when the death cycles are done.
-        Util.CallMethod("Fish", "Die", fish, "hall", "hall", "fish");
+        // Lua finds the prefab's animator; its callbacks under two keys (the second under "hall" is ignored) run when the death cycles are done.
+        Util.CallMethod("Fish", "Die", fish.gameObject, "hall", "hall", "fish");
         Assert.False(fish.GetComponent<Collider2D>().enabled);
         Assert.Equal("r1,d0,d1,d0,d1,d0", Frames(fish.gameObject, () => Sprite(fish), 30));
         Assert.Equal(" hall1 fish3", Util.CallMethod("Fish", "Log")[0]);
@@ -113,7 +117,7 @@ function Fish.Log() local l = Fish.log Fish.log = '' return l end
         Transform body = group.transform.Find("body"), fin = group.transform.Find("fin");
         Assert.Equal("b0,b1,b0,b1", Frames(group.gameObject, () => Sprite(body), 10));
         Assert.NotEqual(0f, fin.localEulerAngles.z);
-        Util.CallMethod("Fish", "Die", group, "group");
+        Util.CallMethod("Fish", "Die", group.gameObject, "group");
         Assert.Equal("b1,x0,x1,x0", Frames(group.gameObject, () => Sprite(body), 30));
         Assert.Equal(" group1", Util.CallMethod("Fish", "Log")[0]);
         Assert.False(group.gameObject.activeSelf);
@@ -142,7 +146,7 @@ function Fish.Log() local l = Fish.log Fish.log = '' return l end
     {
         PoolManager pool = Pool();
         SpriteAnimator fish = pool.Spawn("fish").GetComponent<SpriteAnimator>();
-        Util.CallMethod("Fish", "Die", fish, "hall");
+        Util.CallMethod("Fish", "Die", fish.gameObject, "hall");
         Assert.True(TestEngine.StepUntil(() => !fish.gameObject.activeSelf, 30));
         Assert.Equal(" hall1", Util.CallMethod("Fish", "Log")[0]);
         pool.Spawn("fish");

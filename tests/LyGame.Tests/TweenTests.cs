@@ -12,13 +12,14 @@ Tweens = { ends = {} }
 local names = { 'mover', 'scaler', 'walker', 'jumper', 'paused', 'killed', 'completed' }
 local t = {}
 local function mark(name) return function() Tweens.ends[#Tweens.ends + 1] = name end end
-function Tweens.Start(trs, light, pos, rot, color, jumpTo)
+function Tweens.Start(trs, light)
+  local pos, jumpTo = {x = 30, y = 0, z = 0}, {x = 0, y = 0, z = 20}
   for i, name in ipairs(names) do t[name] = trs[i - 1] end
   local mgr = Jalnetix.DOTweenMgr.Instance
   Tweens.move = mgr:DoMove(t.mover, pos, 1):OnComplete(mark('move'))
-  mgr:DoRotate(t.mover, rot, 1)
+  mgr:DoRotate(t.mover, {x = 0, y = 0, z = 90}, 1)
   mgr:DoScale(t.scaler, 3, 1)
-  mgr:DoColor(light, color, 1)
+  mgr:DoColor(light, {r = 1, g = 0, b = 0, a = 0.5}, 1)
   mgr:DoPath(t.walker, { {x = 10, y = 0, z = 0}, {x = 10, y = 10, z = 0} }, 1):OnComplete(mark('path'))
   mgr:DOJump(t.jumper, jumpTo, 5, 2, 1, false):OnComplete(mark('jump'))
   for i = 5, 7 do mgr:DoMove(t[names[i]], pos, 10):OnComplete(mark(names[i])) end
@@ -45,7 +46,7 @@ function Tweens.Ends() return table.concat(Tweens.ends, ' '), Tweens.move end
         Vector3 pos = new Vector3(30, 0, 0), jumpTo = new Vector3(0, 0, 20);
         Color color = new Color(1, 0, 0, 0.5f);
 
-        Util.CallMethod("Tweens", "Start", t, light, pos, new Vector3(0, 0, 90), color, jumpTo);
+        Util.CallMethod("Tweens", "Start", t, light);
         float jumpTop = 0;
         bool corner = false;   // the walker turns at the table's first point (10,0,0)
         System.Func<bool> track = () => { jumpTop = Mathf.Max(jumpTop, t[3].position.y); corner |= t[2].position.x > 9.5f && t[2].position.y < 1; return false; };
