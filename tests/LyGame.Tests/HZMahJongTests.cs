@@ -42,7 +42,7 @@ public class HZMahJongTests
         tween.duration = 0.5f;
         tween.enabled = false;
         Transform pool = Add("pool", seat, false).transform, gang = Add("gang", seat, false).transform;
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < 6; i++)
         {
             Add("p" + i, pool, true);
             Transform g = Add("g" + i, gang, false).transform;
@@ -130,6 +130,7 @@ function HZSeat.Play(h, v) h:OutCard(v) h:AddToPool(h:HideOutCard()) end
         TestEngine.Step(20);
         Assert.Equal("4", Faces(h, 8));
         Assert.Equal(new Vector3(800, 0, 0), h.mHandList[8].transform.localPosition);
+        Assert.Equal(15, h.count);
 
         // 6 dragged from column 4 onto column 6: both columns re-sort and lay their tiles out again.
         DragTo(Tile(h, 4, 6), h.mHandList[6].gameObject);
@@ -151,6 +152,11 @@ function HZSeat.Play(h, v) h:OutCard(v) h:AddToPool(h:HideOutCard()) end
         Assert.True(pool0.activeSelf);
         Assert.Equal("3", pool0.transform.Find("value").GetComponent<UISprite>().spriteName);
         Assert.Equal(14, h.mHandList.Sum(c => c.transform.childCount));
+        Assert.Equal(14, h.count);
+
+        // A new deal counts only its own tiles.
+        Util.CallMethod("HZSeat", "Deal", h);
+        Assert.Equal(14, h.count);
     }
 
     // A drop the columns refuse (a full column, a tile of a full column, the tile's own column) or a play Lua
@@ -244,6 +250,9 @@ function HZSeat.Play(h, v) h:OutCard(v) h:AddToPool(h:HideOutCard()) end
         Assert.Equal(new[] { "1,2,3", "28,28,28", "9,9,9,9", "5,5,5,5,5" }, Enumerable.Range(0, 4).Select(i => Group(h, i)));
         h.SetFan(new byte[] { 28, 28, 28, 28, 28 }, false, true);
         Assert.Equal(new[] { "1,2,3", "28,28,28,28,28", "9,9,9,9", "5,5,5,5,5" }, Enumerable.Range(0, 4).Select(i => Group(h, i)));
+        h.SetGang(new byte[] { 24, 24, 24, 24 }, (int)XLMahJong.Game.GroupDirection.ToTop);
+        h.SetFan(new byte[] { 24, 24, 24, 24, 24 }, false, true);
+        Assert.Equal("24,24,24,24,24", Group(h, 4));
         h.SetAnGang(new byte[] { 7, 7, 7, 7 });
         Assert.Equal(new[] { "", "", "", "", "6,7,7,7,7", "8", "", "", "" }, Enumerable.Range(0, 9).Select(k => Faces(h, k)));
     }

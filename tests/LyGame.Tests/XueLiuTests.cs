@@ -33,9 +33,9 @@ public class XueLiuTests
         void Row(string name, int n, params Type[] c) { var row = Node(name, root, c).transform; for (int i = 0; i < n; i++) Tile(name + i, row, i * 80); }
         void Groups(string name, params string[] slots) { var row = Node(name, root).transform; for (int i = 0; i < 3; i++) { var g = Node(name + i, row).transform; foreach (string s in slots) Tile(s, g); } }
         Row("hand", 14); Row("mingpai", 14); Row("pool", 8); Row("hupai", 4); Row("huanpai", 3); Row("HPcompleta", 3);
-        Row("tingpai", 4, typeof(UISprite));
+        Row("tingpai", 4, typeof(UISprite)); Row("huapai", 4);
         Groups("angang", "left", "right", "top", "bot", "top2");
-        Groups("gang", "left", "right", "top", "bot");
+        Groups("gang", "left", "right", "bot");
         Tile("put", root);
         Node("tingcount", root, typeof(UILabel)); Node("HuanDirection", root, typeof(UILabel));
         string[] seats = { "position_last", "position_self", "position_next", "position_top" };
@@ -105,7 +105,7 @@ function Seat.Swap()
 end
 function Seat.Receive()
   h:RevertHuanPai(string.char(6, 7, 8))
-  h:AddToWaitTingPais(11) h:AddToTingPais(11, 4, 3, 1) h:AddToTingPais(11, 7, 2, 1)
+  h:AddToWaitTingPais(11) h:AddToTingPais(11, 4, 3, 1) h:AddToTingPais(11, 7, 2, 1) h:AddToTingPais(11, 14, 1, 1) h:AddToTingPais(11, 17, 1, 1)
   h:OnPressMJOrTingBtn(11, true)
 end
 function Seat.Win()
@@ -114,6 +114,7 @@ end
 function Seat.Play(f1, f2, s1, s2)
   h:ResetDiference()
   h:AddHuaPaiList(0x25, f1) h:AddHuaPaiList(0x23, f2) h:AddSafeList(5, s1) h:AddSafeList(0x13, s2) h:AddSafeValue()
+  h:SetOutHua(string.char(0x25, 0x23), 0x1C, true)
   h:OutCard(9) h:AddToPool(9)
   return h.GetHuaPaiList.Count
 end
@@ -145,27 +146,29 @@ end
         Assert.Equal(seat.Find("position_last").localPosition, huan.localPosition);
         Assert.Equal(270f, huan.localEulerAngles.z, 2);
 
-        // Three tiles received; the ready hand shows each winning tile with its count and the total.
+        // Three tiles received; the ready hand shows each winning tile, centred, with its count and the total.
         Util.CallMethod("Seat", "Receive");
         Assert.Equal("1 2 3 5 5 6 7 8 9 23 23 23 11* 12*", Shown(hand));
-        Assert.Equal("4 7", Shown(ting));
-        Assert.Equal(new[] { "剩3张", "剩2张", "共5张" }, new[] { Text(ting.GetChild(0).Find("number")), Text(ting.GetChild(1).Find("number")), Text(seat.Find("tingcount")) });
-        Assert.Equal(300, ting.GetComponent<UISprite>().width);
+        Assert.Equal("4 7 14 17", Shown(ting));
+        Assert.Equal(new[] { "剩3张", "剩2张", "共7张" }, new[] { Text(ting.GetChild(0).Find("number")), Text(ting.GetChild(1).Find("number")), Text(seat.Find("tingcount")) });
+        Assert.Equal(520, ting.GetComponent<UISprite>().width);
+        Assert.Equal(new[] { -150f, -50f, 50f, 150f }, Enumerable.Range(0, 4).Select(i => ting.GetChild(i).localPosition.x));
 
-        // A win on 4: shown with its arrow, its hint taken down, the hand locked but the drawn slot.
+        // A win on 4: shown with its arrow, one 4 fewer left in its hint, the hand locked but the drawn slot.
         Util.CallMethod("Seat", "Win");
         Assert.Equal("4", Shown(seat.Find("hupai")));
         Assert.Equal(90f, seat.Find("hupai").GetChild(0).Find("arrow").localEulerAngles.z, 2);
-        Assert.Equal("7", Shown(ting));
-        Assert.Equal("共2张", Text(seat.Find("tingcount")));
+        Assert.Equal("4 7 14 17", Shown(ting));
+        Assert.Equal(new[] { "剩2张", "共6张" }, new[] { Text(ting.GetChild(0).Find("number")), Text(seat.Find("tingcount")) });
         Assert.Equal("1# 2# 3# 5# 5# 6# 7# 8# 9# 23# 23# 23# 11# 12*", Shown(hand));
         Assert.False(hand.GetChild(0).GetComponent<BoxCollider>().enabled);
 
-        // Flowers and safe tiles; the played tile goes to the pool and Lua gets the slot's position.
+        // Flowers (also in the flower row) and safe tiles; the played tile goes to the pool and Lua gets the slot's position.
         var extra = new GameObject("extra").transform;
         var tiles = Enumerable.Range(0, 4).Select(i => (object)Tile("t" + i, extra).AddComponent(tile)).ToArray();
         Assert.Equal(2.0, Util.CallMethod("Seat", "Play", tiles)[0]);
         Assert.Equal("37 35 5 19", Shown(extra));
+        Assert.Equal("35 37", Shown(seat.Find("huapai")));
         Assert.False(ting.gameObject.activeSelf);
         Assert.Equal("1 2 3 5 5 6 7 8 23 23 23 11* 12*", Shown(hand));
         Assert.Equal("9", seat.Find("put/value").GetComponent<UISprite>().spriteName);

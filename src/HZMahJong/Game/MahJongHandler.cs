@@ -183,8 +183,6 @@ namespace HZMahJong.Game
                     Debug.LogWarning("---------C# 发牌手牌牌值----------  values[i][0]" + values[i] + "   values[i][1]" + values[i+2]);
                     // A container index above 8 throws, since only nine containers exist.
                     mHandContainers[values[i + 2]].Add(new MJValue(values[i], values[i + 2]));
-                    // mHandValues is never cleared in this method, so repeated calls keep adding
-                    // to count.
                     mHandValues.Add(new MJValue(values[i], values[i + 2]));
                 }
             }
@@ -199,6 +197,7 @@ namespace HZMahJong.Game
             {
                 mHandContainers[i].Clear();
             }
+            mHandValues.Clear();
         }
 
         /// <summary>
@@ -223,6 +222,7 @@ namespace HZMahJong.Game
             if (mAssignMode == AssignMode.SetValue)
             {
                 mHandContainers[8].Add(new MJValue(value, 8));
+                mHandValues.Add(new MJValue(value, 8));
             }
             else
             {
@@ -741,6 +741,10 @@ namespace HZMahJong.Game
         {
             if (mAssignMode == AssignMode.SetValue)
             {
+                for (int j = 0; j < values.Length; j++)
+                {
+                    mHandValues.Remove(mHandValues.Find((MJValue mj) => { return mj.value == values[j]; }));
+                }
                 // With several values (sets taken from the hand) each one removes the first match
                 // found, in container order. With one value it is a discard: MingPai searches
                 // every container, and the normal mode looks only in the container set by
@@ -1342,7 +1346,7 @@ namespace HZMahJong.Game
                     {
                         // Values 1, 3, 5, 7 and 9 are recorded through ID2V, so ids 23 to 27 must
                         // be compared in mapped form. Other values are compared as they are.
-                        if (values[0] != ID2V(1) && values[0] != ID2V(3) && values[0] != ID2V(5) && values[0] != ID2V(7) && values[0] != ID2V(9))
+                        if (ID2V(values[0]) != ID2V(1) && ID2V(values[0]) != ID2V(3) && ID2V(values[0]) != ID2V(5) && ID2V(values[0]) != ID2V(7) && ID2V(values[0]) != ID2V(9))
                         {
                             if (mGangValueList[i] == values[0])
                             {

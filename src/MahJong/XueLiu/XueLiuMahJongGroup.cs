@@ -4,7 +4,7 @@ using UnityEngine;
 namespace MahJong.XueLiu
 {
     /// <summary>
-    /// A meld group. The slot children are optional, but ResetArrow needs top, bot, left and right.
+    /// A meld group. The slot children are optional.
     /// </summary>
     public class XueLiuMahJongGroup : MonoBehaviour
     {
@@ -131,12 +131,12 @@ namespace MahJong.XueLiu
 
         void ResetArrow()
         {
-            // These calls have no null checks, so Reset, and therefore Init, throws if any of the
-            // four tiles is missing.
-            mTop.SetArrow(false, Vector3.zero);
-            mBot.SetArrow(false, Vector3.zero);
-            mLeft.SetArrow(false, Vector3.zero);
-            mRight.SetArrow(false, Vector3.zero);
+            // SetArrow skips a tile that is missing, so Reset, and therefore Init, works on a
+            // group without all four tiles.
+            SetArrow(GroupDirection.None, mTop);
+            SetArrow(GroupDirection.None, mBot);
+            SetArrow(GroupDirection.None, mLeft);
+            SetArrow(GroupDirection.None, mRight);
         }
 
 

@@ -159,6 +159,7 @@ namespace MahJong.XueLiu
             mHuanPaiList = GetChilds(root.FindChild("huanpai"), false);//huanpai part
             mHuanPaiCompleta = GetChilds(root.FindChild("HPcompleta"), false);//huanpai part
             mTingList = GetChilds(root.FindChild("tingpai"), false);//tingpai part 
+            mHuaPaiList = GetChilds(root.FindChild("huapai"), false);//huapai part
             GridTing = root.Find("tingpai");
             mAnGangList = GetGroup<XueLiuAnGang>(root.Find("angang"));
             mGangList = GetGroup<XueLiuMahJongGroup>(root.Find("gang"));
@@ -1323,12 +1324,12 @@ namespace MahJong.XueLiu
             byte sonecount = 1;
             foreach (var mt in mTingValues)
             {
-                // The list is changed inside the foreach, so the break right after Remove is
-                // required. Continuing the enumeration would throw.
+                // The winning tile's count goes down by one, and the entry leaves the list once
+                // none is left. The list may change inside the foreach, so the break is required.
                 if (mt[0] == value)
                 {
-                    mTingValues.Remove(mt);
                     mt[1] -= sonecount;
+                    if (mt[1] == 0) mTingValues.Remove(mt);
                     break;
                 }
             }
@@ -1513,8 +1514,8 @@ namespace MahJong.XueLiu
         private void ResetTingPaiPos(int ting_count)
         {
             // This centres the hint tiles 100 apart. With 3 tiles: (3-1)/2*-100 = -100, giving x =
-            // -100, 0, 100. With 4 tiles: 4/2*-50 = -100, giving x = -100, 0, 100, 200.
-            int temp = ting_count % 2 == 0 ? ting_count / 2 * (-50) : (ting_count - 1) / 2 * (-100);
+            // -100, 0, 100. With 4 tiles: 4/2*-100+50 = -150, giving x = -150, -50, 50, 150.
+            int temp = ting_count % 2 == 0 ? ting_count / 2 * (-100) + 50 : (ting_count - 1) / 2 * (-100);
             for (var i = 0; i < ting_count; i++)
             {
                 Vector3 newpos = mTingList[i].transform.localPosition;

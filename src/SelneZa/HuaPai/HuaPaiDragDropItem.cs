@@ -329,10 +329,10 @@ namespace SelneZa.HuaPai{
                 // then the slot.
                 byte returnVal = data.position;
                 PutCard(this);
-                // This moves the tile to mStartPos, then the next lines put it back where the drag
-                // began.
-                OptStatus(false);
+                // The drop point is read before OptStatus moves the tile to mStartPos, then the
+                // next lines put it back where the drag began.
                 container.handler.GetDropEndPos(mTrans.position);
+                OptStatus(false);
                 mTrans.localPosition = mPos;
                 container.RefreshView(false);
                 container.handler.GetCurrentOutPaiPos(returnVal);

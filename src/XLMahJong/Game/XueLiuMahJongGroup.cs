@@ -66,8 +66,8 @@ namespace XLMahJong.Game
 			
 			if(mBot)
 				mBot.gameObject.SetActive(false) ;
-			// Clears arrows left from a previous direction animation; throws if any of the four
-			// tiles was not found.
+			// Clears arrows left from a previous direction animation; a tile that was not found is
+			// skipped.
 			ResetArrow();
 		}
 
@@ -116,10 +116,10 @@ namespace XLMahJong.Game
 
 		//解决动画遗留
 		private void ResetArrow(){
-			mTop.SetArrow(false, Vector3.zero);
-			mBot.SetArrow(false, Vector3.zero);
-			mLeft.SetArrow(false, Vector3.zero);
-			mRight.SetArrow(false, Vector3.zero);
+			SetArrow(GroupDirection.None, mTop);
+			SetArrow(GroupDirection.None, mBot);
+			SetArrow(GroupDirection.None, mLeft);
+			SetArrow(GroupDirection.None, mRight);
 		}
 		
 		private void SetArrow(GroupDirection dir, XueLiuMahJong mj){

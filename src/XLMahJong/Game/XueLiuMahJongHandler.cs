@@ -90,6 +90,7 @@ namespace XLMahJong.Game{
             mHuanPaiList = GetChilds(root.FindChild("huanpai"), false);
             mHuanPaiCompleta = GetChilds(root.FindChild("HPcompleta"), false);
             mTingList = GetChilds(root.FindChild("tingpai"), false);
+            mHuaPaiList = GetChilds(root.FindChild("huapai"), false);
             GridTing = root.Find("tingpai");
 
 			mAnGangList = GetGroup<XueLiuAnGang>(root.Find("angang"));
@@ -1130,8 +1131,8 @@ namespace XLMahJong.Game{
 
                 if (m[0] == value)
                 {
-                    mTingValues.Remove(m);
                     m[1] -= reduce_value;
+                    if (m[1] == 0) mTingValues.Remove(m);
                     break;
                 }
             }
@@ -1278,8 +1279,8 @@ namespace XLMahJong.Game{
         private void ResetTingPaiPos(int ting_count)
         {
             // Centres the tiles on a 100 step. An odd count of 3 starts at -100 (-100, 0, 100). An
-            // even count of 4 starts at -100 (-100..200), which is not symmetric.
-            int startPosX = ting_count % 2 == 0 ? ting_count / 2 * (-100 + 50) : (ting_count - 1) / 2 * (-100);//根据我家亭的张数计算起始位置
+            // even count of 4 starts at -150 (-150..150).
+            int startPosX = ting_count % 2 == 0 ? ting_count / 2 * (-100) + 50 : (ting_count - 1) / 2 * (-100);//根据我家亭的张数计算起始位置
             for (int i = 0; i < ting_count; i++)
             {
                 Vector3 pos = mTingList[i].transform.localPosition;
