@@ -488,9 +488,9 @@ namespace Jalnetix
         public static Vector3[] BuildCircle(float x, float y, float z, float radius, int count, bool clockwise, bool isconnect)
         {
             Vector3[] arr = BuildCircle(new Vector3(x, y, z), radius, count, clockwise);
-            // Overwrites the last slot with the first point. The loop closes with count - 1
-            // distinct points.
-            arr[arr.Length - 1] = arr[0];
+            // When connected, the last slot is overwritten with the first point, so the loop
+            // closes with count - 1 distinct points.
+            if (isconnect) arr[arr.Length - 1] = arr[0];
             return arr;
         }
 

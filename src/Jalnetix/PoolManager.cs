@@ -40,7 +40,8 @@ namespace Jalnetix
                 }
             }
 
-            // A repeated name replaces the registry entry. The earlier instance is not destroyed.
+            // A repeated name replaces the registry entry. The earlier instance is not destroyed,
+            // and its OnDestroy leaves the newer entry in place.
             if (list.ContainsKey(name))
             {
                 list[name] = res;
@@ -146,9 +147,10 @@ namespace Jalnetix
             spawnPool.Despawn(trans);
         }
 
-        private void Destory()
+        private void OnDestroy()
         {
-            if (list.ContainsKey(poolName))
+            // A newer instance registered under the same name keeps its entry.
+            if (list.ContainsKey(poolName) && list[poolName] == this)
             {
                 list.Remove(poolName);
             }

@@ -79,6 +79,9 @@ namespace Jalnetix
             {
                 mResManager = LuaHelper.GetResManager();
             }
+            // Comes before the manifest and dependency loads, so QuitScene's Pop matches it even
+            // when the open fails.
+            mResManager.Push();//推入子对象
             string sname = name + "Scene";
             string root = "file:///" + Util.DataPath;
             string manifestpath = string.Format("{0}{1}/{2}", root, name, name);
@@ -93,9 +96,6 @@ namespace Jalnetix
             // Unload(false) leaves the loaded manifest usable after the bundle is released.
             www.assetBundle.Unload(false);
             www.Dispose();
-            // Comes before the dependency loads. QuitScene calls the matching Pop once per closed
-            // scene.
-            mResManager.Push();//推入子对象
 
 
             string bname = string.Empty;
@@ -116,11 +116,13 @@ namespace Jalnetix
             if (swww.error != null)
             {
                 Debug.LogError("打开场景失败!   " + swww.error);
+                swww.Dispose();
                 yield break;
             }
             // The scene bundle stays loaded until LoadSceneAsync finishes and is unloaded only at
             // the end.
             AssetBundle sbundle = swww.assetBundle;
+            swww.Dispose();
             AsyncOperation adync = UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(sname, mode);
             yield return adync;
 
@@ -141,6 +143,7 @@ namespace Jalnetix
                 yield return fwww;
                 if (fwww.error != null)
                 {
+                    sbundle.Unload(false);
                     yield break;
                 }
                 // Each line is split on '|' and only its first field is kept, and only for lines

@@ -217,7 +217,7 @@ namespace Jalnetix
             }
         }
 
-        protected void Destory()
+        protected void OnDestroy()
         {
             ClearFinish();
         }

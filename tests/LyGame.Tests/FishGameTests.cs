@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using DG.Tweening;
 using Jalnetix.BLGame;
 using LuaFramework;
 using UnityEngine;
@@ -229,6 +230,7 @@ function Fish.Got() return table.concat(Fish.got, ' ') end
         Assert.True(right > 8.89f && bullet.transform.position.x < right - 1);
         Assert.True(Net(() => Got().Contains("113:10,7")));
         Assert.True(Net(() => !target.gameObject.activeSelf));
+        Assert.False(target.tweener.IsActive());
         Assert.False(label.gameObject.activeSelf);
         Assert.Contains("112:1,315,7", Got());
 
@@ -241,6 +243,17 @@ function Fish.Got() return table.concat(Fish.got, ' ') end
         Assert.True(Net(() => !bomb.gameObject.activeSelf && !near.gameObject.activeSelf));
         Assert.True(far.gameObject.activeSelf);
         Assert.DoesNotContain("113:20", Got());
+        Assert.DoesNotContain(TestEngine.Log, l => l.StartsWith("Error") || l.StartsWith("Exception"));
+
+        // The game is left (its manager and pool destroyed, as by a scene change) while the link stays: a
+        // late trace reaches the link's Lua only, and the pool's name is free.
+        string poolName = BLGameManager.config.prefabPoolName;
+        UnityEngine.Object.Destroy(BLGameManager.instance.gameObject);
+        UnityEngine.Object.Destroy(BLGameManager.prefabPool.gameObject);
+        TestEngine.Step();
+        Assert.Null(Jalnetix.PoolManager.getPoolManager(poolName));
+        Util.CallMethod("Fish", "Target");
+        Assert.True(Net(() => Got().Split(' ').Count(s => s == "122:1") == 2));
         Assert.DoesNotContain(TestEngine.Log, l => l.StartsWith("Error") || l.StartsWith("Exception"));
     }
 
@@ -319,6 +332,27 @@ function Fish.Got() return table.concat(Fish.got, ' ') end
         Assert.True(TestEngine.StepUntil(() => !bullet.gameObject.activeSelf, 60));
         Assert.Equal(new Color(0.96f, 0.76f, 0.17f, 1), f[2].GetComponent<SpriteRenderer>().color);
         Assert.Equal(Color.white, f[1].GetComponent<SpriteRenderer>().color);
+        // These fish carry a multiplier label, but this game has no label pool: they swim without one.
+        Assert.DoesNotContain(TestEngine.Log, l => l.StartsWith("Exception"));
+    }
+
+    // A fish that only spins (frames off, though the die frames' count is finite) leaves the game when its die
+    // spin ends.
+    [Fact]
+    public void ACaughtFishThatOnlySpinsLeavesWhenItsDieSpinEnds()
+    {
+        Game();
+        var anim = BLGameManager.prefabPool.GetComponentsInChildren<SpriteAnimation>(true).Single(a => a.name.StartsWith("fish4"));
+        anim.runFrame = new Frame { enable = false, frames = new Sprite[0] };
+        anim.runRot = new Config { framerate = 0.5f };
+        anim.dieFrame = new Frame { enable = false, duration = 1, frames = new Sprite[0] };
+        anim.dieRot = new Config { framerate = 0.5f, duration = 0.5f };
+        anim.rotRender = new[] { anim.GetComponent<SpriteRenderer>() };
+        BLFish fish = Spawn((3, 1, -4, 0))[0];
+        Assert.Same(anim, fish.GetComponent<SpriteAnimation>());
+        BLGameManager.fishManager.CatchFish(1);
+        Assert.True(TestEngine.StepUntil(() => !fish.gameObject.activeSelf, 60));
+        Assert.Null(BLGameManager.fishManager.GetFish(1));
     }
 
     // Fish on screen stand still for the pause given last; fish off screen swim on.

@@ -93,6 +93,10 @@ function Fish.Hidden(kind) return Fish.hidden[kind] or 0, Fish.tweeners[kind] or
         for (int k = 0; k < 5; k++)
             for (int i = 0; i < fish[k].Length; i++)
                 Assert.True((fish[k][i].transform.position - ends[k][i]).magnitude < 0.01f, "formation " + k + " fish " + i);
+
+        // The fourth formation's first side starts its fish 512 apart on a line along the diagonal from (0, 568) to (1128, 0).
+        float diagonal = Mathf.Sqrt(1128 * 1128 + 568 * 568);
+        Near(-512 * 1128 / diagonal, 512 * 568 / diagonal, sets[3][1][0] - sets[3][0][0], 0.01f);
     }
 
     const string Shots = @"

@@ -85,6 +85,8 @@ namespace Jalnetix.BLGame
         {
             if (mList.ContainsKey(id))
             {
+                // A caught fish's path is only paused; it is killed here so it ends with the fish.
+                mList[id].tweener.Kill();
                 BLGameManager.prefabPool.DeSpawn(mList[id].transform);
                 mList.Remove(id);
             }

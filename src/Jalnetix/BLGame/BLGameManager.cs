@@ -44,6 +44,7 @@ namespace Jalnetix.BLGame
         }
 
         private GameClient mClient;
+        private BLGameHanlder blgameHander;
         private short bulletID;
 
         public static BLGameManager GetInstance(GameClient client)  {
@@ -60,7 +61,7 @@ namespace Jalnetix.BLGame
 
         public void Init(GameClient client) {
             mClient = client;
-            BLGameHanlder blgameHander = new BLGameHanlder(OnHandler);
+            blgameHander = new BLGameHanlder(OnHandler);
             mClient.client.netManager.AddHandler(blgameHander);
         }
 
@@ -149,6 +150,8 @@ namespace Jalnetix.BLGame
         }
 
         void OnDestroy() {
+            // The link may outlive the game, so the game's handler leaves it here.
+            mClient.client.netManager.RemoveHandler(blgameHander);
             BLGameManager.bulletManager = null;
             BLGameManager.fishManager = null;
             BLGameManager.instance = null;

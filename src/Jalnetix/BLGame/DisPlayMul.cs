@@ -31,6 +31,8 @@ namespace Jalnetix.BLGame
 
         void LateUpdate()
         {
+            // Nothing to follow until Init has spawned the label.
+            if (!isInit) return;
             // When the parent is turned about 180° on y, the label's x is mirrored to keep it
             // facing the same way.
             if (Mathf.Abs(transform.eulerAngles.y) >= 170 && Mathf.Abs(transform.eulerAngles.y) <= 190)
@@ -57,7 +59,7 @@ namespace Jalnetix.BLGame
         void OnEnable()
         {
             // Init only runs once the pool and multipliers exist, so enabling early shows nothing
-            // until the next enable.
+            // (and LateUpdate does nothing) until the next enable.
             if (BLGameManager.uiPool && BLGameManager.config.fishMul != null)
             {
                 Init();

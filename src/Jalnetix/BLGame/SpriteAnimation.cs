@@ -118,9 +118,9 @@ namespace Jalnetix.BLGame
             if (canRotate)
             {
                 PlayRotation();
-                // A timed Complete is scheduled only when frames loop forever. If frames are
-                // finite, the frame coroutine calls Complete when it ends.
-                if (mCurRot.duration != -1 && mCurFrames.duration == -1)
+                // A timed Complete is scheduled unless frames play a finite count, in which case
+                // the frame coroutine calls Complete when it ends.
+                if (mCurRot.duration != -1 && (!canFrames || mCurFrames.duration == -1))
                 {
                     Invoke("Complete", mCurRot.duration + mCurRot.delay);
                 }

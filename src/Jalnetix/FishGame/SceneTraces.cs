@@ -544,7 +544,7 @@ namespace Jalnetix.FishGame
             //	自左下到右上
             Vector3 startPoint = new Vector3(0, Screen.height - kOffset / 2);
             Vector3 endPoint = new Vector3(Screen.width - kOffset / 2, 0);
-            float angle = Mathf.Cos((endPoint.x - startPoint.x) / MathfAide.CalcDistance(endPoint.x, endPoint.y, startPoint.x, startPoint.y));
+            float angle = Mathf.Acos((endPoint.x - startPoint.x) / MathfAide.CalcDistance(endPoint.x, endPoint.y, startPoint.x, startPoint.y));
             // The offset along the line runs 4, 3, …, -3 times kDistance over the eight fish. This
             // spaces them kDistance apart on both sides of the reference point.
             float totalDistance = kDistance * 4;
@@ -582,7 +582,7 @@ namespace Jalnetix.FishGame
             startPoint.y = Screen.height;
             endPoint.x = Screen.width;
             endPoint.y = kOffset / 2;
-            angle = Mathf.Cos((endPoint.x - startPoint.x) / MathfAide.CalcDistance(endPoint.x, endPoint.y, startPoint.x, startPoint.y));
+            angle = Mathf.Acos((endPoint.x - startPoint.x) / MathfAide.CalcDistance(endPoint.x, endPoint.y, startPoint.x, startPoint.y));
             totalDistance = kDistance * 4;
             projDistance = totalDistance + kDistance / 2;
             prevOutPoint.x = startPoint.x - projDistance * Mathf.Cos(angle);
@@ -614,7 +614,7 @@ namespace Jalnetix.FishGame
             startPoint.y = Screen.height;
             endPoint.x = 0;
             endPoint.y = kOffset / 2;
-            angle = Mathf.Cos((startPoint.x - endPoint.x) / MathfAide.CalcDistance(endPoint.x, endPoint.y, startPoint.x, startPoint.y));
+            angle = Mathf.Acos((startPoint.x - endPoint.x) / MathfAide.CalcDistance(endPoint.x, endPoint.y, startPoint.x, startPoint.y));
             totalDistance = kDistance * 4;
             projDistance = totalDistance + kDistance / 2;
             prevOutPoint.x = startPoint.x + projDistance * Mathf.Cos(angle);
@@ -648,7 +648,7 @@ namespace Jalnetix.FishGame
             startPoint.y = Screen.height - kOffset / 2;
             endPoint.x = kOffset / 2;
             endPoint.y = 0;
-            angle = Mathf.Cos((startPoint.x - endPoint.x) / MathfAide.CalcDistance(endPoint.x, endPoint.y, startPoint.x, startPoint.y));
+            angle = Mathf.Acos((startPoint.x - endPoint.x) / MathfAide.CalcDistance(endPoint.x, endPoint.y, startPoint.x, startPoint.y));
             totalDistance = kDistance * 4;
             projDistance = totalDistance + kDistance / 2;
             prevOutPoint.x = startPoint.x + projDistance * Mathf.Cos(angle);
@@ -680,7 +680,7 @@ namespace Jalnetix.FishGame
             startPoint.y = kOffset / 2;
             endPoint.x = kOffset / 2;
             endPoint.y = Screen.height;
-            angle = Mathf.Cos((startPoint.x - endPoint.x) / MathfAide.CalcDistance(endPoint.x, endPoint.y, startPoint.x, startPoint.y));
+            angle = Mathf.Acos((startPoint.x - endPoint.x) / MathfAide.CalcDistance(endPoint.x, endPoint.y, startPoint.x, startPoint.y));
             totalDistance = kDistance * 4;
             projDistance = totalDistance + kDistance / 2;
             prevOutPoint.x = startPoint.x + projDistance * Mathf.Cos(angle);
@@ -712,7 +712,7 @@ namespace Jalnetix.FishGame
             startPoint.y = 0;
             endPoint.x = 0;
             endPoint.y = Screen.height - kOffset / 2;
-            angle = Mathf.Cos((startPoint.x - endPoint.x) / MathfAide.CalcDistance(endPoint.x, endPoint.y, startPoint.x, startPoint.y));
+            angle = Mathf.Acos((startPoint.x - endPoint.x) / MathfAide.CalcDistance(endPoint.x, endPoint.y, startPoint.x, startPoint.y));
             totalDistance = kDistance * 4;
             projDistance = totalDistance + kDistance / 2;
             prevOutPoint.x = startPoint.x + projDistance * Mathf.Cos(angle);
@@ -744,7 +744,7 @@ namespace Jalnetix.FishGame
             startPoint.y = 0;
             endPoint.x = Screen.width;
             endPoint.y = Screen.height - kOffset / 2;
-            angle = Mathf.Cos((endPoint.x - startPoint.x) / MathfAide.CalcDistance(endPoint.x, endPoint.y, startPoint.x, startPoint.y));
+            angle = Mathf.Acos((endPoint.x - startPoint.x) / MathfAide.CalcDistance(endPoint.x, endPoint.y, startPoint.x, startPoint.y));
             totalDistance = kDistance * 4;
             projDistance = totalDistance + kDistance / 2;
             prevOutPoint.x = startPoint.x - projDistance * Mathf.Cos(angle);
@@ -776,7 +776,7 @@ namespace Jalnetix.FishGame
             startPoint.y = kOffset / 2;
             endPoint.x = Screen.width - kOffset / 2;
             endPoint.y = Screen.height;
-            angle = Mathf.Cos((endPoint.x - startPoint.x) / MathfAide.CalcDistance(endPoint.x, endPoint.y, startPoint.x, startPoint.y));
+            angle = Mathf.Acos((endPoint.x - startPoint.x) / MathfAide.CalcDistance(endPoint.x, endPoint.y, startPoint.x, startPoint.y));
             totalDistance = kDistance * 4;
             projDistance = totalDistance + kDistance / 2;
             prevOutPoint.x = startPoint.x - projDistance * Mathf.Cos(angle);

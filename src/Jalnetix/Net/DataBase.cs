@@ -311,8 +311,9 @@ namespace Jalnetix.Net
 
             return value;
         }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Debug.LogError(ex.ToString());
                 return 0;
             }
         }

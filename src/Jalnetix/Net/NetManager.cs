@@ -23,6 +23,11 @@ namespace Jalnetix.Net
             mHandlers.Add(handler);
         }
 
+        public void RemoveHandler(IHandler handler)
+        {
+            mHandlers.Remove(handler);
+        }
+
         public void AddPacket(NetPacket packet)
         {
             lock (mPackets) mPackets.Enqueue(new NetPacket(packet));
