@@ -53,6 +53,7 @@ public class SceneInit : MonoBehaviour
             if (www.error != null)
             {
                 Debug.LogError(string.Format("Downlaoad loadpabel is failed!  Error: {0}   path:{1}", www.error,loadUrl));
+                www.Dispose();
                 // On failure the coroutine ends here: GameManager is not created and OnFinished
                 // never runs.
                 yield break;

@@ -8,7 +8,7 @@ public class SpritesFill : MonoBehaviour {
 	void Start () {
 		mRoot = GetComponent<UIBasicSprite>();
 		// Children are laid out in the root's local space, and this array also includes the root's
-		// own sprite.
+		// own sprite, which UpdateFill skips.
 		mChild = GetComponentsInChildren<UIBasicSprite>();
 
 		for (int i = 0; mChild != null && i < mChild.Length; i++)
@@ -28,6 +28,7 @@ public class SpritesFill : MonoBehaviour {
 		mRoot.fillAmount = fill;
 		for (int i = 0; mChild != null && i < mChild.Length; i++)
 		{
+			if (mChild[i] == mRoot) continue;
 			float rootHeight_down_y = mRoot.height * 0.5f;
 			float child_down_y = mChild[i].transform.localPosition.y - mChild[i].height * 0.5f;
 			// Fill line minus child bottom: root 100 high at fill 0.3 puts the line at -20, so a

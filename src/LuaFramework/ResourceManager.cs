@@ -67,7 +67,7 @@ namespace LuaFramework
             }
             var path = Util.ResPath + name.ToLower() + ".unity3d";
             var bundle = AssetBundle.LoadFromFile(path);
-            mBundles.Add(name, bundle);
+            if (bundle) mBundles.Add(name, bundle);
             return bundle;
         }
 
@@ -99,7 +99,12 @@ namespace LuaFramework
                 return;
             }
             mDownloadTask.Enqueue(name);
-            if (mDownloadTask.Count > 1) return;
+            if (mDownloadTask.Count > 1)
+            {
+                // Queued behind a running check: called with the others once the queue is done.
+                this.onInit += func;
+                return;
+            }
             this.onInit = func;
             StartCoroutine(OnCheckAppVersion(name, CheckVersionCallBack));
         }
@@ -190,7 +195,8 @@ namespace LuaFramework
                     WWW www = new WWW(inRes);
                     yield return www;
 
-                    if (www.isDone) { 
+                    if (www.error != null) Debug.LogError(www.error);
+                    else if (www.isDone) { 
                         File.WriteAllBytes(outRes, www.bytes);
                     }
                     yield return 0;
@@ -216,7 +222,7 @@ namespace LuaFramework
             this.downloadFiles.Clear();
             string dataPath = Util.DataPath;   //数据目录
             string gamePath = dataPath + name + "/"; //游戏目录  
-            string random = DateTime.Now.ToString("yyyymmddhhmmss");
+            string random = DateTime.Now.ToString("yyyyMMddHHmmss");
             MessageDetails message = new MessageDetails("正在检测更新", ResMsgType.CheckUpdate);
             message.name = name;
             facade.SendMessageCommand("UpdateMessage", message);
@@ -404,7 +410,7 @@ namespace LuaFramework
 
         IEnumerator OnCheckUpdate(LuaFunction func, string[] games)
         {
-            string random = DateTime.Now.ToString("yyyymmddhhmmss");
+            string random = DateTime.Now.ToString("yyyyMMddHHmmss");
             int[] result = new int[games.Length];
             bool isExists = false;
             if (!VersionManager.ReadLocalVers())
@@ -429,6 +435,8 @@ namespace LuaFramework
                 if (www.error != null)
                 {
                     Debug.LogError(www.error);
+                    // Lua is called back with no result, so it knows the check failed.
+                    if (func != null) func.Call();
                     yield break;
                 }
                 VersionManager.SetServerVers(www.text);
@@ -477,7 +485,7 @@ namespace LuaFramework
             string dataPath = Util.DataPath;
             //资源存储的目录
             string gamePath = dataPath + name + "/";
-            string random = DateTime.Now.ToString("yyyymmddhhmmss");
+            string random = DateTime.Now.ToString("yyyyMMddHHmmss");
             MessageDetails message = new MessageDetails("正在检测版本信息", ResMsgType.CheckUpdate);
             message.name = name;
             facade.SendMessageCommand("UpdateMessage", message);
@@ -506,6 +514,7 @@ namespace LuaFramework
             if (verwww.error != null)
             {
                 UnityEngine.Debug.LogError(string.Format("url:{0} error:{1}",verwww.url,verwww.error));
+                OnUpdateComplete(false);
                 yield break;
             }
             VersionManager.SetServerVers(verwww.text);
@@ -533,6 +542,7 @@ namespace LuaFramework
                         message.progress = .0f;
                         message.msgType = ResMsgType.Error;
                         facade.SendMessageCommand("UpdateEroor", message);
+                        OnUpdateComplete(false);
                         yield break;
                     }
                     string apkpath = string.Format("{0}/{1}.apk", Application.persistentDataPath, "LyGame".ToLower());

@@ -17,6 +17,8 @@ namespace LuaFramework {
         private float mMusicValue = 1f;
         private float mSoundValue = 1f;
         private string mAssetsName = string.Empty;
+        // Set while a clip's bundle is reloaded, so a clip still unloaded after it plays as it is.
+        private bool mReloading = false;
         //背景音乐播放器
         private AudioSource musicAudio
         {
@@ -95,13 +97,15 @@ namespace LuaFramework {
             if (clip)
             {
                 //音频资源没有加载却已经播放音频片段
-                if (clip.loadState == AudioDataLoadState.Unloaded)
+                if (clip.loadState == AudioDataLoadState.Unloaded && !mReloading)
                 {
                     //执行加载
+                    mReloading = true;
                     LoadAsset(() =>
                     {
                         PlayMusic(name);
                     });
+                    mReloading = false;
                     return;
                 }
                 musicAudio.clip = clip;
@@ -121,12 +125,14 @@ namespace LuaFramework {
             var clip = Get(name);
             if (clip)
             {
-                if (clip.loadState == AudioDataLoadState.Unloaded)
+                if (clip.loadState == AudioDataLoadState.Unloaded && !mReloading)
                 {
+                    mReloading = true;
                     LoadAsset(() =>
                     {
-                        PlaySound(name);
+                        PlaySound(name, loop);
                     });
+                    mReloading = false;
                     return;
                 }
                 var source = GetFreeSoundSource();

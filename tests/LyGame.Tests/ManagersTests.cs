@@ -105,7 +105,7 @@ end
 function Hall.Download()
   local installed = res:IsExists('XueLiuMJ')
   res:CheckResource(function() Hall.got = (Hall.got or 0) + 1 end, 'XueLiuMJ')
-  res:CheckResource(function() Hall.got = -1 end, 'Hall')
+  res:CheckResource(function() Hall.got = Hall.got + 10 end, 'Hall')
   res:CheckResource(function() Hall.got = -1 end, 'XueLiuMJ')
   return res:FindDownloadTask('XueLiuMJ'), res:FindDownloadTask('Hall'), installed
 end
@@ -115,12 +115,13 @@ function Hall.Installed() return res:IsExists('XueLiuMJ'), res:FindDownloadTask(
         Assert.True(Run(() => Field("result") != null));
         Assert.Equal("0,2", Field("result"));
 
-        // The Hall's check waits in the queue behind XueLiuMJ's download; the first request's callback runs
-        // once both are done. (XueLiuMJ is not installed before: a fast server may list it within the call.)
+        // The Hall's check waits in the queue behind XueLiuMJ's download; each request's callback runs, in
+        // turn, once both are done, a repeated request's not at all. (XueLiuMJ is not installed before: a fast
+        // server may list it within the call.)
         Assert.Equal(new object[] { true, true, false }, Hall("Download"));
         Assert.True(Run(() => Field("got") != null));
         TestEngine.Step(5);
-        Assert.Equal(1.0, Field("got"));
+        Assert.Equal(11.0, Field("got"));
         Assert.True(Logged("name:XueLiuMJ download is completed!!") && Logged("name:Hall download is completed!!"));
         Assert.Equal(new object[] { true, false }, Hall("Installed"));
         foreach (string f in Directory.GetFiles(www + "/" + GameRes))
@@ -156,7 +157,9 @@ function Mod.State() return tostring(Mod.quit) .. ' ' .. tostring(Mod.opened) ..
     {
         StartHall(@"
 function Hall.Check(games)
+  Hall.result = nil
   LuaHelper.GetResManager():CheckUpdate(function(r)
+    if not r then Hall.result = 'none' return end
     local t = {}
     for i = 0, #r - 1 do t[#t + 1] = r[i] end
     Hall.result = table.concat(t, ',')
@@ -168,6 +171,12 @@ end
         Hall("Check", (object)new[] { "Hall", "XueZhanMJ", "XueZhanMJ", "XueLiuMJ" });
         Assert.True(Run(() => Field("result") != null));
         Assert.Equal("0,0,1,2", Field("result"));
+
+        // With the server down, Lua is called back with no result.
+        server.Stop();
+        Hall("Check", (object)new[] { "Hall" });
+        Assert.True(Run(() => Field("result") != null));
+        Assert.Equal("none", Field("result"));
     }
 
     [Fact]

@@ -113,6 +113,19 @@ public class StartTests : IDisposable
         Assert.Equal("正在检测版本信息", Jalnetix.LoadProgress.Instance.messagelbl.text);
         Assert.False(Directory.Exists(Util.DataPath + "Hall"));
         Assert.NotEqual("HallScene", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+
+        // Once the server is back, a new check of the Hall runs.
+        server.Start(0, www);
+        proxy.Address = new Uri("http://127.0.0.1:" + server.Port);
+        bool done = false;
+        LuaHelper.GetResManager().CheckResource(() => done = true, "Hall");
+        var clock = Stopwatch.StartNew();
+        while (!done && clock.Elapsed.TotalSeconds < 20)
+        {
+            EngineLoop.Step();
+            Thread.Sleep(1);
+        }
+        Assert.True(done);
     }
 
     [Fact]

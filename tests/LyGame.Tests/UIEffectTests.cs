@@ -41,6 +41,8 @@ HallMainPanel
     + UI2DAnimationExtend
         interval = 1
   Glass
+    + Transform
+        localPosition = (0, 40, 0)
     + UISprite
         height = 100
     + SpritesFill
