@@ -50,7 +50,12 @@ public class StartTests : IDisposable
     static string[] RunStart(Func<bool> until = null, double seconds = 20)
     {
         new GameObject("LyInit").AddComponent<Jalnetix.LyInit>();
-        until = until ?? (() => TestEngine.Log.Any(l => l.Contains("OnResourceInited")));
+        return Run(until ?? (() => TestEngine.Log.Any(l => l.Contains("OnResourceInited"))), seconds);
+    }
+
+    // Runs frames, paced a little, until the condition holds or the seconds are out; gives the log.
+    static string[] Run(Func<bool> until, double seconds = 20)
+    {
         var clock = Stopwatch.StartNew();
         while (!until() && clock.Elapsed.TotalSeconds < seconds)
         {
@@ -119,12 +124,7 @@ public class StartTests : IDisposable
         proxy.Address = new Uri("http://127.0.0.1:" + server.Port);
         bool done = false;
         LuaHelper.GetResManager().CheckResource(() => done = true, "Hall");
-        var clock = Stopwatch.StartNew();
-        while (!done && clock.Elapsed.TotalSeconds < 20)
-        {
-            EngineLoop.Step();
-            Thread.Sleep(1);
-        }
+        Run(() => done);
         Assert.True(done);
     }
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using SelneZa.HuaPai;
 
@@ -115,7 +116,7 @@ namespace HZMahJong.Game
         /// <summary>
         /// 手牌总数
         /// </summary>
-        public int count { get { return (mAssignMode == AssignMode.SetValue) ? mHandValues.Count : mHandCount; } }
+        public int count { get { return (mAssignMode == AssignMode.SetValue) ? mHandContainers.Sum(c => c.Count) : mHandCount; } }
 
         #endregion
 
@@ -222,7 +223,6 @@ namespace HZMahJong.Game
             if (mAssignMode == AssignMode.SetValue)
             {
                 mHandContainers[8].Add(new MJValue(value, 8));
-                mHandValues.Add(new MJValue(value, 8));
             }
             else
             {
@@ -741,10 +741,6 @@ namespace HZMahJong.Game
         {
             if (mAssignMode == AssignMode.SetValue)
             {
-                for (int j = 0; j < values.Length; j++)
-                {
-                    mHandValues.Remove(mHandValues.Find((MJValue mj) => { return mj.value == values[j]; }));
-                }
                 // With several values (sets taken from the hand) each one removes the first match
                 // found, in container order. With one value it is a discard: MingPai searches
                 // every container, and the normal mode looks only in the container set by
