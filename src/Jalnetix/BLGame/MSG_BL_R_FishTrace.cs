@@ -16,7 +16,7 @@ namespace Jalnetix.BLGame
             uint traceLen = 4 * 5 * 2 + 4 + 4 + 4 + 4;
             // The first 20 bytes are the header. For example, a 132-byte message holds (132-20)/56
             // = 2 traces, and any leftover bytes are ignored.
-            uint count = header.uMessageSize > 20 ? (header.uMessageSize - 20) / traceLen : 0;
+            uint count = header.uMessageSize > HEAD_LEN ? (header.uMessageSize - HEAD_LEN) / traceLen : 0;
             list.Clear();
             for (int i = 0; i < count; i++) {
                 FishTrace data = new FishTrace();

@@ -116,7 +116,7 @@ namespace Jalnetix.Net
                 //开始接收消息
                 NetPacket packet = new NetPacket();
                 packet.socket = socket;
-				socket.BeginReceive(packet.bytes, 0, 20, SocketFlags.None, new AsyncCallback(ReceiveHeader), packet);
+				socket.BeginReceive(packet.bytes, 0, NetPacket.HEAD_LEN, SocketFlags.None, new AsyncCallback(ReceiveHeader), packet);
             }
             catch (Exception ex)
             {
@@ -144,11 +144,11 @@ namespace Jalnetix.Net
                 connectStatus = true;
                 netPacket.readLength += readByte;
 
-                if (netPacket.readLength < 20)
+                if (netPacket.readLength < NetPacket.HEAD_LEN)
                 {
                     // A header can arrive in pieces. If 12 bytes arrived, the next read fills
                     // offset 12 with the remaining 8.
-                    netPacket.socket.BeginReceive(netPacket.bytes, netPacket.readLength, 20 - netPacket.readLength, SocketFlags.None, new AsyncCallback(ReceiveHeader), netPacket);
+                    netPacket.socket.BeginReceive(netPacket.bytes, netPacket.readLength, NetPacket.HEAD_LEN - netPacket.readLength, SocketFlags.None, new AsyncCallback(ReceiveHeader), netPacket);
                 }
                 else
                 {
@@ -159,12 +159,12 @@ namespace Jalnetix.Net
                     {
                         netManager.AddPacket(netPacket);
                         netPacket.Reset();
-                        netPacket.socket.BeginReceive(netPacket.bytes, 0, 20, SocketFlags.None, new AsyncCallback(ReceiveHeader), netPacket);
+                        netPacket.socket.BeginReceive(netPacket.bytes, 0, NetPacket.HEAD_LEN, SocketFlags.None, new AsyncCallback(ReceiveHeader), netPacket);
                         return;
                     }
                     // A length outside 0 to the buffer size minus the 20 header bytes fires the
                     // event and stops receiving, because no further read is started.
-                    if (netPacket.bodyLenght < 0 || netPacket.bodyLenght > netPacket.bytes.Length - 20)
+                    if (netPacket.bodyLenght < 0 || netPacket.bodyLenght > netPacket.bytes.Length - NetPacket.HEAD_LEN)
                     {
 						if (DisconnnectEvent != null) {
 							DisconnnectEvent ("读取消息头失败-消息体长度无效:" + netPacket.bodyLenght);
@@ -174,7 +174,7 @@ namespace Jalnetix.Net
                     // The body count starts from zero, so readLength counts only body bytes from
                     // here on and the body is written after offset 20.
                     netPacket.readLength = 0;
-					netPacket.socket.BeginReceive(netPacket.bytes, 20, netPacket.bodyLenght, SocketFlags.None, new AsyncCallback(ReceiveBody), netPacket);
+					netPacket.socket.BeginReceive(netPacket.bytes, NetPacket.HEAD_LEN, netPacket.bodyLenght, SocketFlags.None, new AsyncCallback(ReceiveBody), netPacket);
                 }
             }
             catch (SocketException ex)
@@ -209,13 +209,13 @@ namespace Jalnetix.Net
                 // first read of 60, the next read goes to offset 80 for 40 bytes.
                 if (netPacket.readLength < netPacket.bodyLenght)
                 {
-					netPacket.socket.BeginReceive(netPacket.bytes, 20 + netPacket.readLength, netPacket.bodyLenght - netPacket.readLength, SocketFlags.None, new AsyncCallback(ReceiveBody), netPacket);
+					netPacket.socket.BeginReceive(netPacket.bytes, NetPacket.HEAD_LEN + netPacket.readLength, netPacket.bodyLenght - netPacket.readLength, SocketFlags.None, new AsyncCallback(ReceiveBody), netPacket);
                 }
                 else
                 {
                     netManager.AddPacket(netPacket);
                     netPacket.Reset();
-                    netPacket.socket.BeginReceive(netPacket.bytes, 0, 20, SocketFlags.None, new AsyncCallback(ReceiveHeader), netPacket);
+                    netPacket.socket.BeginReceive(netPacket.bytes, 0, NetPacket.HEAD_LEN, SocketFlags.None, new AsyncCallback(ReceiveHeader), netPacket);
                 }
             }
             catch (SocketException ex)

@@ -36,7 +36,7 @@ namespace Jalnetix.Net
         {
             readLength = 0;
             // Room for the header plus MAX_SEND_SIZE body bytes, 2064 in all.
-            bytes = new byte[MAX_SEND_SIZE + 20];
+            bytes = new byte[MAX_SEND_SIZE + HEAD_LEN];
         }
         public NetPacket(NetPacket np)
         {
@@ -46,8 +46,8 @@ namespace Jalnetix.Net
             header.bHandleCode = np.header.bHandleCode;
             header.bReserve = np.header.bReserve;
             socket = np.socket;
-            bytes = new byte[MAX_SEND_SIZE + 20];
-            Array.Copy(np.bytes, bytes, MAX_SEND_SIZE + 20);
+            bytes = new byte[MAX_SEND_SIZE + HEAD_LEN];
+            Array.Copy(np.bytes, bytes, MAX_SEND_SIZE + HEAD_LEN);
             readLength = np.readLength;
             bodyLenght = np.bodyLenght;
             // The read position is copied too, so the copy resumes reading where the source
