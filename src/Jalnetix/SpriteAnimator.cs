@@ -182,7 +182,7 @@ namespace Jalnetix
         {
             // The key stops the same caller from registering twice; a second function under an
             // existing key is ignored.
-            if (((LuaBaseRef)func) != null && !finishIndex.Contains(index))
+            if (func != null && !finishIndex.Contains(index))
             {
                 onFinish.Add(func);
                 finishIndex.Add(index);

@@ -40,7 +40,7 @@ namespace Jalnetix.BLGame
                 // fishKind indexes fishSpeed directly, while the prefab name uses kind + 1, so
                 // kind 0 spawns "fish1".
                 speed = BLGameManager.config.fishSpeed[trace.fishKind];
-                if ((int) trace.traceType == (int) TraceType.Linear)
+                if (trace.traceType == TraceType.Linear)
                 {
                     path_trace = MathfAide.BuildLinear(trace.points, trace.count, speed);
                 }

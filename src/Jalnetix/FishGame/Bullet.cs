@@ -103,7 +103,7 @@ namespace Jalnetix.FishGame
         /// <summary>
         /// Layer mask value 512 has only bit 9 set, so only colliders on layer 9 are queried.
         /// </summary>
-        LayerMask mMark = (LayerMask)512;
+        LayerMask mMark = 512;
         Collider2D[] mColliders;
         List<Transform> mLast = new List<Transform>();
 

@@ -411,8 +411,8 @@ namespace Jalnetix.FishGame
             // The inner radii are 40/50 and 30/50 of the outer one, so they are 0.8 and 0.6 of
             // kRadius.
             float kRadiusOne = kRadius;
-            float kRadiusTwo = (float)kRadius * 40f / countOne;
-            float kRadiusThree = (float)kRadius * 30f / countOne;
+            float kRadiusTwo = kRadius * 40f / countOne;
+            float kRadiusThree = kRadius * 30f / countOne;
 
             fish_pos = MathfAide.BuildCircle(center.x, center.y, kRadiusOne, countOne);
             float[] temp_x = new float[2];
