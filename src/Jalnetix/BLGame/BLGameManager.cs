@@ -52,7 +52,7 @@ namespace Jalnetix.BLGame
             instance = go.AddComponent<BLGameManager>();
             bulletManager = go.AddComponent<BLBulletManager>();
             // Init runs before fishManager and config are assigned. Only the handler is registered
-            // here; a packet handled before line 50 would see a null fishManager.
+            // here; a packet handled before fishManager is set below would see it null.
             instance.Init(client);
             fishManager = go.AddComponent<BLFishManager>();
             config = new BLConfig();
