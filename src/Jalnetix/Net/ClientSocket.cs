@@ -267,12 +267,12 @@ namespace Jalnetix.Net
         }
         private void SendCallback(IAsyncResult ar)
         {
-            NetworkStream writestrem = (NetworkStream)ar.AsyncState;
+            NetworkStream writeStream = (NetworkStream)ar.AsyncState;
             try
             {
-                writestrem.EndWrite(ar);
-                writestrem.Flush();
-                writestrem.Close();
+                writeStream.EndWrite(ar);
+                writeStream.Flush();
+                writeStream.Close();
             }
             catch (Exception ex)
             {

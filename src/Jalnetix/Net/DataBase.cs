@@ -435,7 +435,7 @@ namespace Jalnetix.Net
 			return Convert.ToInt64(value);
 		}
 
-		public float ReadFloatNum(int bit)
+		public float ReadFloatNum(int byteCount)
 		{
 			return ReadNumber(4);
 		}
@@ -451,10 +451,10 @@ namespace Jalnetix.Net
 		/// 513. A float holds integers exactly only up to 16777216, so 4- and 8-byte reads above
 		/// that lose precision before the Num wrappers convert them.
 		/// </summary>
-		public float ReadNumber(int bit)
+		public float ReadNumber(int byteCount)
 		{
 			float value = 0f;
-			for (int i = 0; i < bit; i++)
+			for (int i = 0; i < byteCount; i++)
 			{
 				value += this.ReadByte() * Mathf.Pow(256, i);
 			}
@@ -471,17 +471,17 @@ namespace Jalnetix.Net
 			int valueCount = Convert.ToInt32(value);
 			try
 			{
-				string ST = string.Empty;
+				string text = string.Empty;
 				byte[] dat = new byte[valueCount];
 				Array.Copy (bytes, ipos, dat, 0, valueCount);
 				ipos += valueCount;
-				ST = Encoding.GetEncoding("GB2312").GetString(dat).TrimEnd('\0');
-				int n = ST.IndexOf('\0');
+				text = Encoding.GetEncoding("GB2312").GetString(dat).TrimEnd('\0');
+				int n = text.IndexOf('\0');
 				if (n >0)
 				{
-					ST = ST.Substring(0, n);
+					text = text.Substring(0, n);
 				}
-				return ST;
+				return text;
 			}
 			catch(Exception ex) 
 			{
@@ -499,9 +499,9 @@ namespace Jalnetix.Net
 		{
 			// The read length is clamped to the bytes left. With 10 bytes left and len 32, only 10
 			// are read.
-			int ylen = bytes.Length - ipos;
-			ylen = ylen>len ? len : ylen;
-			return ReadString(ylen);
+			int readLen = bytes.Length - ipos;
+			readLen = readLen>len ? len : readLen;
+			return ReadString(readLen);
 		}
 
 		public string[] ReadStrings(int count, int len)
@@ -540,8 +540,8 @@ namespace Jalnetix.Net
 		{
 			// At most value.Length bytes are copied, but ipos always advances by len. The gap
 			// keeps whatever the buffer held, which is zero in a fresh buffer.
-			int tempLen = len > value.Length ? value.Length : len;
-			Array.Copy(value, 0, bytes, ipos, tempLen);
+			int copyLen = len > value.Length ? value.Length : len;
+			Array.Copy(value, 0, bytes, ipos, copyLen);
 			ipos += len;
 		}
 		
@@ -663,12 +663,12 @@ namespace Jalnetix.Net
 		public void WriteSting(object arg, object len)
 		{
 			string value = Convert.ToString(arg);
-			int lenx = Convert.ToInt32(len);
+			int fieldLen = Convert.ToInt32(len);
 			try
 			{
 				byte[] dat = Encoding.GetEncoding("GB2312").GetBytes(value);
 				Array.Copy(dat, 0, bytes, ipos, dat.Length);
-				ipos += lenx;
+				ipos += fieldLen;
 			}
 			catch(Exception ex)
 			{
@@ -683,12 +683,12 @@ namespace Jalnetix.Net
 		public void WriteString(object arg, object len)
 		{
 			string value = Convert.ToString(arg);
-			int lenx = Convert.ToInt32(len);
+			int fieldLen = Convert.ToInt32(len);
 			try
 			{
 				byte[] dat = Encoding.GetEncoding("GB2312").GetBytes(value);
 				Array.Copy(dat, 0, bytes, ipos, dat.Length);
-				ipos += lenx;
+				ipos += fieldLen;
 			}
 			catch(Exception ex)
 			{
