@@ -16,8 +16,8 @@ namespace Jalnetix
         {
             // The object name acts as the single-instance key. DontDestroyOnLoad keeps this one
             // lobby connection through scene loads.
-            GameObject objsound = GameObject.Find("GameHall");
-            if (!objsound)
+            GameObject hall = GameObject.Find("GameHall");
+            if (!hall)
             {
                 GameObject obj = new GameObject("GameHall");
                 obj.AddComponent<GameHall>();

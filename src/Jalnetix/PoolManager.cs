@@ -15,7 +15,7 @@ namespace Jalnetix
         public SpawnPool spawnPool;
         public string poolName;
 
-        private static Dictionary<string, PoolManager> list = new Dictionary<string, PoolManager>();
+        private static Dictionary<string, PoolManager> registry = new Dictionary<string, PoolManager>();
 
         /// <summary>
         /// Every call creates a new GameObject. A parent found by GameObject.Find gives its layer
@@ -25,9 +25,9 @@ namespace Jalnetix
         public static PoolManager getInstance(string name, string parent = null)
         {
             GameObject go = new GameObject("PoolManager");
-            PoolManager res = go.AddComponent<PoolManager>();
-            res.spawnPool = go.AddComponent<SpawnPool>();
-            res.poolName = name;
+            PoolManager manager = go.AddComponent<PoolManager>();
+            manager.spawnPool = go.AddComponent<SpawnPool>();
+            manager.poolName = name;
             if (!string.IsNullOrEmpty(parent))
             {
                 GameObject go_parent = GameObject.Find(parent);
@@ -36,27 +36,27 @@ namespace Jalnetix
                     go.layer = go_parent.layer;
                     go.transform.parent = go_parent.transform;
                     go.transform.localScale = Vector3.one;
-                    res.spawnPool.matchPoolScale = true;
+                    manager.spawnPool.matchPoolScale = true;
                 }
             }
 
             // A repeated name replaces the registry entry. The earlier instance is not destroyed,
             // and its OnDestroy leaves the newer entry in place.
-            if (list.ContainsKey(name))
+            if (registry.ContainsKey(name))
             {
-                list[name] = res;
+                registry[name] = manager;
             }
             else
             {
-                list.Add(name, res);
+                registry.Add(name, manager);
             }
-            return res;
+            return manager;
         }
         public static PoolManager getPoolManager(string name)
         {
-            if (list.ContainsKey(name))
+            if (registry.ContainsKey(name))
             {
-                return list[name];
+                return registry[name];
             }
             return null;
         }
@@ -150,9 +150,9 @@ namespace Jalnetix
         private void OnDestroy()
         {
             // A newer instance registered under the same name keeps its entry.
-            if (list.ContainsKey(poolName) && list[poolName] == this)
+            if (registry.ContainsKey(poolName) && registry[poolName] == this)
             {
-                list.Remove(poolName);
+                registry.Remove(poolName);
             }
         }
     }

@@ -123,8 +123,8 @@ namespace Jalnetix
             // the end.
             AssetBundle sbundle = swww.assetBundle;
             swww.Dispose();
-            AsyncOperation adync = UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(sname, mode);
-            yield return adync;
+            AsyncOperation loadOperation = UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(sname, mode);
+            yield return loadOperation;
 
 
             // Makes the new scene active, which matters in Additive mode. The result is only
@@ -149,15 +149,15 @@ namespace Jalnetix
                 // Each line is split on '|' and only its first field is kept, and only for lines
                 // containing "lua/", e.g. "lua/a.lua|x" gives "lua/a.lua".
                 string[] files = fwww.text.Split('\n');
-                List<string> tmpfiles = new List<string>();
+                List<string> luaFiles = new List<string>();
                 for (int i = 0; i < files.Length; i++)
                 {
                     if (files[i].Contains("lua/"))
                     {
-                        tmpfiles.Add(files[i].Split('|')[0]);
+                        luaFiles.Add(files[i].Split('|')[0]);
                     }
                 }
-                luares = tmpfiles.ToArray();
+                luares = luaFiles.ToArray();
             }
             LuaHelper.GetGameManager().OnResourceInited(name, luares);
 
