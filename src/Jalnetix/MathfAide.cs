@@ -10,11 +10,11 @@ namespace Jalnetix
     public class MathfAide
     {
         /// <summary>
-        /// Score thresholds in ascending order, paired by index with kCointCount. Both arrays must
+        /// Score thresholds in ascending order, paired by index with kCoinCount. Both arrays must
         /// keep the same length.
         /// </summary>
         private static int[] kCoinCountEnum = new int[5] { 0, 100, 1000, 10000, 100000 };
-        private static int[] kCointCount = new int[5] { 2, 3, 4, 5, 6 };
+        private static int[] kCoinCount = new int[5] { 2, 3, 4, 5, 6 };
 
         /// <summary>
         /// 计算金币数
@@ -33,12 +33,12 @@ namespace Jalnetix
                     // 100000, capped at 20. For 250000, 6 + 15 = 21, which is capped to 20.
                     if (i == kCoinCountEnum.Length - 1)
                     {
-                        count = kCointCount[i] + (score - kCoinCountEnum[i]) / 10000;
+                        count = kCoinCount[i] + (score - kCoinCountEnum[i]) / 10000;
                         count = Mathf.Min(count, 20);
                     }
                     else
                     {
-                        count = kCointCount[i];
+                        count = kCoinCount[i];
                     }
                     return count;
                 }
@@ -54,12 +54,12 @@ namespace Jalnetix
         public static int Factorial(int number)
         {
             int result = 1;
-            int temp = number;
+            int factor = number;
 
             for (int i = 0; i < number; i++)
             {
-                result *= temp;
-                temp--;
+                result *= factor;
+                factor--;
             }
             return result;
         }
@@ -89,14 +89,14 @@ namespace Jalnetix
             {
                 return 0;
             }
-            float angle = (x1 - x2) / distance;
-            float data = Mathf.Acos(angle);
+            float cosine = (x1 - x2) / distance;
+            float angle = Mathf.Acos(cosine);
             if (y1 < y2)
             {
-                data = 2 * Mathf.PI - data;
+                angle = 2 * Mathf.PI - angle;
             }
-            data += Mathf.PI / 2;
-            return data;
+            angle += Mathf.PI / 2;
+            return angle;
         }
 
         /// <summary>
@@ -417,23 +417,23 @@ namespace Jalnetix
             }
             Vector3[] pos = new Vector3[fish_count];
             float avr = 2 * Mathf.PI / fish_count;
-            Vector3 tmp = new Vector3();
+            Vector3 previous = new Vector3();
             for (int i = 0; i < fish_count; i++)
             {
-                // tmp is the same slot one rotate_speed earlier on the circle. The chord from tmp
-                // to the current point gives the direction of travel.
-                tmp.x = center_x + radius * Mathf.Cos(i * avr + rotate - rotate_speed);
-                tmp.y = center_y + radius * Mathf.Sin(i * avr + rotate - rotate_speed);
+                // previous is the same slot one rotate_speed earlier on the circle. The chord from
+                // previous to the current point gives the direction of travel.
+                previous.x = center_x + radius * Mathf.Cos(i * avr + rotate - rotate_speed);
+                previous.y = center_y + radius * Mathf.Sin(i * avr + rotate - rotate_speed);
                 pos[i].x = center_x + radius * Mathf.Cos(i * avr + rotate);
                 pos[i].y = center_y + radius * Mathf.Sin(i * avr + rotate);
 
-                float dist = CalcDistance(pos[i].x, pos[i].y, tmp.x, tmp.y);
+                float dist = CalcDistance(pos[i].x, pos[i].y, previous.x, previous.y);
                 // z stores that heading in radians, in [-π, π], with the sign taken from the y
                 // change.
                 if (dist != 0)
                 {
-                    float div = (pos[i].x - tmp.x) / dist;
-                    if (pos[i].y - tmp.y >= 0)
+                    float div = (pos[i].x - previous.x) / dist;
+                    if (pos[i].y - previous.y >= 0)
                     {
                         pos[i].z = Mathf.Acos(div);
                     }
