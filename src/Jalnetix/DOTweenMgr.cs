@@ -204,7 +204,7 @@ namespace Jalnetix
         /// </summary>
         public CustomTween DoFloat(float from, float to, float duration, LuaFunction func)
         {
-            Tweener tweenner = DOVirtual.Float(from, to, duration, delegate (float num)
+            Tweener tweener = DOVirtual.Float(from, to, duration, delegate (float num)
             {
                 // Runs on every tween update, so the script function is called once per frame for
                 // the whole duration; a heavy callback costs that much each frame. The callback is
@@ -212,7 +212,7 @@ namespace Jalnetix
                 // killed.
                 func.Call<float>(num);
             });
-            return new CustomTween(tweenner);
+            return new CustomTween(tweener);
         }
 
         /// <summary>

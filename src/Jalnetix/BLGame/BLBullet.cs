@@ -13,7 +13,7 @@ namespace Jalnetix.BLGame
 
         private short mId;
         //自身的碰撞次数
-        private int mCollsionCount;
+        private int mCollisionCount;
 
         private BLFish mLockFish;
 
@@ -22,7 +22,7 @@ namespace Jalnetix.BLGame
         public void Init(short id,BLFish lockFish)
         {
             mId = id;
-            mCollsionCount = 0;
+            mCollisionCount = 0;
             mLockFish = lockFish;
             mTrans = transform;
 
@@ -61,17 +61,17 @@ namespace Jalnetix.BLGame
                 {
                     // With the default of 3, the first three fish touched are reported, and the
                     // bullet is removed on the third.
-                    if (mCollsionCount < BLGameManager.config.bulletColCount)
+                    if (mCollisionCount < BLGameManager.config.bulletColCount)
                     {
-                        mCollsionCount++;
+                        mCollisionCount++;
 
                         BLGameManager.instance.SendHitFish(mId, fish);
                     }
 
-                    if (mCollsionCount >= BLGameManager.config.bulletColCount)
+                    if (mCollisionCount >= BLGameManager.config.bulletColCount)
                     {
                         BLGameManager.bulletManager.RemoveBullet(mId);
-                        mCollsionCount = 0;
+                        mCollisionCount = 0;
                     }
                 }
 
@@ -115,15 +115,15 @@ namespace Jalnetix.BLGame
         {
             if (gameObject.activeSelf && BLGameManager.config.sceneCamera != null)
             {
-                Vector3 sreenpos = BLGameManager.config.sceneCamera.WorldToScreenPoint(mTrans.position);
+                Vector3 screenPos = BLGameManager.config.sceneCamera.WorldToScreenPoint(mTrans.position);
                 Vector3 rot = mTrans.eulerAngles;
                 // 左右边界
-                if (sreenpos.x < 0 || sreenpos.x > Screen.width)
+                if (screenPos.x < 0 || screenPos.x > Screen.width)
                 {
                     rot.y += 180;
                 }
                 //上下边界的
-                if (sreenpos.y < 0 || sreenpos.y > Screen.height)
+                if (screenPos.y < 0 || screenPos.y > Screen.height)
                 {
                     rot.x += 180;
                 }

@@ -9,7 +9,7 @@ namespace Jalnetix.BLGame
         /// Live bullets are keyed by id. mPool caches the BLBullet of each pooled Transform so
         /// GetComponent runs once per instance.
         /// </summary>
-        private Dictionary<int, BLBullet> list = new Dictionary<int, BLBullet>();
+        private Dictionary<int, BLBullet> mBullets = new Dictionary<int, BLBullet>();
         private Dictionary<Transform, BLBullet> mPool = new Dictionary<Transform, BLBullet>();
 
         public void AddBullet(string name, short id, Vector3 pos, Vector3 rot,string netname)
@@ -28,13 +28,13 @@ namespace Jalnetix.BLGame
             bullet.Init(id,lockfish);
 
             // A repeated id replaces the earlier entry.
-            if (list.ContainsKey(id))
+            if (mBullets.ContainsKey(id))
             {
-                list[id] = bullet;
+                mBullets[id] = bullet;
             }
             else
             {
-                list.Add(id,bullet);
+                mBullets.Add(id,bullet);
             }
         }
 
@@ -42,13 +42,13 @@ namespace Jalnetix.BLGame
         /// Unknown ids are ignored. The net effect is spawned from netName at the bullet's last
         /// position, so the entry is read before Remove.
         /// </summary>
-        public void RemoveBullet(int id,bool insnet)
+        public void RemoveBullet(int id,bool spawnNet)
         {
-            if (list.ContainsKey(id))
+            if (mBullets.ContainsKey(id))
             {
-                BLGameManager.prefabPool.DeSpawn(list[id].transform);
-                if(insnet)BLGameManager.prefabPool.Spawn(list[id].netName).position = list[id].transform.position;
-                list.Remove(id);
+                BLGameManager.prefabPool.DeSpawn(mBullets[id].transform);
+                if(spawnNet)BLGameManager.prefabPool.Spawn(mBullets[id].netName).position = mBullets[id].transform.position;
+                mBullets.Remove(id);
             }
         }
 
@@ -62,7 +62,7 @@ namespace Jalnetix.BLGame
 
         public BLBullet GetBullet(int id)
         {
-            return list.ContainsKey(id) ? list[id] : null;
+            return mBullets.ContainsKey(id) ? mBullets[id] : null;
         }
 
         public BLBullet GetBLBullet(Transform trans)

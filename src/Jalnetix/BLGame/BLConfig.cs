@@ -122,9 +122,9 @@ namespace Jalnetix.BLGame
             return spoint.x > screenlimit.left && spoint.x < screenlimit.right && spoint.y > screenlimit.bot && spoint.y < screenlimit.top; 
         }
 
-        public void SetPoolName(string refabsPool, string uiPool)
+        public void SetPoolName(string prefabsPool, string uiPool)
         {
-            prefabPoolName = refabsPool;
+            prefabPoolName = prefabsPool;
             uiPoolName = uiPool;
         }
 

@@ -322,19 +322,19 @@ namespace Jalnetix.BLGame
 
         private Vector3[] ConvertPoints(Vector3[] path)
         {
-            Vector3 tmp = Vector3.zero;
+            Vector3 point = Vector3.zero;
             for (int i = 0; i < path.Length; i++)
             {
-                tmp = path[i];
+                point = path[i];
                 // The data origin is top-left and Unity's screen origin is bottom-left, so y is
                 // flipped. On a 1920x1080 screen, data point (683, 0) becomes (960, 1080), the top
                 // centre.
-                tmp.x *= Screen.width / BLGameManager.config.dataScrennWidth;
-                tmp.y = (BLGameManager.config.dataScreenHeight - tmp.y) * (Screen.height / BLGameManager.config.dataScreenHeight);
-                tmp = BLGameManager.config.sceneCamera.ScreenToWorldPoint(tmp);
+                point.x *= Screen.width / BLGameManager.config.dataScrennWidth;
+                point.y = (BLGameManager.config.dataScreenHeight - point.y) * (Screen.height / BLGameManager.config.dataScreenHeight);
+                point = BLGameManager.config.sceneCamera.ScreenToWorldPoint(point);
                 // Every fish sits on z = 0. The path array is rewritten in place.
-                tmp.z = 0f; 
-                path[i] = tmp;
+                point.z = 0f; 
+                path[i] = point;
             }
             return path;
         }

@@ -44,7 +44,7 @@ namespace Jalnetix.BLGame
         }
 
         private GameClient mClient;
-        private BLGameHanlder blgameHander;
+        private BLGameHanlder mHandler;
         private short bulletID;
 
         public static BLGameManager GetInstance(GameClient client)  {
@@ -61,8 +61,8 @@ namespace Jalnetix.BLGame
 
         public void Init(GameClient client) {
             mClient = client;
-            blgameHander = new BLGameHanlder(OnHandler);
-            mClient.client.netManager.AddHandler(blgameHander);
+            mHandler = new BLGameHanlder(OnHandler);
+            mClient.client.netManager.AddHandler(mHandler);
         }
 
         /// <summary>
@@ -151,7 +151,7 @@ namespace Jalnetix.BLGame
 
         void OnDestroy() {
             // The link may outlive the game, so the game's handler leaves it here.
-            mClient.client.netManager.RemoveHandler(blgameHander);
+            mClient.client.netManager.RemoveHandler(mHandler);
             BLGameManager.bulletManager = null;
             BLGameManager.fishManager = null;
             BLGameManager.instance = null;

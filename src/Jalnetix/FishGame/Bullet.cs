@@ -103,7 +103,7 @@ namespace Jalnetix.FishGame
         /// <summary>
         /// Layer mask value 512 has only bit 9 set, so only colliders on layer 9 are queried.
         /// </summary>
-        LayerMask mMark = 512;
+        LayerMask mMask = 512;
         Collider2D[] mColliders;
         List<Transform> mLast = new List<Transform>();
 
@@ -143,7 +143,7 @@ namespace Jalnetix.FishGame
                 // OnBecameInvisible, sets the direction.
                 transform.Translate(0, mSpeed * Time.deltaTime, 0, Space.Self);
 
-                mColliders = Physics2D.OverlapAreaAll(boxAng1, boxAng2, mMark);
+                mColliders = Physics2D.OverlapAreaAll(boxAng1, boxAng2, mMask);
 
                 mLast.Clear();
                 for (int i = 0; i < mColliders.Length; i++)

@@ -1178,14 +1178,14 @@ namespace Jalnetix.FishGame
         }
 
         /// <summary>
-        /// This appends every element of form onto the end of to, in order, keeping what is already
+        /// This appends every element of from onto the end of to, in order, keeping what is already
         /// in to.
         /// </summary>
-        private void CopyTolist(List<Vector3> form, ref List<Vector3> to)
+        private void CopyTolist(List<Vector3> from, ref List<Vector3> to)
         {
-            for (int i = 0; i < form.Count; i++)
+            for (int i = 0; i < from.Count; i++)
             {
-                to.Add(form[i]);
+                to.Add(from[i]);
             }
         }
     }
