@@ -1,4 +1,4 @@
-// Stand-in for tolua's LuaState start-up (the start's part): Lua's print writes to the log, as tolua's does.
+// Stand-in for tolua's LuaState start-up: Lua's print writes to the log, as tolua's does.
 using System;
 
 namespace LuaInterface
