@@ -30,7 +30,7 @@ public class InvAttachmentPoint : MonoBehaviour
 			if (mPrefab != null)
 			{
 				Transform t = transform;
-				mChild = Instantiate(mPrefab, t.position, t.rotation) as GameObject;
+				mChild = Instantiate(mPrefab, t.position, t.rotation);
 				Transform myTrans = mChild.transform;
 				// Parented, then zeroed so the instance sits exactly on this point at unit scale.
 				myTrans.parent = t;

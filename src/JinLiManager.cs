@@ -260,7 +260,7 @@ public class JinLiManager : MonoBehaviour {
 		if (mPrefab [tmpIndex] == null)
 			return;
 
-		var tmpObj = Instantiate (mPrefab[tmpIndex]) as GameObject;
+		var tmpObj = Instantiate (mPrefab[tmpIndex]);
 		var tmpTr = tmpObj.transform;
 		// The name stores the prefab index. Tap handling and the sink callback parse it back.
 		tmpObj.name = tmpIndex.ToString();

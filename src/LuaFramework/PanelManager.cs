@@ -10,7 +10,7 @@ namespace LuaFramework
 
         public GameObject CreateObject(string name, GameObject prefab, GameObject parent)
         {
-            GameObject go = GameObject.Instantiate(prefab) as GameObject;
+            GameObject go = GameObject.Instantiate(prefab);
             go.name = name;
             go.layer = prefab.layer;
             go.transform.parent = parent.transform;
@@ -29,7 +29,7 @@ namespace LuaFramework
             AssetBundle bundle = ResManager.LoadBundle(bundleName);
             var prefab = bundle.LoadAsset(name, typeof(GameObject)) as GameObject;
             yield return new WaitForEndOfFrame();
-            var go = GameObject.Instantiate(prefab) as GameObject;
+            var go = GameObject.Instantiate(prefab);
             go.name = name;
             go.layer = prefab.layer;
             go.transform.localScale = prefab.transform.localScale;
@@ -70,7 +70,7 @@ namespace LuaFramework
             AssetBundle bundle = ResManager.LoadBundle(bundleName);
             var prefab = bundle.LoadAsset(name, typeof(GameObject)) as GameObject;
             yield return new WaitForEndOfFrame();
-            var go = GameObject.Instantiate(prefab) as GameObject;
+            var go = GameObject.Instantiate(prefab);
             go.name = name;
             go.layer = prefab.layer;
             go.transform.parent = parent;
