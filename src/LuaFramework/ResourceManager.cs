@@ -34,9 +34,9 @@ namespace LuaFramework
         public void Push()
         {
             //添加
-            Dictionary<string, AssetBundle> var = new Dictionary<string, AssetBundle>();
-            this.mLoadRes.Push(var);
-            mBundles = var;    
+            Dictionary<string, AssetBundle> bundles = new Dictionary<string, AssetBundle>();
+            this.mLoadRes.Push(bundles);
+            mBundles = bundles;    
         }
 
         public void Pop()
@@ -176,12 +176,12 @@ namespace LuaFramework
             message.msgType = ResMsgType.Extracting;
             for (int i = 0; i < files.Count; i++)
             {
-                string[] fs = files[i].Split('|');
-                string inRes = resPath + fs[0];
-                string outRes = dataPath + fs[0];
+                string[] keyValue = files[i].Split('|');
+                string inRes = resPath + keyValue[0];
+                string outRes = dataPath + keyValue[0];
                 if (!IsInsideFolder(dataPath, outRes))
                 {
-                    Debug.LogError(string.Format("Invalid resource path: {0}", fs[0]));
+                    Debug.LogError(string.Format("Invalid resource path: {0}", keyValue[0]));
                     continue;
                 }
                 message.progress = Util.Float((float)i / (float)files.Count);
@@ -339,8 +339,8 @@ namespace LuaFramework
                 Debug.Log(string.Format("name:{0} download is completed!!", name));
                 if (mDownloadTask.Count > 0)
                 {
-                    string n = mDownloadTask.Peek();
-                    CheckVersionCallBack(n);
+                    string next = mDownloadTask.Peek();
+                    CheckVersionCallBack(next);
                 }
                 else
                 {
