@@ -141,10 +141,10 @@ public class VersionManager
 
     public static void Save(string name)
     {
-        string v = ConvertKey(name);
+        string key = ConvertKey(name);
         // Copies the server version into the local record, so SetServerVers must already hold this
         // name.
-        cVersion[v] = sVersion[v];
+        cVersion[key] = sVersion[key];
         string[] strArray = new string[cVersion.Count];
         int count = 0;
         foreach (DictionaryEntry entry in cVersion)
