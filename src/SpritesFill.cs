@@ -33,8 +33,8 @@ public class SpritesFill : MonoBehaviour {
 			float child_down_y = mChild[i].transform.localPosition.y - mChild[i].height * 0.5f;
 			// Fill line minus child bottom: root 100 high at fill 0.3 puts the line at -20, so a
 			// 40-high child at y -30 fills 30/40 = 0.75.
-			float totalHeight = rootHeight_down_y - child_down_y - mRoot.height * (1f - fill);
-			mChild[i].fillAmount = totalHeight / mChild[i].height;
+			float filledHeight = rootHeight_down_y - child_down_y - mRoot.height * (1f - fill);
+			mChild[i].fillAmount = filledHeight / mChild[i].height;
 		}
 	}
 }
