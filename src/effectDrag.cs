@@ -27,15 +27,15 @@ public class effectDrag : MonoBehaviour{
 		
 		// Lua returns a table of GameObjects; their positions here are the rest positions Reset
 		// restores.
-		object[] objss=Util.CallMethod("HallMainPanel","ReturnPos");
-		LuaTable lua=objss[0] as LuaTable;
-		object[] s=lua.ToArray();
-		Debug.Log("##"+s.Length);
-		objs=new GameObject[s.Length];
-		for(int i=0;i<s.Length;i++){
-			objs[i]=(GameObject)s[i];
+		object[] results=Util.CallMethod("HallMainPanel","ReturnPos");
+		LuaTable table=results[0] as LuaTable;
+		object[] items=table.ToArray();
+		Debug.Log("##"+items.Length);
+		objs=new GameObject[items.Length];
+		for(int i=0;i<items.Length;i++){
+			objs[i]=(GameObject)items[i];
 		}
-		objsPos=new Vector3[s.Length];
+		objsPos=new Vector3[items.Length];
 		for(int i=0;i<objs.Length;i++){
 			objsPos[i]=objs[i].transform.localPosition;
 		}
