@@ -14,7 +14,7 @@ public class effectDrag : MonoBehaviour{
 	
 	void Awake () {
 		// A finished drag goes back to the game grades in Lua, then restores the items.
-		UIEventListener.Get (this.gameObject).onDragEnd=(isTrue)=>{
+		UIEventListener.Get (this.gameObject).onDragEnd=(go)=>{
 			Util.CallMethod("HallMainPanel", "BackGamesGrade");
 			Reset();
 		};
