@@ -174,20 +174,20 @@ public class JinLiManager : MonoBehaviour {
 		int tmpIndex = int.Parse(tmpStr.Substring (tmpStr.Length - 1, 1));
 		if (mItems [tmpIndex].childCount > 0) 
 		{
-			bool isTrue = true;
+			bool scored = true;
 			for (int i = 0; i < mItems[tmpIndex].childCount; i++) 
 			{
 				Transform tmpChild = mItems[tmpIndex].GetChild(i);
 				// A child named "1" (prefab 1) drops the score to zero; any other child adds one.
 				// Every tap on an occupied slot counts toward n_NumFish.
-				if(isTrue && int.Parse(tmpChild.name) == 1)
+				if(scored && int.Parse(tmpChild.name) == 1)
 				{
-					isTrue = false;
+					scored = false;
 				}
 				tmpChild.DOKill(false);
 				Destroy(tmpChild.gameObject);
 			}
-			n_Score = isTrue ? (n_Score + 1) : 0;
+			n_Score = scored ? (n_Score + 1) : 0;
 			n_NumFish++;
 		}
 	}
