@@ -1,6 +1,4 @@
 public class LuaFramework_UtilWrap {
-    public LuaFramework_UtilWrap() {
-    }
     /// <summary>
     /// Every name string here is the name Lua scripts call, so renaming or respelling one breaks
     /// those scripts even when the C# method keeps its name.
