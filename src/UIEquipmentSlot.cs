@@ -8,7 +8,7 @@ using UnityEngine;
 public class UIEquipmentSlot : UIItemSlot
 {
 	public InvEquipment equipment;
-	public InvBaseItem.Slot slot = global::InvBaseItem.Slot.None;
+	public InvBaseItem.Slot slot = InvBaseItem.Slot.None;
 
 	protected override InvGameItem observedItem { get { return equipment != null ? equipment.GetItem(slot) : null; } }
 
