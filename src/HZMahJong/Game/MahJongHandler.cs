@@ -1583,12 +1583,12 @@ namespace HZMahJong.Game
         /// <summary>
         /// 移除手牌容器子集交互
         /// </summary>
-        public void SetHandleEnable(bool disable)
+        public void SetHandleEnable(bool enable)
         {
             // The last column, the drawn tile, is left out.
             for (int i = 0; i < mHandList.Length - 1; i++)
             {
-                mHandList[i].SetBoxEnable(disable);
+                mHandList[i].SetBoxEnable(enable);
             }
         }
 

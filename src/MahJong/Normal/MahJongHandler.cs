@@ -512,11 +512,11 @@ namespace MahJong.Normal
             }
         }
 
-        public void SetHandleEnable(bool disable)
+        public void SetHandleEnable(bool enable)
         {
             for (int i = 0; i < mHandList.Length; i++)
             {
-                mHandList[i].SetBoxEnable(disable);
+                mHandList[i].SetBoxEnable(enable);
             }
         }
 

@@ -1998,8 +1998,8 @@ namespace MahJong.XueLiu
         /// <summary>
         /// 手牌层是否可操作
         /// </summary>
-        /// <param name="disable"></param>
-        public void SetHandleEnable(bool disable)
+        /// <param name="enable"></param>
+        public void SetHandleEnable(bool enable)
         {
             for (int i = 0; i < mHandList.Length; i++)
             {
@@ -2010,7 +2010,7 @@ namespace MahJong.XueLiu
                     TweenPosition tween = mHandList[i].GetComponent<TweenPosition>();
                     if (tween)
                     {
-                        tween.enabled = disable;
+                        tween.enabled = enable;
                     }
                 }
                 else
@@ -2018,22 +2018,22 @@ namespace MahJong.XueLiu
                     TweenPosition tween = mHandList[i].GetComponent<TweenPosition>();
                     if (tween)
                     {
-                        tween.enabled = disable;
+                        tween.enabled = enable;
                     }
                 }
-                mHandList[i].SetBoxEnable(disable);
+                mHandList[i].SetBoxEnable(enable);
             }
         }
 
         /// <summary>
         /// 安全牌是否可操作
         /// </summary>
-        /// <param name="disable"></param>
-        public void SetSafeEnable(bool disable)
+        /// <param name="enable"></param>
+        public void SetSafeEnable(bool enable)
         {
             for (int i = 0; i < mPoolList.Length; i++)
             {
-                mPoolList[i].SetBoxEnable(disable);
+                mPoolList[i].SetBoxEnable(enable);
             }
         }
 

@@ -1662,11 +1662,11 @@ namespace XLMahJong.Game{
             }
         }
 
-		public void SetHandleEnable(bool disable)
+		public void SetHandleEnable(bool enable)
 		{
 		}
 
-		public void SetSafeEnable(bool disable)
+		public void SetSafeEnable(bool enable)
 		{
 		}
         public void SetMode(int value)
