@@ -533,11 +533,11 @@ namespace MahJong.Normal
 
         public void SetMode(int value)
         {
-            MahJongMode _mode = (MahJongMode)value;
+            MahJongMode mode = (MahJongMode)value;
             // Only an actual change toggles the roots, so repeated calls cost nothing.
-            if (mMode != _mode)
+            if (mMode != mode)
             {
-                mMode = _mode;
+                mMode = mode;
                 switch (mMode)
                 {
                     case MahJongMode.Normal:

@@ -1671,12 +1671,11 @@ namespace XLMahJong.Game{
 		}
         public void SetMode(int value)
         {
-            // The local variable hides the field. Nothing changes when the mode is already set, so
-            // the hand array is not swapped again.
-            MahJongMode mMode = (MahJongMode)value;
-            if (this.mMode != mMode)
+            // Nothing changes when the mode is already set, so the hand array is not swapped again.
+            MahJongMode mode = (MahJongMode)value;
+            if (this.mMode != mode)
             {
-                this.mMode = mMode;
+                this.mMode = mode;
                 switch (mMode)
                 {
                     case MahJongMode.Normal:
