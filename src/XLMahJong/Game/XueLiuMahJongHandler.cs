@@ -188,13 +188,13 @@ namespace XLMahJong.Game{
             {
                 for (int i = 0; i < values.Length; i++)
                 {
-                    XueLiuMJValue has = mHandValues.Find(delegate(XueLiuMJValue mj)
+                    XueLiuMJValue found = mHandValues.Find(delegate(XueLiuMJValue mj)
                     {
                         return mj.value == values[i];
                     });
-                    if (has != null)
+                    if (found != null)
                     {
-                        mHandValues.Remove(has);
+                        mHandValues.Remove(found);
                     }
                 }
             }
@@ -224,7 +224,7 @@ namespace XLMahJong.Game{
                 mHandValues.Sort(0, mHandValues.Count - 1, null);
             }
 			if (isXueZhanMJ && xueZhanQueType!=0) {
-				List<XueLiuMJValue> temps= new List<XueLiuMJValue>();
+				List<XueLiuMJValue> removeList= new List<XueLiuMJValue>();
 				int sortCount = isAll?mHandValues.Count:mHandValues.Count-1;
 				for(int i=0;i<sortCount;i++)
 				{
@@ -234,29 +234,29 @@ namespace XLMahJong.Game{
 					if(mHandValues[i].value>(xueZhanQueType-1)*9 && mHandValues[i].value <=xueZhanQueType*9)
 					{
 						mHandValues[i].isXueZhanQueType = true;
-						temps.Add(mHandValues[i]);
+						removeList.Add(mHandValues[i]);
 					}
 				}
 				// The last tile is flagged separately because the loop above skips it when isAll
 				// is false; this keeps its que state in step with its value.
 				mHandValues[mHandValues.Count-1].isXueZhanQueType = ( mHandValues[mHandValues.Count-1].value>(xueZhanQueType-1)*9 &&!(mHandValues[mHandValues.Count-1].value > xueZhanQueType*9));
 
-				for(int i=0;i<temps.Count;i++)
+				for(int i=0;i<removeList.Count;i++)
 				{
 					// RemoveHandleValue drops the first tile with an equal value. The tiles it
 					// removes have the same values as the ones collected, so the hand keeps its
 					// size once they are inserted again.
-					RemoveHandleValue(temps[i].value);
+					RemoveHandleValue(removeList[i].value);
 				}
 
-				for(int i=0;i<temps.Count;i++)
+				for(int i=0;i<removeList.Count;i++)
 				{
 					// Que tiles go to the end of the sorted part, but when isAll is false they go
 					// just before the drawn tile. Each insert keeps the order they had in the
 					// sorted list.
 					int k = isAll?mHandValues.Count:mHandValues.Count-1;
 					Debug.LogError("=============="+"index:"+k+",count:"+mHandValues.Count+",isAll:"+isAll);
-					mHandValues.Insert(k,temps[i]);
+					mHandValues.Insert(k,removeList[i]);
 				}
 
 			}
@@ -372,21 +372,21 @@ namespace XLMahJong.Game{
                 return null;
             }
             trans.gameObject.SetActive(true);
-            XueLiuMahJong[] xlaryTarget = new XueLiuMahJong[trans.childCount];
+            XueLiuMahJong[] mjs = new XueLiuMahJong[trans.childCount];
             for (int i = 0; i < trans.childCount; i++)
             {
-                XueLiuMahJong ml = trans.GetChild(i).gameObject.GetComponent<XueLiuMahJong>();
-                if (!ml)
+                XueLiuMahJong mj = trans.GetChild(i).gameObject.GetComponent<XueLiuMahJong>();
+                if (!mj)
                 {
-                    ml = trans.GetChild(i).gameObject.AddComponent<XueLiuMahJong>();
+                    mj = trans.GetChild(i).gameObject.AddComponent<XueLiuMahJong>();
                 }
-                xlaryTarget[i] = ml;
-                if (ml.gameObject.activeSelf != active)
+                mjs[i] = mj;
+                if (mj.gameObject.activeSelf != active)
                 {
-                    ml.gameObject.SetActive(active);
+                    mj.gameObject.SetActive(active);
                 }
             }
-            return xlaryTarget;
+            return mjs;
         }
 
         /// <summary>
@@ -698,13 +698,13 @@ namespace XLMahJong.Game{
                     mHuanPaiList[select_huan_num].SetValue(select_value[i]);
                     select_huan_num += 1;
 
-                    XueLiuMJValue has = mHandValues.Find(delegate(XueLiuMJValue mj)
+                    XueLiuMJValue found = mHandValues.Find(delegate(XueLiuMJValue mj)
                     {
                         return mj.value == select_value[i];
                     });
-                    if (has != null)
+                    if (found != null)
                     {
-                        mHandValues.Remove(has);
+                        mHandValues.Remove(found);
                     }
 
                     mHandValues.Sort();
@@ -735,13 +735,13 @@ namespace XLMahJong.Game{
                     // The slot index follows the position in the input, so a zero in the input
                     // leaves that slot unchanged.
                     mHuanPaiList[i].SetValue(select_value[i]);
-                    XueLiuMJValue has = mHandValues.Find(delegate(XueLiuMJValue mj)
+                    XueLiuMJValue found = mHandValues.Find(delegate(XueLiuMJValue mj)
                     {
                         return mj.value == select_value[i];
                     });
-                    if (has != null)
+                    if (found != null)
                     {
-                        mHandValues.Remove(has);
+                        mHandValues.Remove(found);
 
                     }
                 }
@@ -1048,23 +1048,23 @@ namespace XLMahJong.Game{
         public bool UserHasZhu()
         {
 
-            bool has = false;
-            int t = 0;
-            int x = 0;
-            int w = 0;
+            bool hasZhu = false;
+            int wan = 0;
+            int tiao = 0;
+            int tong = 0;
             foreach (XueLiuMJValue m in mHandValues)
             {
                 if (m.value <= 9 && m.value > 0)
                 {
-                    t++;
+                    wan++;
                 }
                 else if (m.value >= 10 && m.value <= 18)
                 {
-                    w++;
+                    tong++;
                 }
                 else if (m.value >= 19 && m.value <= 27)
                 {
-                    x++;
+                    tiao++;
                 }
             }
             foreach (XueLiuMahJongGroup m in mGangList)
@@ -1073,27 +1073,27 @@ namespace XLMahJong.Game{
                 {
                     if (m.value <= 9 && m.value > 0)
                     {
-                        t++;
+                        wan++;
                     }
                     else if (m.value >= 10 && m.value <= 18)
                     {
-                        w++;
+                        tong++;
                     }
                     else if (m.value >= 19 && m.value <= 27)
                     {
-                        x++;
+                        tiao++;
                     }
                 }
             }
-            if (t > 0 && w > 0 && x > 0)
+            if (wan > 0 && tong > 0 && tiao > 0)
             {
-                has = true;
+                hasZhu = true;
             }
             else
             {
-                has = false;
+                hasZhu = false;
             }
-            return has;
+            return hasZhu;
 
         }
         public void SetWaitTingPais(byte value)
@@ -1197,7 +1197,7 @@ namespace XLMahJong.Game{
         public void OnPressMJOrTingBtn( byte press_mj, bool show_tings)
         {
             int num = 0;
-            int temp = 0;
+            int tingIndex = 0;
             byte totalnum = 0;
             bool hasting = false;
             
@@ -1213,9 +1213,9 @@ namespace XLMahJong.Game{
                         {
                             if (press_mj == mTingValues[j][3] && mWaitTingValues[i] == mTingValues[j][3])
                             {
-                                mTingList[temp].SetValue(mTingValues[j][0]);
-                                mTingList[temp].SetNumber(mTingValues[j][1]);
-                                temp += 1;
+                                mTingList[tingIndex].SetValue(mTingValues[j][0]);
+                                mTingList[tingIndex].SetNumber(mTingValues[j][1]);
+                                tingIndex += 1;
                                 num++;
                                 // totalnum is a byte, so a total above 255 wraps around.
                                 totalnum += mTingValues[j][1];
