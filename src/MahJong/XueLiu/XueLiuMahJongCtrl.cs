@@ -42,39 +42,39 @@ namespace MahJong.XueLiu
         /// <param name="go"></param>
         void OnCardClick(GameObject go)
         {
-            XueLiuMahJong clickMj = go.GetComponent<XueLiuMahJong>();
+            XueLiuMahJong card = go.GetComponent<XueLiuMahJong>();
             // A second click on the raised tile discards it. A click on another tile moves the
             // selection there.
-            if (mLastOptCard== clickMj)
+            if (mLastOptCard== card)
             {
-                 PutCard(clickMj);
-                 clickMj.OptStatus(false);
+                 PutCard(card);
+                 card.OptStatus(false);
                  mLastOptCard = null;
             }
             else
             {
                 // The new tile is raised before the old one is lowered. If the same object were
                 // passed to both, it would end up lowered.
-                OnSelected(go, clickMj.value);
+                OnSelected(go, card.value);
                 if (mLastOptCard)
                 {
                     mLastOptCard.OptStatus(false);
                 }
 
-                mLastOptCard = clickMj;
+                mLastOptCard = card;
             }
         }
 
         void OnDragStart(GameObject go)
         {
-            XueLiuMahJong clickMj = go.GetComponent<XueLiuMahJong>();
+            XueLiuMahJong card = go.GetComponent<XueLiuMahJong>();
             if (mLastOptCard)
             {
                 mLastOptCard.OptStatus(false);
             }
             // A drag always clears the click selection, so a later click starts a new selection.
             mLastOptCard = null;
-            clickMj.OptStatus(true);
+            card.OptStatus(true);
             // The position is taken after OptStatus(true). This still matches Awake's start
             // position unless the tile moved.
             mPressStartPos = go.transform.localPosition;
@@ -82,15 +82,15 @@ namespace MahJong.XueLiu
 
         void OnDragEnd(GameObject go)
         {
-            XueLiuMahJong clickMj = go.GetComponent<XueLiuMahJong>();
+            XueLiuMahJong card = go.GetComponent<XueLiuMahJong>();
             var dis = Vector3.Distance(mPressStartPos, go.transform.localPosition);
             if (dis > cardDragDis)
             {
-                PutCard(clickMj);
+                PutCard(card);
             }
             // This runs whether or not the tile was discarded. It lowers the tile and moves it
             // back to its start position.
-            clickMj.OptStatus(false);
+            card.OptStatus(false);
         }
 
         void OnCardDrag(GameObject go, Vector2 delta)

@@ -28,42 +28,42 @@ namespace XLMahJong.Game{
         }
 
 		private void OnCardClick(GameObject go){
-			XueLiuMahJong xlMat = go.GetComponent<XueLiuMahJong>();
+			XueLiuMahJong card = go.GetComponent<XueLiuMahJong>();
 			// A second click on the raised card is a discard; it is lowered and deselected whether
 			// or not the manager accepts it.
-			if(this.mLastOptCard == xlMat){
-				PutCard(xlMat);
-				xlMat.OptStatus(false);
+			if(this.mLastOptCard == card){
+				PutCard(card);
+				card.OptStatus(false);
 				this.mLastOptCard = null;
 				return;
 			}
 			//send opted event here. send Obj GameManager.
-			OnSelected(go,xlMat.value);
+			OnSelected(go,card.value);
 			if(this.mLastOptCard){
 				this.mLastOptCard.OptStatus(false);
 			}
-			this.mLastOptCard = xlMat;
+			this.mLastOptCard = card;
 		}
 
 		private void OnDragStart(GameObject go){
-			XueLiuMahJong xlMat = go.GetComponent<XueLiuMahJong>();
+			XueLiuMahJong card = go.GetComponent<XueLiuMahJong>();
 			// Dragging drops any click selection, so only the dragged card counts as raised.
 			if(this.mLastOptCard){
 				this.mLastOptCard.OptStatus(false);
 			}
 			this.mLastOptCard = null;
-			xlMat.OptStatus(true);
+			card.OptStatus(true);
 			mPressStartPos = go.transform.localPosition;
 		}
 		private void OnDragEnd(GameObject go){
-			XueLiuMahJong xlMat = go.GetComponent<XueLiuMahJong>();
+			XueLiuMahJong card = go.GetComponent<XueLiuMahJong>();
 
 			float dragDis = Vector3.Distance(mPressStartPos,go.transform.localPosition);
 			// Only a drag beyond cardDragDis local units discards the card.
 			if(dragDis > cardDragDis){
-				PutCard(xlMat);
+				PutCard(card);
             }
-			xlMat.OptStatus(false);
+			card.OptStatus(false);
 		}
 
 		//drag operation
@@ -93,8 +93,8 @@ namespace XLMahJong.Game{
 		private void PutCard(XueLiuMahJong mj){
 			string managerName = Jalnetix.SceneManager.currenSceneName.Contains("XueLiuMJ")?"XueLiuMJManager":"XueZhanMJManager";
 			// Card is hidden only when the manager's first return value is true.
-			bool boo = (bool)LuaFramework.Util.CallMethod(managerName,"PutCard",mj.value)[0];
-			if(boo){
+			bool result = (bool)LuaFramework.Util.CallMethod(managerName,"PutCard",mj.value)[0];
+			if(result){
 				mj.gameObject.SetActive(false);
 			}
 		}
