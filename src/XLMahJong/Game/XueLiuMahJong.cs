@@ -45,10 +45,10 @@ namespace XLMahJong.Game
 			get{
 				if(_valSprite == null)
 				{
-					Transform tmp = transform.Find("value") ;
-					if(tmp)
+					Transform trans = transform.Find("value") ;
+					if(trans)
 					{
-						_valSprite = tmp.GetComponent<UISprite>() ;
+						_valSprite = trans.GetComponent<UISprite>() ;
 					}
 				}
 				return _valSprite ;
@@ -61,10 +61,10 @@ namespace XLMahJong.Game
 			get{
 				if(!_caiShenFlag)
 				{
-					Transform tmp = transform.Find("flag") ;
-					if(tmp)
+					Transform trans = transform.Find("flag") ;
+					if(trans)
 					{
-						_caiShenFlag = tmp.GetComponent<UISprite>() ;
+						_caiShenFlag = trans.GetComponent<UISprite>() ;
 					}
 				}
 				return _caiShenFlag ;
