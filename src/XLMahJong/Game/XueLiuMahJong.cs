@@ -145,7 +145,7 @@ namespace XLMahJong.Game
 			{
 				mSkin = GetComponent<UISprite>() ;
 			}
-			(mSkin as UISprite).color = tempColor ;
+			mSkin.color = tempColor ;
 		}
 		
 		public void SetFlag(bool change){
