@@ -107,22 +107,22 @@ namespace SelneZa.HuaPai
         /// </summary>
         public void RefreshView(bool isMingPai)
         {
-            float className= 0f;
+            float totalHeight= 0f;
             float cellHeight = 0f;
             if (isMingPai)
             {
-                className = height / 2;
+                totalHeight = height / 2;
                 cellHeight = baseHeight / 2;
             }
             else
             {
-                className = height;
+                totalHeight = height;
                 cellHeight = baseHeight;
             }
             // Clamping keeps the spacing fixed for 5 or fewer tiles. Example without mingpai:
             // (333-120)/4 = 53.25, so y = 120, 173.25, ...; at 8 tiles the step is 213/7 ≈ 30.4.
             int count = Mathf.Clamp(mList.Count, minCount, maxCount);
-            float cellValue = (className - cellHeight) / (count - 1);
+            float cellValue = (totalHeight - cellHeight) / (count - 1);
             // Depth starts at mDepth+2*count and drops by 2 per item, so lower tiles draw over
             // higher ones, e.g. mDepth 10 with 3 items gives 16, 14, 12.
             for (int i = 0, imax = mList.Count, tmpDepth = mDepth + 2 * imax; i < imax; i++, tmpDepth -= 2)

@@ -137,7 +137,7 @@ namespace SelneZa.HuaPai{
                 {
                     // Read before the move, because the sort below reassigns values to the tile
                     // objects, including this one.
-                    var returnVal = data.value;
+                    var draggedValue = data.value;
                     bool isflag = false;
                     // Leaving slot 8 and entering slot 8 are both reported before the tile changes
                     // parent.
@@ -166,7 +166,7 @@ namespace SelneZa.HuaPai{
                     }
                     // true tells the handler the value left this slot; the false call below means
                     // it arrived.
-                    container.handler.UpdataHandContainers(container.index, returnVal, true);
+                    container.handler.UpdataHandContainers(container.index, draggedValue, true);
                     container.RefreshView(false);
 
                     hpc.Add(this);
@@ -185,7 +185,7 @@ namespace SelneZa.HuaPai{
                         containerchilds[i].data = new MJValue(sorts[i], hpc.index);
                         sourcevals.Add(containerchilds[i].data);
                     }
-                    hpc.handler.UpdataHandContainers(hpc.index, returnVal, false);
+                    hpc.handler.UpdataHandContainers(hpc.index, draggedValue, false);
                     hpc.RefreshView(false);
                     // The marker stays on a game object whose value may have changed. So it is
                     // cleared and put on the first tile matching the current pick, and return
@@ -237,7 +237,7 @@ namespace SelneZa.HuaPai{
             }
             else if (surface.CompareTag("Item"))
             {
-                var returnVal = data.value;
+                var draggedValue = data.value;
                 HuaPaiDragDropItem hpdi = surface.GetComponent<HuaPaiDragDropItem>();
                 if (hpdi && hpdi.container != container && !hpdi.container.isfull)
                 {
@@ -257,28 +257,28 @@ namespace SelneZa.HuaPai{
                         isflag = true;
                     }
                     container.Remove(this);
-                    List<HuaPaiDragDropItem> hpdis = container.GetContainerChilds();
+                    List<HuaPaiDragDropItem> containerchilds = container.GetContainerChilds();
                     List<MJValue> sourcevals = new List<MJValue>();
-                    for (int i = 0; i < hpdis.Count; i++)
+                    for (int i = 0; i < containerchilds.Count; i++)
                     {
-                        sourcevals.Add(hpdis[i].data);
+                        sourcevals.Add(containerchilds[i].data);
                     }
-                    container.handler.UpdataHandContainers(container.index, returnVal, true);
+                    container.handler.UpdataHandContainers(container.index, draggedValue, true);
                     container.RefreshView(false);
 
                     hpdi.container.Add(this);
                     data.position = hpdi.container.index;
                     this.SetContainer(hpdi.container);
-                    hpdis = hpdi.container.GetContainerChilds();
+                    containerchilds = hpdi.container.GetContainerChilds();
                     sourcevals = new List<MJValue>();
                     List<byte> sortvals = hpdi.container.GetContainerValues();
                     List<byte> sorts = sorthands.SortHandPais(sortvals);
                     for (int i = 0; i < sorts.Count; i++)
                     {
-                        hpdis[i].data = new MJValue(sorts[i], hpdi.container.index);        
-                        sourcevals.Add(hpdis[i].data);
+                        containerchilds[i].data = new MJValue(sorts[i], hpdi.container.index);        
+                        sourcevals.Add(containerchilds[i].data);
                     }
-                    hpdi.container.handler.UpdataHandContainers(hpdi.container.index, returnVal, false);
+                    hpdi.container.handler.UpdataHandContainers(hpdi.container.index, draggedValue, false);
                     hpdi.container.RefreshView(false);
                     // Unlike a drop on a slot, the marker here goes to the tile showing the
                     // dragged value, not to the current pick.
@@ -286,15 +286,15 @@ namespace SelneZa.HuaPai{
                     {
                         isflag = false;
 
-                        for (int i = 0; i < hpdis.Count; i++)
+                        for (int i = 0; i < containerchilds.Count; i++)
                         {
-                            hpdis[i].gameObject.transform.FindChild("flag").gameObject.SetActive(false);
+                            containerchilds[i].gameObject.transform.FindChild("flag").gameObject.SetActive(false);
                         }
-                        for (int i = 0; i < hpdis.Count; i++)
+                        for (int i = 0; i < containerchilds.Count; i++)
                         {
-                            if (hpdis[i].data.value == returnVal)
+                            if (containerchilds[i].data.value == draggedValue)
                             {
-                                hpdis[i].gameObject.transform.FindChild("flag").gameObject.SetActive(true);
+                                containerchilds[i].gameObject.transform.FindChild("flag").gameObject.SetActive(true);
 
                                 return;
                             }
@@ -302,20 +302,20 @@ namespace SelneZa.HuaPai{
                     }
                     else
                     {
-                        for (int i = 0; i < hpdis.Count; i++)
+                        for (int i = 0; i < containerchilds.Count; i++)
                         {
-                            if (hpdis[i].gameObject.transform.FindChild("flag").gameObject.activeSelf)
+                            if (containerchilds[i].gameObject.transform.FindChild("flag").gameObject.activeSelf)
                             {
                                 isflag = true;
                             }
-                            hpdis[i].gameObject.transform.FindChild("flag").gameObject.SetActive(false);
+                            containerchilds[i].gameObject.transform.FindChild("flag").gameObject.SetActive(false);
                         }
-                        for (int i = 0; i < hpdis.Count; i++)
+                        for (int i = 0; i < containerchilds.Count; i++)
                         {
                             if (container.handler.GetCurrentPickValue() != 0)
-                                if (hpdis[i].data.value == container.handler.GetCurrentPickValue() && isflag)
+                                if (containerchilds[i].data.value == container.handler.GetCurrentPickValue() && isflag)
                                 {
-                                    hpdis[i].gameObject.transform.FindChild("flag").gameObject.SetActive(true);
+                                    containerchilds[i].gameObject.transform.FindChild("flag").gameObject.SetActive(true);
                                     return;
                                 }
                         }
@@ -327,7 +327,7 @@ namespace SelneZa.HuaPai{
             {
                 // Holds the slot index, not the tile value. The handler gets the drop point first,
                 // then the slot.
-                byte returnVal = data.position;
+                byte outPaiPos = data.position;
                 PutCard(this);
                 // The drop point is read before OptStatus moves the tile to mStartPos, then the
                 // next lines put it back where the drag began.
@@ -335,7 +335,7 @@ namespace SelneZa.HuaPai{
                 OptStatus(false);
                 mTrans.localPosition = mPos;
                 container.RefreshView(false);
-                container.handler.GetCurrentOutPaiPos(returnVal);
+                container.handler.GetCurrentOutPaiPos(outPaiPos);
 
             }
 
