@@ -750,13 +750,13 @@ namespace HZMahJong.Game
                 {
                     for (int j = 0; j < values.Length; j++)
                     {
-                        MJValue handValues = null;
+                        MJValue found = null;
                         for (int i = 0; i < mHandContainers.Count; i++)
                         {
-                            handValues = mHandContainers[i].Find((MJValue mj) => { return mj.value == values[j]; });
-                            if (handValues != null)
+                            found = mHandContainers[i].Find((MJValue mj) => { return mj.value == values[j]; });
+                            if (found != null)
                             {
-                                mHandContainers[i].Remove(handValues);
+                                mHandContainers[i].Remove(found);
                                 break;
 
                             }
@@ -769,11 +769,11 @@ namespace HZMahJong.Game
                     {
                         for (int i = 0; i < mHandContainers.Count; i++)
                         {
-                            MJValue handValues = mHandContainers[i].Find((MJValue mj) => { return mj.value == values[0]; });
-                            if (handValues != null)
+                            MJValue found = mHandContainers[i].Find((MJValue mj) => { return mj.value == values[0]; });
+                            if (found != null)
                             {
                                 Debug.Log("回放出牌时移除手牌 i：" + i + "  牌值:" + values[0]);
-                                mHandContainers[i].Remove(handValues);
+                                mHandContainers[i].Remove(found);
                                 break;
                             }
                         }
@@ -781,8 +781,8 @@ namespace HZMahJong.Game
                     else
                     {
                         Debug.Log("出牌时移除手牌 mCurrentOutPaiPos：" + mCurrentOutPaiPos + "  牌值:" + values[0]);
-                        MJValue handValues = mHandContainers[mCurrentOutPaiPos].Find((MJValue mj) => { return mj.value == values[0]; });
-                        mHandContainers[mCurrentOutPaiPos].Remove(handValues);
+                        MJValue found = mHandContainers[mCurrentOutPaiPos].Find((MJValue mj) => { return mj.value == values[0]; });
+                        mHandContainers[mCurrentOutPaiPos].Remove(found);
                     }
                     
                 }
@@ -971,7 +971,7 @@ namespace HZMahJong.Game
             // reused so that calling this again does not stack components.
             if (trans.childCount == 0) return null;
             trans.gameObject.SetActive(true);
-            HuaPaiContainer[] paixs = new HuaPaiContainer[trans.childCount];
+            HuaPaiContainer[] paiContainers = new HuaPaiContainer[trans.childCount];
             for (int i = 0; i < trans.childCount; i++)
             {
                 HuaPaiContainer pai;
@@ -980,13 +980,13 @@ namespace HZMahJong.Game
                 {
                     pai = trans.GetChild(i).gameObject.AddComponent<HuaPaiContainer>();
                 }
-                paixs[i] = pai;
+                paiContainers[i] = pai;
                 if (pai.gameObject.activeSelf != active)
                 {
                     pai.gameObject.SetActive(active);
                 }
             }
-            return paixs;
+            return paiContainers;
         }
 
         /// <summary>
