@@ -23,20 +23,20 @@ namespace MahJong.XueLiu
         public bool isXueZhanQueType = false;
         public int CompareTo(object obj)
         {
-            // A non-XueLiuMJValue argument makes m1 null and the next line throws.
-            XueLiuMJValue m1 = obj as XueLiuMJValue;
+            // A non-XueLiuMJValue argument makes other null and the next line throws.
+            XueLiuMJValue other = obj as XueLiuMJValue;
 
-            if (this.value == caiShen && m1.value == caiShen) return 0;
+            if (this.value == caiShen && other.value == caiShen) return 0;
             // The wild tile sorts before every other tile.
             if (this.value == caiShen) return -1;
-            if (m1.value == caiShen) return 1;
+            if (other.value == caiShen) return 1;
             
             byte v1 = this.value;
             if (v1 == baiBan)
             {
                 v1 = caiShen;
             }
-            byte v2 = m1.value;
+            byte v2 = other.value;
             if (v2 == baiBan)
             {
                 v2 = caiShen;

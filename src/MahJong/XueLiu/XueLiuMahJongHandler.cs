@@ -418,7 +418,7 @@ namespace MahJong.XueLiu
         /// <param name="value"></param>
         public void RefreshHandle(byte value)
         {
-            List<XueLiuMJValue> mHandCollect = new List<XueLiuMJValue>();
+            List<XueLiuMJValue> handCollect = new List<XueLiuMJValue>();
             foreach (var v in mHandValues)
             {
                 // This keeps only values that satisfy one of the listed range tests against value,
@@ -426,12 +426,12 @@ namespace MahJong.XueLiu
                 if ((v.value >= 0x03 && v.value <= value - 0x03) || (v.value >= 0x12 && v.value <= value - 0x03) || (v.value >= 0x21 && v.value <= value - 0x03)
                     ||(v.value < 0x31 && v.value > value))
                 {
-                    mHandCollect.Add(v);
+                    handCollect.Add(v);
                 }
             }
 
             mHandValues.Clear();
-            mHandValues = mHandCollect;
+            mHandValues = handCollect;
             RefreshHandleCards();
         }
 
@@ -1321,14 +1321,14 @@ namespace MahJong.XueLiu
         {
             List<byte[]> tembtinglist = new List<byte[]>();
             tembtinglist = this.mTingValues;
-            byte sonecount = 1;
+            byte reduce_value = 1;
             foreach (var mt in mTingValues)
             {
                 // The winning tile's count goes down by one, and the entry leaves the list once
                 // none is left. The list may change inside the foreach, so the break is required.
                 if (mt[0] == value)
                 {
-                    mt[1] -= sonecount;
+                    mt[1] -= reduce_value;
                     if (mt[1] == 0) mTingValues.Remove(mt);
                     break;
                 }
@@ -1356,12 +1356,12 @@ namespace MahJong.XueLiu
         /// <param name="m_number"></param>
         public void AddToTingPais(byte waitvalue, byte m_value, byte m_number, byte m_score)
         {
-            byte[] ss = new byte[4];
-            ss[0] = m_value;
-            ss[1] = m_number;
-            ss[2] = m_score;
-            ss[3] = waitvalue;
-            mTingValues.Add(ss);
+            byte[] ting = new byte[4];
+            ting[0] = m_value;
+            ting[1] = m_number;
+            ting[2] = m_score;
+            ting[3] = waitvalue;
+            mTingValues.Add(ting);
         }
         /// <summary>
         /// 增加听牌
@@ -1370,11 +1370,11 @@ namespace MahJong.XueLiu
         /// <param name="m_number"></param>
         public void NewAddTingPais(byte m_value, byte m_count)
         {
-            byte[] ss = new byte[2];
-            ss[0] = m_value;
-            ss[1] = m_count;
+            byte[] ting = new byte[2];
+            ting[0] = m_value;
+            ting[1] = m_count;
             Debug.Log("听牌值：" + m_value + "   剩余：" + m_count + " 张");
-            mtemp_tings.Add(ss);
+            mtemp_tings.Add(ting);
         }
         /// <summary>
         /// 增加废牌

@@ -1152,21 +1152,21 @@ namespace XLMahJong.Game{
         /// </summary>
         public void AddToTingPais(byte waitvalue, byte m_value, byte m_number, byte m_score)
         {
-            byte[] value = new byte[4];
+            byte[] ting = new byte[4];
 
-            value[0] = m_value;
-            value[1] = m_number;
-            value[2] = m_score;
-            value[3] = waitvalue;
-            mTingValues.Add(value);
+            ting[0] = m_value;
+            ting[1] = m_number;
+            ting[2] = m_score;
+            ting[3] = waitvalue;
+            mTingValues.Add(ting);
         }
         public void NewAddTingPais(byte m_value, byte m_count)
         {
-            byte[] value = new byte[2];
-            value[0] = m_value;
-            value[1] = m_count;
+            byte[] ting = new byte[2];
+            ting[0] = m_value;
+            ting[1] = m_count;
             Debug.Log("听牌值：" + m_value + "   剩余：" + m_count + " 张");
-            mtemp_tings.Add(value);
+            mtemp_tings.Add(ting);
         }
         public void AddToWaitTingPais(byte wait_ting_value)
         {
