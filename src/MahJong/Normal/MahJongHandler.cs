@@ -494,10 +494,10 @@ namespace MahJong.Normal
         
         public Vector3 GetLastPoolPos()
         {
-            int _idx = mPoolIndex - 1;
+            int index = mPoolIndex - 1;
             // With an empty pool, slot 0's position is returned.
-            _idx = _idx < 0 ? _idx = 0 : _idx;
-            return mPoolList[_idx].transform.position;
+            index = index < 0 ? 0 : index;
+            return mPoolList[index].transform.position;
         }
         #endregion
 
