@@ -1117,9 +1117,8 @@ namespace XLMahJong.Game{
             }
         }
         /// <summary>
-        /// Drops the first entry for the value from the list. The decrement afterward changes only
-        /// the removed array, so it is lost. The break is needed because the list is changed while
-        /// it is being walked.
+        /// Lowers the count of the first entry for the value and drops the entry once none is left.
+        /// The break is needed because the list is changed while it is being walked.
         /// </summary>
         public void SubTingValuesOnHu(byte value)
         {
