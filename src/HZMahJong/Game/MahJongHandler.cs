@@ -912,7 +912,6 @@ namespace HZMahJong.Game
                     drop.data = handContainers[8][k];
                     mHandList[8].Add(drop);
                     drop.SetContainer(mHandList[8]);
-                    List<HuaPaiDragDropItem> child = mHandList[8].GetContainerChilds();
                     if (mMode == MahJongMode.Normal)
                     {
                         item.transform.localScale = Vector3.one;
@@ -956,8 +955,6 @@ namespace HZMahJong.Game
                 for (int i = 8; i >= 0; i--)
                 {
                     mHandList[i].SetValue(mHandContainers[i]);
-
-                    List<HuaPaiDragDropItem> child = mHandList[i].GetContainerChilds();
                 }
             }
         }

@@ -680,7 +680,6 @@ namespace MahJong.XueLiu
         {
             bool ishandpai = true;
             List<XueLiuMJValue> temp_hand = new List<XueLiuMJValue>();
-            List<XueLiuMJValue> temp_hua = new List<XueLiuMJValue>();
             IniteBuHuaList();
             foreach (var t in pai)
             {
@@ -827,8 +826,6 @@ namespace MahJong.XueLiu
         /// <param name="values"></param>
         public void RevertHuanPai(List<XueLiuMJValue> select_pais, byte[] huan_pais)
         {
-            List<XueLiuMJValue> copyHandValues = new List<XueLiuMJValue>();
-            copyHandValues = mHandValues;
             foreach (var v in select_pais)
             {
                 RemoveHandleValue(v.value);
@@ -861,7 +858,6 @@ namespace MahJong.XueLiu
         public void HuanPaiSelect(params byte[] select_value)
         {
             Debug.Log("huanpaiselect");
-            byte[] send_pais = new byte[3];
             // At most three cards are selected in total, and select_huan_num indexes the exchange
             // display slots.
             if (mSelectHuanValues != null && mSelectHuanValues.Count < 3 && select_huan_num < 3)
@@ -1319,8 +1315,6 @@ namespace MahJong.XueLiu
 
         public void SubTingValuesOnHu(byte value)
         {
-            List<byte[]> tembtinglist = new List<byte[]>();
-            tembtinglist = this.mTingValues;
             byte reduce_value = 1;
             foreach (var mt in mTingValues)
             {
@@ -1861,7 +1855,6 @@ namespace MahJong.XueLiu
                     
                 }
             }
-            List<int> isRepeat = new List<int>();
             foreach (XueLiuMahJong mj in mHandList)
             {
                 if(mj.value == pai1 ||mj.value == pai2)

@@ -529,7 +529,6 @@ namespace XLMahJong.Game{
         {
             bool selfpais = true;
             List<XueLiuMJValue> temphand = new List<XueLiuMJValue>();
-            List<XueLiuMJValue> maintains = new List<XueLiuMJValue>();
             IniteBuHuaList();
 
             // In this method 55 means a tile shown face down, so this player's hand is unknown and
@@ -653,13 +652,8 @@ namespace XLMahJong.Game{
             RevertHuanPai(values);
         }
 
-        /// <summary>
-        /// temp is assigned but never read.
-        /// </summary>
         public void RevertHuanPai(List<XueLiuMJValue> select_pais, byte[] huan_pais)
         {
-            List<XueLiuMJValue> temp = new List<XueLiuMJValue>();
-            temp = mHandValues;
             foreach (XueLiuMJValue m in select_pais)
             {
                 RemoveHandleValue(m.value);
@@ -689,7 +683,6 @@ namespace XLMahJong.Game{
         public void HuanPaiSelect(params byte[] select_value)
         {
             Debug.Log("huanpaiselect");
-            byte[] getHuanPai = new byte[3];
             if (mSelectHuanValues != null && mSelectHuanValues.Count < 3 && select_huan_num < 3)
             {
                 for (int i = 0; i < select_value.Length; i++)
@@ -1122,8 +1115,6 @@ namespace XLMahJong.Game{
         /// </summary>
         public void SubTingValuesOnHu(byte value)
         {
-            List<byte[]> temp = new List<byte[]>();
-            temp = mTingValues;
             byte reduce_value = 1;
             foreach (byte[] m in mTingValues)
             {
