@@ -1909,17 +1909,15 @@ namespace MahJong.XueLiu
         /// <param name="huapais"></param>
         private void RemoveHuaOfPoolCards(List<byte> pools, List<byte> huapais)
         {
-            var p = pools;
-            for (int i = 0; i < p.Count; i++)
+            for (int i = 0; i < pools.Count; i++)
             {
                 foreach (var h in huapais)
                 {
-                    if (p[i] == h)
+                    if (pools[i] == h)
                     {
-                        // p and pools are the same list. After a removal the next element shifts
-                        // into index i, so i-- rechecks that index. For example, [0x23, 0x24,
-                        // 0x01] leaves [0x01].
-                        pools.Remove(p[i]);
+                        // After a removal the next element shifts into index i, so i-- rechecks
+                        // that index. For example, [0x23, 0x24, 0x01] leaves [0x01].
+                        pools.Remove(pools[i]);
                         i--;
                         break;
                     }

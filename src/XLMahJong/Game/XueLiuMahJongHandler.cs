@@ -1588,16 +1588,14 @@ namespace XLMahJong.Game{
         /// <param name="huapais"></param>
         void RemoveHuaOfPoolCards(List<byte> pools, List<byte> huapais)
         {
-            List<byte> pooltmp = pools;
-            // pooltmp is the same list as pools. Stepping i back after Remove keeps the next
-            // element from being skipped.
-            for (int i = 0; i < pooltmp.Count; i++)
+            // Stepping i back after Remove keeps the next element from being skipped.
+            for (int i = 0; i < pools.Count; i++)
             {
                 foreach (byte hua in huapais)
                 {
-                    if (pooltmp[i] == hua)
+                    if (pools[i] == hua)
                     {
-                        pools.Remove(pooltmp[i]);
+                        pools.Remove(pools[i]);
                         i--;
                         break;
 
