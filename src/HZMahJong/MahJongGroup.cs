@@ -80,8 +80,7 @@ namespace HZMahJong
 
             public void SetValue(int dir, params byte[] value)
             {
-                GroupDirection realDir = (GroupDirection)dir;
-                SetValue(realDir, value);
+                SetValue((GroupDirection)dir, value);
             }
 
             public void BuGang(byte value)
