@@ -690,19 +690,19 @@ namespace MahJong.Normal
             for (int i = 0; i < nIndex; i++)//只取出手里最大的牌 与其他手牌比对 只出现过一次
             {
                 num = 0;
-                byte a = canOutVal[i];
+                byte candidate = canOutVal[i];
                 // Scans the whole buffer, trailing zeros included; values above val are never 0,
                 // so zeros do not change the count.
                 for (int j = 0; j < canOutVal.Length; j++)
                 {
-                    if (canOutVal[j].Equals(a))
+                    if (canOutVal[j].Equals(candidate))
                     {
                         num++;
                     }
                 }
                 if (num == 1)
                 {
-                    valByte.Add(a);
+                    valByte.Add(candidate);
                     // Stops at the first tile above val that appears once in hand; valByte then
                     // holds that single value.
                     return 1;
