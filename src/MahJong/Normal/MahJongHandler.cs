@@ -494,10 +494,10 @@ namespace MahJong.Normal
         
         public Vector3 GetLastPoolPos()
         {
-            int _idx = mPoolIndex - 1;
+            int index = mPoolIndex - 1;
             // With an empty pool, slot 0's position is returned.
-            _idx = _idx < 0 ? _idx = 0 : _idx;
-            return mPoolList[_idx].transform.position;
+            index = index < 0 ? 0 : index;
+            return mPoolList[index].transform.position;
         }
         #endregion
 
@@ -512,11 +512,11 @@ namespace MahJong.Normal
             }
         }
 
-        public void SetHandleEnable(bool disable)
+        public void SetHandleEnable(bool enable)
         {
             for (int i = 0; i < mHandList.Length; i++)
             {
-                mHandList[i].SetBoxEnable(disable);
+                mHandList[i].SetBoxEnable(enable);
             }
         }
 
@@ -533,11 +533,11 @@ namespace MahJong.Normal
 
         public void SetMode(int value)
         {
-            MahJongMode _mode = (MahJongMode)value;
+            MahJongMode mode = (MahJongMode)value;
             // Only an actual change toggles the roots, so repeated calls cost nothing.
-            if (mMode != _mode)
+            if (mMode != mode)
             {
-                mMode = _mode;
+                mMode = mode;
                 switch (mMode)
                 {
                     case MahJongMode.Normal:
@@ -690,19 +690,19 @@ namespace MahJong.Normal
             for (int i = 0; i < nIndex; i++)//只取出手里最大的牌 与其他手牌比对 只出现过一次
             {
                 num = 0;
-                byte a = canOutVal[i];
+                byte candidate = canOutVal[i];
                 // Scans the whole buffer, trailing zeros included; values above val are never 0,
                 // so zeros do not change the count.
                 for (int j = 0; j < canOutVal.Length; j++)
                 {
-                    if (canOutVal[j].Equals(a))
+                    if (canOutVal[j].Equals(candidate))
                     {
                         num++;
                     }
                 }
                 if (num == 1)
                 {
-                    valByte.Add(a);
+                    valByte.Add(candidate);
                     // Stops at the first tile above val that appears once in hand; valByte then
                     // holds that single value.
                     return 1;

@@ -418,7 +418,7 @@ namespace MahJong.XueLiu
         /// <param name="value"></param>
         public void RefreshHandle(byte value)
         {
-            List<XueLiuMJValue> mHandCollect = new List<XueLiuMJValue>();
+            List<XueLiuMJValue> handCollect = new List<XueLiuMJValue>();
             foreach (var v in mHandValues)
             {
                 // This keeps only values that satisfy one of the listed range tests against value,
@@ -426,12 +426,12 @@ namespace MahJong.XueLiu
                 if ((v.value >= 0x03 && v.value <= value - 0x03) || (v.value >= 0x12 && v.value <= value - 0x03) || (v.value >= 0x21 && v.value <= value - 0x03)
                     ||(v.value < 0x31 && v.value > value))
                 {
-                    mHandCollect.Add(v);
+                    handCollect.Add(v);
                 }
             }
 
             mHandValues.Clear();
-            mHandValues = mHandCollect;
+            mHandValues = handCollect;
             RefreshHandleCards();
         }
 
@@ -680,7 +680,6 @@ namespace MahJong.XueLiu
         {
             bool ishandpai = true;
             List<XueLiuMJValue> temp_hand = new List<XueLiuMJValue>();
-            List<XueLiuMJValue> temp_hua = new List<XueLiuMJValue>();
             IniteBuHuaList();
             foreach (var t in pai)
             {
@@ -827,8 +826,6 @@ namespace MahJong.XueLiu
         /// <param name="values"></param>
         public void RevertHuanPai(List<XueLiuMJValue> select_pais, byte[] huan_pais)
         {
-            List<XueLiuMJValue> copyHandValues = new List<XueLiuMJValue>();
-            copyHandValues = mHandValues;
             foreach (var v in select_pais)
             {
                 RemoveHandleValue(v.value);
@@ -861,7 +858,6 @@ namespace MahJong.XueLiu
         public void HuanPaiSelect(params byte[] select_value)
         {
             Debug.Log("huanpaiselect");
-            byte[] send_pais = new byte[3];
             // At most three cards are selected in total, and select_huan_num indexes the exchange
             // display slots.
             if (mSelectHuanValues != null && mSelectHuanValues.Count < 3 && select_huan_num < 3)
@@ -1319,16 +1315,14 @@ namespace MahJong.XueLiu
 
         public void SubTingValuesOnHu(byte value)
         {
-            List<byte[]> tembtinglist = new List<byte[]>();
-            tembtinglist = this.mTingValues;
-            byte sonecount = 1;
+            byte reduce_value = 1;
             foreach (var mt in mTingValues)
             {
                 // The winning tile's count goes down by one, and the entry leaves the list once
                 // none is left. The list may change inside the foreach, so the break is required.
                 if (mt[0] == value)
                 {
-                    mt[1] -= sonecount;
+                    mt[1] -= reduce_value;
                     if (mt[1] == 0) mTingValues.Remove(mt);
                     break;
                 }
@@ -1356,12 +1350,12 @@ namespace MahJong.XueLiu
         /// <param name="m_number"></param>
         public void AddToTingPais(byte waitvalue, byte m_value, byte m_number, byte m_score)
         {
-            byte[] ss = new byte[4];
-            ss[0] = m_value;
-            ss[1] = m_number;
-            ss[2] = m_score;
-            ss[3] = waitvalue;
-            mTingValues.Add(ss);
+            byte[] ting = new byte[4];
+            ting[0] = m_value;
+            ting[1] = m_number;
+            ting[2] = m_score;
+            ting[3] = waitvalue;
+            mTingValues.Add(ting);
         }
         /// <summary>
         /// 增加听牌
@@ -1370,11 +1364,11 @@ namespace MahJong.XueLiu
         /// <param name="m_number"></param>
         public void NewAddTingPais(byte m_value, byte m_count)
         {
-            byte[] ss = new byte[2];
-            ss[0] = m_value;
-            ss[1] = m_count;
+            byte[] ting = new byte[2];
+            ting[0] = m_value;
+            ting[1] = m_count;
             Debug.Log("听牌值：" + m_value + "   剩余：" + m_count + " 张");
-            mtemp_tings.Add(ss);
+            mtemp_tings.Add(ting);
         }
         /// <summary>
         /// 增加废牌
@@ -1861,7 +1855,6 @@ namespace MahJong.XueLiu
                     
                 }
             }
-            List<int> isRepeat = new List<int>();
             foreach (XueLiuMahJong mj in mHandList)
             {
                 if(mj.value == pai1 ||mj.value == pai2)
@@ -1916,17 +1909,15 @@ namespace MahJong.XueLiu
         /// <param name="huapais"></param>
         private void RemoveHuaOfPoolCards(List<byte> pools, List<byte> huapais)
         {
-            var p = pools;
-            for (int i = 0; i < p.Count; i++)
+            for (int i = 0; i < pools.Count; i++)
             {
                 foreach (var h in huapais)
                 {
-                    if (p[i] == h)
+                    if (pools[i] == h)
                     {
-                        // p and pools are the same list. After a removal the next element shifts
-                        // into index i, so i-- rechecks that index. For example, [0x23, 0x24,
-                        // 0x01] leaves [0x01].
-                        pools.Remove(p[i]);
+                        // After a removal the next element shifts into index i, so i-- rechecks
+                        // that index. For example, [0x23, 0x24, 0x01] leaves [0x01].
+                        pools.Remove(pools[i]);
                         i--;
                         break;
                     }
@@ -1998,8 +1989,8 @@ namespace MahJong.XueLiu
         /// <summary>
         /// 手牌层是否可操作
         /// </summary>
-        /// <param name="disable"></param>
-        public void SetHandleEnable(bool disable)
+        /// <param name="enable"></param>
+        public void SetHandleEnable(bool enable)
         {
             for (int i = 0; i < mHandList.Length; i++)
             {
@@ -2010,7 +2001,7 @@ namespace MahJong.XueLiu
                     TweenPosition tween = mHandList[i].GetComponent<TweenPosition>();
                     if (tween)
                     {
-                        tween.enabled = disable;
+                        tween.enabled = enable;
                     }
                 }
                 else
@@ -2018,22 +2009,22 @@ namespace MahJong.XueLiu
                     TweenPosition tween = mHandList[i].GetComponent<TweenPosition>();
                     if (tween)
                     {
-                        tween.enabled = disable;
+                        tween.enabled = enable;
                     }
                 }
-                mHandList[i].SetBoxEnable(disable);
+                mHandList[i].SetBoxEnable(enable);
             }
         }
 
         /// <summary>
         /// 安全牌是否可操作
         /// </summary>
-        /// <param name="disable"></param>
-        public void SetSafeEnable(bool disable)
+        /// <param name="enable"></param>
+        public void SetSafeEnable(bool enable)
         {
             for (int i = 0; i < mPoolList.Length; i++)
             {
-                mPoolList[i].SetBoxEnable(disable);
+                mPoolList[i].SetBoxEnable(enable);
             }
         }
 
